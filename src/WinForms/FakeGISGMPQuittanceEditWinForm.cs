@@ -1,0 +1,17 @@
+using IS.DaldeNia.Core.Data;
+using IS.DaldeNia.UI.Common.WinForms;
+
+namespace IS.DaldeNia.UI.GISGMP.WinForms
+{
+    /// <summary>
+    /// Adds no members; all edit behaviour comes from AbstractEditWinForm for GISGMPQuittance.
+    /// </summary>
+    public class FakeGISGMPQuittanceEditWinForm : AbstractEditWinForm<GISGMPQuittance>
+    {
+
+        public FakeGISGMPQuittanceEditWinForm()
+        {
+        }
+
+    }
+}
