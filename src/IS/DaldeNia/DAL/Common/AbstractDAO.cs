@@ -1,0 +1,21 @@
+using System.Linq;
+using IS.DaldeNia.Platform.Core.Data;
+
+namespace IS.DaldeNia.DAL.Common
+{
+    /// <summary>Доступ к таблице сущности T через единицу работы.</summary>
+    public class AbstractDAO<T> where T : DomainObject, new()
+    {
+        protected readonly UnitOfWork UnitOfWork;
+
+        public AbstractDAO(UnitOfWork unitOfWork)
+        {
+            UnitOfWork = unitOfWork;
+        }
+
+        public T GetById(long id)
+        {
+            return UnitOfWork.Query<T>("SELECT * FROM " + typeof(T).Name + " WHERE Id = @id", new { id }).FirstOrDefault();
+        }
+    }
+}

@@ -1,0 +1,11 @@
+-- Справочные данные, нужные программе; применяются, когда файл базы новый.
+INSERT INTO Region (Id, Code, Name) VALUES (1, 77, 'г. Москва');
+INSERT INTO Inspectorate (Id, Region_Id, Code, Name, LongPrintName, INN, KPP, OGRN, IsMain)
+VALUES (1, 1, 1, 'Инспекция Гостехнадзора', 'Государственная инспекция гостехнадзора г. Москвы', '7701000001', '770101001', '1027700000001', 1);
+INSERT INTO Inspector (Id, Inspectorate_Id, Name) VALUES (1, 1, 'Иванов И. И.');
+INSERT INTO RegionOption (Id, Name, ValueData) VALUES (221, 'Версия ГИС ГМП', '2.0');
+INSERT INTO UserRight (Inspector_Id, Entity, Code)
+SELECT 1, e.Name, c.Code FROM
+    (SELECT 'GISGMPCharge' AS Name UNION SELECT 'GISGMPPayment' UNION SELECT 'GISGMPRefund' UNION SELECT 'GISGMPQuittance'
+     UNION SELECT 'GISGMPServiceCatalog') e,
+    (SELECT 'IN' AS Code UNION SELECT 'UP' UNION SELECT 'DL' UNION SELECT 'SL') c;

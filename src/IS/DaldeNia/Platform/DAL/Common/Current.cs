@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using System.Linq;
+using IS.DaldeNia.DAL.Common;
+
+namespace IS.DaldeNia.Platform.DAL.Common
+{
+    /// <summary>Вошедший пользователь: инспектор, его инспекция, регион и права.</summary>
+    public static class Current
+    {
+        public static long Inspector_Id { get; private set; }
+
+        public static long Inspectorate_Id { get; private set; }
+
+        public static int RegionCode { get; private set; }
+
+        /// <summary>Версия ГИС ГМП (параметр региона 221).</summary>
+        public static string VersionGISGMP { get; private set; }
+
+        public static UserRights UserRights { get; private set; }
+
+        /// <summary>Заполняет данные пользователя из базы.</summary>
+        public static void Fill(long inspectorId)
+        {
+            using (var unitOfWork = new UnitOfWork())
+            {
+                Inspector_Id = inspectorId;
+                Inspectorate_Id = (long)unitOfWork.Scalar("SELECT Inspectorate_Id FROM Inspector WHERE Id = @inspectorId", new { inspectorId });
+                RegionCode = (int)(long)unitOfWork.Scalar("SELECT r.Code FROM Inspectorate i JOIN Region r ON r.Id = i.Region_Id WHERE i.Id = @Inspectorate_Id", new { Inspectorate_Id });
+                VersionGISGMP = (string)unitOfWork.Scalar("SELECT ValueData FROM RegionOption WHERE Id = 221", null);
+                UserRights = new UserRights(unitOfWork.Query<UserRight>("SELECT * FROM UserRight WHERE Inspector_Id = @inspectorId", new { inspectorId }));
+            }
+        }
+    }
+
+    /// <summary>Права пользователя: код действия ("IN", "UP", "DL", "SL") по сущности.</summary>
+    public class UserRights
+    {
+        private readonly List<UserRight> _rights;
+
+        public UserRights(List<UserRight> rights)
+        {
+            _rights = rights;
+        }
+
+        public bool Has(string entity, string code)
+        {
+            return _rights.Any(x => x.Entity == entity && x.Code == code);
+        }
+    }
+
+    public class UserRight
+    {
+        public long Inspector_Id { get; set; }
+
+        public string Entity { get; set; }
+
+        public string Code { get; set; }
+    }
+}
