@@ -30,7 +30,7 @@ namespace GISGMP.Tests
             };
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             foreach (var file in Directory.GetFiles(Path.GetTempPath(), Path.GetFileName(UnitOfWork.DatabaseFile) + "*"))
             {

@@ -9,3 +9,12 @@ SELECT 1, e.Name, c.Code FROM
     (SELECT 'GISGMPCharge' AS Name UNION SELECT 'GISGMPPayment' UNION SELECT 'GISGMPRefund' UNION SELECT 'GISGMPQuittance'
      UNION SELECT 'GISGMPServiceCatalog') e,
     (SELECT 'IN' AS Code UNION SELECT 'UP' UNION SELECT 'DL' UNION SELECT 'SL') c;
+INSERT INTO RegionOption (Id, Name, ValueData) VALUES (70, 'Асинхронные ответы СМЭВ', '0');
+INSERT INTO RegionOption (Id, Name, ValueData) VALUES (80, 'Период запроса платежей, мин.', '60');
+INSERT INTO IdentityDocumentType (Id, Name, Code, Mask) VALUES
+    (1, 'Паспорт гражданина РФ', 21, '\d{4} \d{6}'),
+    (2, 'Свидетельство о рождении', 3, '[IVXLC]{1,4}-[А-Я]{2} \d{6}'),
+    (3, 'Паспорт иностранного гражданина', 10, '.{1,25}'),
+    (4, 'Вид на жительство', 12, '\d{2} \d{7}'),
+    (5, 'Военный билет', 7, '[А-Я]{2} \d{7}'),
+    (6, 'Водительское удостоверение', 28, '\d{2} \d{2} \d{6}');

@@ -7,3 +7,21 @@ CREATE TABLE RegionOption (Id INTEGER PRIMARY KEY, Name TEXT, ValueData TEXT);
 CREATE TABLE UserRight (Id INTEGER PRIMARY KEY, Inspector_Id INTEGER REFERENCES Inspector(Id), Entity TEXT, Code TEXT);
 CREATE TABLE SMEVQuestion (Id INTEGER PRIMARY KEY, Kind TEXT, Inspector_Id INTEGER, QuestionDate DATETIME,
     QuestionText TEXT, IsGotResult INTEGER NOT NULL DEFAULT 0, ResultDate DATETIME, ResultText TEXT, ShortResultText TEXT);
+CREATE TABLE GISGMPCharge (Id INTEGER PRIMARY KEY, Person_Id INTEGER, Operation_Id INTEGER, Inspector_Id INTEGER, Inspectorate_Id INTEGER,
+    BillSupplierBillID TEXT, BillBillDate DATETIME, BillBillFor TEXT, BillTotalAmount INTEGER, BillVersion TEXT,
+    BillSupplierOrgInfoINN TEXT, BillSupplierOrgInfoKPP TEXT, BillSupplierOrgInfoName TEXT, KBK TEXT, OKATO TEXT,
+    UnifiedPayerIdentifier TEXT, PayerName TEXT, PguId TEXT, ChangeStatus TEXT, ChangeStatusText TEXT,
+    IsSended INTEGER NOT NULL DEFAULT 0, PackageDate DATETIME, QuittanceStatus INTEGER, DutyResidueSum NUMERIC);
+CREATE TABLE GISGMPPayment (Id INTEGER PRIMARY KEY, Person_Id INTEGER, GISGMPCharge_Id INTEGER REFERENCES GISGMPCharge(Id),
+    ImportData_Id INTEGER, PaymentTypePaymentIdentificationDataTypeSystemIdentifier TEXT, PaymentTypeSupplierBillID TEXT,
+    PaymentTypeAmount INTEGER, PaymentTypePaymentDate DATETIME, PaymentTypeNarrative TEXT, PaymentTypePayerIdentifier TEXT,
+    PayerName TEXT, PayeeINN TEXT, PayeeKPP TEXT, KBK TEXT, OKATO TEXT, LoadDate DATETIME,
+    IsWaitingForSmevAnswer INTEGER NOT NULL DEFAULT 0);
+CREATE TABLE GISGMPQuittance (Id INTEGER PRIMARY KEY, GISGMPCharge_Id INTEGER REFERENCES GISGMPCharge(Id), SupplierBillID TEXT,
+    PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier TEXT, Status TEXT, Residue INTEGER,
+    Annulment INTEGER, LoadDate DATETIME);
+CREATE TABLE ImportData (Id INTEGER PRIMARY KEY, Type TEXT, Inspector_Id INTEGER, CreateDate DATETIME, Note TEXT);
+CREATE TABLE IdentityDocumentType (Id INTEGER PRIMARY KEY, Name TEXT, Code INTEGER, Mask TEXT);
+-- Заявления ЕПГУ (заполняет модуль ЕПГУ).
+CREATE TABLE EPGUStatement (Id INTEGER PRIMARY KEY, PguId TEXT, Status INTEGER);
+CREATE VIEW EPGUStatementView AS SELECT Id, PguId, Status FROM EPGUStatement;

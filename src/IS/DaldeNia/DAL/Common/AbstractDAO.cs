@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using IS.DaldeNia.Platform.Core.Data;
 
@@ -16,6 +17,11 @@ namespace IS.DaldeNia.DAL.Common
         public T GetById(long id)
         {
             return UnitOfWork.Query<T>("SELECT * FROM " + typeof(T).Name + " WHERE Id = @id", new { id }).FirstOrDefault();
+        }
+
+        public List<T> GetAll()
+        {
+            return UnitOfWork.Query<T>("SELECT * FROM " + typeof(T).Name + " ORDER BY Id", null);
         }
     }
 }

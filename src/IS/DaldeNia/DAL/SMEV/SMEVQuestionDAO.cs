@@ -1,3 +1,4 @@
+using System;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.DAL.Common;
 
@@ -7,6 +8,13 @@ namespace IS.DaldeNia.DAL.SMEV
     {
         public SMEVQuestionDAO(UnitOfWork unitOfWork) : base(unitOfWork)
         {
+        }
+
+        /// <summary>Число запросов вида kind, отправленных инспектором; onlyOpen - только без ответа.</summary>
+        public int GetCountQueryGisGmpRequest(string kind, long inspectorId, bool onlyOpen)
+        {
+            return Convert.ToInt32(UnitOfWork.Scalar("SELECT COUNT(*) FROM SMEVQuestion WHERE Kind = @kind AND Inspector_Id = @inspectorId"
+                + " AND (@onlyOpen = 0 OR IsGotResult = 0)", new { kind, inspectorId, onlyOpen }));
         }
     }
 }

@@ -1,0 +1,13 @@
+using IS.DaldeNia.Platform.Core.Data;
+
+namespace IS.DaldeNia.Core.Data
+{
+    /// <summary>Заявление ЕПГУ (заполняет модуль ЕПГУ).</summary>
+    public class EPGUStatementView : DomainObject
+    {
+        public string PguId { get; set; }
+
+        /// <summary>Статус заявления: 3 - исполнено, 4 - отказано, 8 - ожидание оплаты, 9 - оплачено.</summary>
+        public int Status { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace IS.DaldeNia.Platform.Core.Data.Enum
+{
+    /// <summary>Режим открытия формы редактирования.</summary>
+    public enum ExecuteType
+    {
+        View,
+        Create,
+        Update
+    }
+}

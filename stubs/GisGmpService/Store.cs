@@ -1,0 +1,343 @@
+// Stand-in for GIS GMP as reached through SMEV3: what it holds (charges, payments, refunds,
+// service catalog) in one XML file, and the answer to each kind of request worked out from it.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+
+namespace GisGmpService
+{
+    internal sealed class Store
+    {
+        public const string DateFormat = "yyyy-MM-dd'T'HH:mm:ss";
+
+        private readonly string path;
+        private readonly XElement root;
+        private readonly object sync = new object();
+        private readonly Random random = new Random();
+
+        public Store(string path)
+        {
+            this.path = path;
+            root = File.Exists(path) ? XElement.Load(path) : new XElement("GisGmp");
+            foreach (string name in new[] { "Charges", "Payments", "Refunds", "Services" })
+            {
+                if (root.Element(name) == null)
+                {
+                    root.Add(new XElement(name));
+                }
+            }
+        }
+
+        private XElement Charges { get { return root.Element("Charges"); } }
+        private XElement Payments { get { return root.Element("Payments"); } }
+        private XElement Refunds { get { return root.Element("Refunds"); } }
+        private XElement Services { get { return root.Element("Services"); } }
+
+        public XElement Handle(XElement request)
+        {
+            lock (sync)
+            {
+                try
+                {
+                    string kind = (string)request.Attribute("Kind");
+                    switch (kind)
+                    {
+                        case "ServiceVersion": return Ok(new XAttribute("Version", "2.0"));
+                        case "ImportCharge": return ImportCharge(request);
+                        case "ImportPayment": return ImportPayment(request);
+                        case "ExportPayments": return ExportPayments(request);
+                        case "ExportCharges":
+                            return Ok(Match(Charges, request, "SupplierBillID", "PayerIdentifier")
+                                .Select(c => WithQuittance(c, (string)c.Attribute("SupplierBillID"))));
+                        case "ExportQuittances": return ExportQuittances(request);
+                        case "ImportRefund": return ImportRefund(request);
+                        case "ExportRefunds": return Ok(Match(Refunds, request, "RefundId", "PaymentId").Select(r => new XElement(r)));
+                        case "ImportCatalog": return ImportCatalog(request);
+                        case "ExportCatalog": return Ok(Services.Elements().Select(s => new XElement(s)));
+                        default: throw new RequestException("Неизвестный вид запроса: " + kind);
+                    }
+                }
+                catch (RequestException ex)
+                {
+                    return Error(ex.Message);
+                }
+            }
+        }
+
+        public static XElement Error(string message)
+        {
+            return new XElement("Response", new XAttribute("Status", "Error"), new XAttribute("Message", message));
+        }
+
+        private static XElement Ok(params object[] content)
+        {
+            return new XElement("Response", new XAttribute("Status", "OK"), content);
+        }
+
+        private XElement ImportCharge(XElement request)
+        {
+            XElement charge = Child(request, "Charge");
+            string uin = Required(charge, "SupplierBillID");
+            XElement held = Find(Charges, "SupplierBillID", uin);
+            string status;
+            switch ((string)charge.Attribute("ChangeStatus") ?? "1")
+            {
+                case "1":
+                    Amount(charge, "TotalAmount");
+                    held?.Remove();
+                    Charges.Add(new XElement(charge));
+                    status = "Принято";
+                    break;
+                case "2":
+                    NeedHeld(held);
+                    if (charge.Attribute("TotalAmount") != null)
+                    {
+                        Amount(charge, "TotalAmount");
+                    }
+                    foreach (XAttribute attribute in charge.Attributes())
+                    {
+                        held.SetAttributeValue(attribute.Name, attribute.Value);
+                    }
+                    status = "Изменено";
+                    break;
+                case "3":
+                    NeedHeld(held);
+                    held.SetAttributeValue("ChangeStatus", "3");
+                    held.SetAttributeValue("Annulled", "true");
+                    status = "Аннулировано";
+                    break;
+                default:
+                    throw new RequestException("Неверный ChangeStatus");
+            }
+            Save();
+            return Ok(new XAttribute("SupplierBillID", uin), new XAttribute("ChargeStatus", status));
+        }
+
+        private XElement ImportPayment(XElement request)
+        {
+            var payment = new XElement(Child(request, "Payment"));
+            Amount(payment, "Amount");
+            string id = (string)payment.Attribute("PaymentId");
+            if (string.IsNullOrEmpty(id))
+            {
+                do
+                {
+                    id = "1" + string.Concat(Enumerable.Range(0, 24).Select(i => random.Next(10).ToString()));
+                }
+                while (Find(Payments, "PaymentId", id) != null);
+                payment.SetAttributeValue("PaymentId", id);
+            }
+            else if (Find(Payments, "PaymentId", id) != null)
+            {
+                throw new RequestException("Платеж с таким УИП уже загружен: " + id);
+            }
+            if (string.IsNullOrEmpty((string)payment.Attribute("PaymentDate")))
+            {
+                payment.SetAttributeValue("PaymentDate", Now());
+            }
+            Date(payment, "PaymentDate");
+            payment.SetAttributeValue("ReceivedDate", Now());
+            Payments.Add(payment);
+            Save();
+            return Ok(new XAttribute("PaymentId", id));
+        }
+
+        private XElement ExportPayments(XElement request)
+        {
+            DateTime? from = Date(request, "From");
+            DateTime? to = Date(request, "To");
+            return Ok(Match(Payments, request, "PaymentId", "PayerIdentifier", "SupplierBillID")
+                .Where(p => InWindow(p, from, to))
+                .OrderBy(p => Date(p, "PaymentDate"))
+                .Select(p => WithQuittance(p, (string)p.Attribute("SupplierBillID"))));
+        }
+
+        private XElement ExportQuittances(XElement request)
+        {
+            string uin = (string)request.Attribute("SupplierBillID");
+            if (!string.IsNullOrEmpty(uin))
+            {
+                XElement charge = Find(Charges, "SupplierBillID", uin);
+                NeedHeld(charge);
+                return Ok(Quittance(charge));
+            }
+            DateTime? from = Date(request, "From");
+            DateTime? to = Date(request, "To");
+            if (from == null && to == null)
+            {
+                throw new RequestException("Не задан УИН или период");
+            }
+            var uins = new HashSet<string>(Payments.Elements().Where(p => InWindow(p, from, to))
+                .Select(p => (string)p.Attribute("SupplierBillID")));
+            return Ok(Charges.Elements().Where(c => uins.Contains((string)c.Attribute("SupplierBillID"))).Select(Quittance));
+        }
+
+        private XElement ImportRefund(XElement request)
+        {
+            var refund = new XElement(Child(request, "Refund"));
+            string id = Required(refund, "RefundId");
+            string paymentId = Required(refund, "PaymentId");
+            long amount = Amount(refund, "Amount");
+            XElement payment = Find(Payments, "PaymentId", paymentId);
+            if (payment == null)
+            {
+                throw new RequestException("Платеж не найден: " + paymentId);
+            }
+            if (Find(Refunds, "RefundId", id) != null)
+            {
+                throw new RequestException("Возврат с таким идентификатором уже загружен: " + id);
+            }
+            long refunded = Refunds.Elements().Where(r => (string)r.Attribute("PaymentId") == paymentId).Sum(r => Amount(r, "Amount"));
+            if (refunded + amount > Amount(payment, "Amount"))
+            {
+                throw new RequestException("Сумма возврата превышает сумму платежа");
+            }
+            refund.SetAttributeValue("Status", "Принято");
+            Refunds.Add(refund);
+            Save();
+            return Ok(new XAttribute("RefundId", id), new XAttribute("RefundStatus", "Принято"));
+        }
+
+        private XElement ImportCatalog(XElement request)
+        {
+            List<XElement> services = request.Elements("Service").ToList();
+            if (services.Count == 0)
+            {
+                throw new RequestException("Нет элементов Service");
+            }
+            foreach (XElement service in services)
+            {
+                string code = Required(service, "Code");
+                Find(Services, "Code", code)?.Remove();
+                if ((string)service.Attribute("Delete") != "true")
+                {
+                    Services.Add(new XElement(service));
+                }
+            }
+            Save();
+            return Ok(new XAttribute("Count", services.Count));
+        }
+
+        // Quittance of a held charge from the payments held for its UIN.
+        private XElement Quittance(XElement charge)
+        {
+            string uin = (string)charge.Attribute("SupplierBillID");
+            List<XElement> paid = Payments.Elements().Where(p => (string)p.Attribute("SupplierBillID") == uin).ToList();
+            long sum = paid.Sum(p => Amount(p, "Amount"));
+            long residue = Amount(charge, "TotalAmount") - sum;
+            string status = (string)charge.Attribute("Annulled") == "true" ? "Аннулировано"
+                : sum == 0 ? "Не сквитировано"
+                : residue > 0 ? "Предварительно сквитировано"
+                : "Сквитировано";
+            return new XElement("Quittance", new XAttribute("SupplierBillID", uin), new XAttribute("Status", status),
+                new XAttribute("Residue", residue), new XAttribute("PaymentIds", string.Join(",", paid.Select(p => (string)p.Attribute("PaymentId")))));
+        }
+
+        private XElement WithQuittance(XElement element, string uin)
+        {
+            XElement charge = string.IsNullOrEmpty(uin) ? null : Find(Charges, "SupplierBillID", uin);
+            XElement quittance = charge != null ? Quittance(charge)
+                : new XElement("Quittance", new XAttribute("Status", "Не сквитировано"), new XAttribute("SupplierBillID", uin ?? ""), new XAttribute("Residue", 0));
+            var copy = new XElement(element);
+            copy.Add(quittance);
+            return copy;
+        }
+
+        // Held elements whose attributes equal every named filter attribute the request gives.
+        private static IEnumerable<XElement> Match(XElement collection, XElement request, params string[] keys)
+        {
+            IEnumerable<XElement> result = collection.Elements();
+            foreach (string key in keys)
+            {
+                string value = (string)request.Attribute(key);
+                if (!string.IsNullOrEmpty(value))
+                {
+                    result = result.Where(e => (string)e.Attribute(key) == value);
+                }
+            }
+            return result.ToList();
+        }
+
+        // First held element whose attribute key equals value.
+        private static XElement Find(XElement collection, string key, string value)
+        {
+            return collection.Elements().FirstOrDefault(e => (string)e.Attribute(key) == value);
+        }
+
+        private static bool InWindow(XElement payment, DateTime? from, DateTime? to)
+        {
+            DateTime? date = Date(payment, "PaymentDate");
+            return (from == null || date >= from) && (to == null || date < to);
+        }
+
+        private static XElement Child(XElement request, string name)
+        {
+            return request.Element(name) ?? throw new RequestException("Нет элемента " + name);
+        }
+
+        private static string Required(XElement element, string name)
+        {
+            string value = (string)element.Attribute(name);
+            if (string.IsNullOrEmpty(value))
+            {
+                throw new RequestException("Не задан " + name);
+            }
+            return value;
+        }
+
+        private static void NeedHeld(XElement charge)
+        {
+            if (charge == null)
+            {
+                throw new RequestException("Начисление не найдено");
+            }
+        }
+
+        private static long Amount(XElement element, string name)
+        {
+            long value;
+            if (!long.TryParse(Required(element, name), NumberStyles.Integer, CultureInfo.InvariantCulture, out value))
+            {
+                throw new RequestException("Неверная сумма " + name);
+            }
+            return value;
+        }
+
+        // Null when the attribute is absent or empty.
+        private static DateTime? Date(XElement element, string name)
+        {
+            string text = (string)element.Attribute(name);
+            if (string.IsNullOrEmpty(text))
+            {
+                return null;
+            }
+            DateTime value;
+            if (!DateTime.TryParseExact(text, DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out value)
+                && !DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out value))
+            {
+                throw new RequestException("Неверная дата " + name);
+            }
+            return value;
+        }
+
+        private static string Now()
+        {
+            return DateTime.Now.ToString(DateFormat, CultureInfo.InvariantCulture);
+        }
+
+        private void Save()
+        {
+            root.Save(path);
+        }
+
+        private sealed class RequestException : Exception
+        {
+            public RequestException(string message) : base(message)
+            {
+            }
+        }
+    }
+}
