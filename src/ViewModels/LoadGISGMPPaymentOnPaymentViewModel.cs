@@ -1,7 +1,6 @@
 using System;
 using IS.DaldeNia.UI.Common.ViewModels;
 using IS.DaldeNia.DAL.GISGMP;
-using IS.DaldeNia.DAL.Operation;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.Platform.Core.Data.Enum;
 using IS.DaldeNia.Platform.BLL.Param;
@@ -12,7 +11,6 @@ using IS.DaldeNia.DAL.Common;
 using IS.DaldeNia.Platform.BLL;
 using IS.DaldeNia.Platform.DAL.Common;
 using IS.DaldeNia.BLL.GISGMP;
-using IS.DaldeNia.Core.Data.Domain.GISGMP;
 
 namespace IS.DaldeNia.UI.GISGMP.ViewModels
 {

@@ -11,7 +11,6 @@ using IS.DaldeNia.DAL.NSI;
 using IS.DaldeNia.Platform.BLL;
 using IS.DaldeNia.Platform.BLL.Param;
 using IS.DaldeNia.Platform.Core.Data.Enum;
-using IS.DaldeNia.Platform.Core.Data.Infrastructure.ParamQuery;
 using IS.DaldeNia.Platform.DAL.Common;
 using IS.DaldeNia.UI.Common.ViewModels;
 using IS.DaldeNia.UI.GISGMP.Views;

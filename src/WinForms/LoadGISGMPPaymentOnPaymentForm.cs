@@ -1,13 +1,8 @@
 using System;
 using System.Windows;
 using System.Windows.Forms;
-using IS.DaldeNia.Core.Data.Domain.GISGMP;
-using IS.DaldeNia.Core.Data.Interfaces.Repositories.GISGMP;
 using IS.DaldeNia.UI.Common;
 using IS.DaldeNia.UI.Common.WinForms;
-using IS.DaldeNia.BLL.Common.GISGMP;
-using IS.DaldeNia.Core.Data.Domain.Common;
-using IS.DaldeNia.Core.Data.Interfaces.Repositories.Common;
 using IS.DaldeNia.UI.GISGMP.ViewModels;
 
 namespace IS.DaldeNia.UI.GISGMP.WinForms

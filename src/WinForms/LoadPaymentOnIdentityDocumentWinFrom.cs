@@ -2,14 +2,9 @@ using System;
 using System.Windows;
 using System.Windows.Forms;
 using IS.DaldeNia.Core.Data;
-using IS.DaldeNia.Core.Data.Domain.GISGMP;
-using IS.DaldeNia.Core.Data.Interfaces.Repositories.GISGMP;
 using IS.DaldeNia.Platform.Common;
 using IS.DaldeNia.UI.Common;
 using IS.DaldeNia.UI.Common.WinForms;
-using IS.DaldeNia.BLL.Common.GISGMP;
-using IS.DaldeNia.Core.Data.Domain.Common;
-using IS.DaldeNia.Core.Data.Interfaces.Repositories.Common;
 using IS.DaldeNia.UI.GISGMP.Views;
 using IS.DaldeNia.UI.GISGMP.ViewModels;
 

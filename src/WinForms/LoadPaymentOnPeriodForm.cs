@@ -7,7 +7,6 @@ using IS.Core.Data;
 using IS.DaldeNia.BLL.EPGU;
 using IS.DaldeNia.BLL.GISGMP;
 using IS.DaldeNia.Core.Data;
-using IS.DaldeNia.Core.Data.Domain.EPGU;
 using IS.DaldeNia.DAL.Common;
 using IS.DaldeNia.DAL.GISGMP;
 using IS.DaldeNia.DAL.SMEV;

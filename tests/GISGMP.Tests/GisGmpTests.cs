@@ -3,10 +3,12 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Windows.Forms;
+using DevExpress.XtraEditors;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.DAL.Common;
 using IS.DaldeNia.DAL.GISGMP;
 using IS.DaldeNia.DAL.SMEV;
+using IS.DaldeNia.UI.Common.WinControls;
 using IS.DaldeNia.UI.GISGMP.WinForms;
 using Xunit;
 
@@ -60,6 +62,148 @@ namespace GISGMP.Tests
             Assert.Equal(8L, _gisGmp.Scalar("SELECT Status FROM EPGUStatement WHERE PguId = 'PGU-1'"));
             Assert.Equal("Начисление 18810000000000000101: Принято",
                 _gisGmp.Scalar("SELECT ShortResultText FROM SMEVQuestion WHERE Kind = 'ГИС ГМП Начисление' ORDER BY Id DESC LIMIT 1"));
+        }
+
+        private static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        private static void Type(BaseEdit editor, object value)
+        {
+            editor.Focus();
+            editor.EditValue = value;
+        }
+
+        /// <summary>Shows the form, and once it is shown fills it and presses its button.</summary>
+        private static DialogResult Run(Form form, Func<DialogResult> show, Action fill, string button)
+        {
+            form.Shown += (sender, e) =>
+            {
+                fill();
+                var ok = button == "btnOk" ? Find<SimpleButton>(form, "btnOk") : Find<EditFormButtonsControl>(form, "editFormButtonsControl").btnOk;
+                // As a person does: the button takes the focus, so the edited field hands its value on.
+                ok.Focus();
+                ok.PerformClick();
+            };
+            return show();
+        }
+
+        private DialogResult LoadPeriod(DateTime begin, DateTime end)
+        {
+            var form = new LoadPaymentOnPeriodForm();
+            return Run(form, form.ShowDialog, () =>
+            {
+                Find<CurrentDateWithTimeEdit>(form, "dtBeginDate").EditValueWithTime = begin;
+                Find<CurrentDateWithTimeEdit>(form, "dtEndDate").EditValueWithTime = end;
+            }, "btnOk");
+        }
+
+        private long CountPayments(string uin)
+        {
+            return (long)_gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPPayment WHERE PaymentTypeSupplierBillID = @uin", new { uin });
+        }
+
+        [Fact]
+        public void APaymentLoadedForItsPeriodIsStoredOnceAndLinkedToItsCharge()
+        {
+            var charge = SendCharge("18810000000000000201", 150000);
+            var paid = DateTime.Now.AddHours(-2);
+            var uip = _gisGmp.Pay("--uin 18810000000000000201 --amount 50000 --payer " + Payer + " --date " + paid.ToString("yyyy-MM-ddTHH:mm:ss"));
+
+            Assert.Equal(DialogResult.Yes, LoadPeriod(paid.AddHours(-1), DateTime.Now));
+            Assert.Equal(DialogResult.Yes, LoadPeriod(paid.AddHours(-1), DateTime.Now));
+
+            Assert.Equal(new[]
+            {
+                "Загрузка платежей: Загружено 1 платежей и 1 квитанций за период. Создано новых платежей эксперта: 1\n",
+                "Загрузка платежей: Загружено 1 платежей и 1 квитанций за период. Создано новых платежей эксперта: 0\n"
+            }, _gisGmp.Messages.Select(x => x.Replace(Environment.NewLine, "\n")).ToArray());
+            Assert.Equal(1L, CountPayments("18810000000000000201"));
+            using (var unitOfWork = new UnitOfWork())
+            {
+                var payment = unitOfWork.Query<GISGMPPayment>("SELECT * FROM GISGMPPayment WHERE PaymentTypeSupplierBillID = '18810000000000000201'", null).Single();
+                Assert.Equal(uip, payment.PaymentTypePaymentIdentificationDataTypeSystemIdentifier);
+                Assert.Equal(charge.Id, payment.GISGMPCharge_Id);
+                Assert.Equal(7L, payment.Person_Id);
+                Assert.Equal(50000L, payment.PaymentTypeAmount);
+                var stored = new GISGMPChargeDAO(unitOfWork).GetById(charge.Id);
+                Assert.Equal((byte)2, stored.QuittanceStatus);
+                Assert.Equal(1000m, stored.DutyResidueSum);
+            }
+        }
+
+        [Fact]
+        public void ThePeriodFormRefusesNoRecordTypeABackwardRangeAndAFullRequestLimit()
+        {
+            var form = new LoadPaymentOnPeriodForm();
+            form.Shown += (sender, e) =>
+            {
+                Find<CheckBox>(form, "cbPayments").Checked = false;
+                Find<CheckBox>(form, "cbQuittances").Checked = false;
+                Find<SimpleButton>(form, "btnOk").PerformClick();
+                Find<CheckBox>(form, "cbPayments").Checked = true;
+                Find<CurrentDateWithTimeEdit>(form, "dtBeginDate").EditValueWithTime = DateTime.Now.AddDays(1);
+                Find<SimpleButton>(form, "btnOk").PerformClick();
+                form.Close();
+            };
+            form.ShowDialog();
+
+            _gisGmp.Sql("UPDATE RegionOption SET ValueData = '2.1' WHERE Id = 221");
+            for (int i = 0; i < 100; i++)
+                _gisGmp.Sql("INSERT INTO SMEVQuestion (Kind, Inspector_Id, IsGotResult) VALUES ('ГИС ГМП Платежи(Период)', 1, 0)");
+            try
+            {
+                form = new LoadPaymentOnPeriodForm();
+                form.Shown += (sender, e) =>
+                {
+                    Find<SimpleButton>(form, "btnOk").PerformClick();
+                    form.Close();
+                };
+                form.ShowDialog();
+                Assert.Equal("Доступно запросов: 0", Find<LabelControl>(form, "lcFreeQuery").Text);
+            }
+            finally
+            {
+                _gisGmp.Sql("UPDATE RegionOption SET ValueData = '2.0' WHERE Id = 221");
+                _gisGmp.Sql("DELETE FROM SMEVQuestion WHERE QuestionText IS NULL");
+            }
+
+            Assert.Equal(new[]
+            {
+                "Загрузка платежей: Не выбран тип записей для загрузки",
+                "Загрузка платежей: Дата начала должна быть меньше Даты окончания",
+                "Загрузка платежей: Достигнут лимит необработанных запросов за период!"
+            }, _gisGmp.Messages.ToArray());
+        }
+
+        [Fact]
+        public void OnePaymentIsLoadedByItsUip()
+        {
+            SendCharge("18810000000000000301", 20000);
+            var uip = _gisGmp.Pay("--uin 18810000000000000301 --amount 20000");
+            var form = new LoadGISGMPPaymentOnPaymentForm();
+
+            var result = Run(form, form.Execute, () => Type(Find<TextEdit>(form, "tePaymentID"), uip), "editFormButtonsControl");
+
+            Assert.Equal(DialogResult.Yes, result);
+            Assert.Equal(new[] { "Загрузка платежа по УИП: Загружено 1 платежей и 1 квитанций. Новых платежей: 1" }, _gisGmp.Messages.ToArray());
+            Assert.Equal(1L, CountPayments("18810000000000000301"));
+            Assert.Equal("Сквитировано", _gisGmp.Scalar("SELECT Status FROM GISGMPQuittance WHERE SupplierBillID = '18810000000000000301'"));
+        }
+
+        [Fact]
+        public void PaymentsAreLoadedByThePayersIdentityDocument()
+        {
+            SendCharge("18810000000000000401", 30000);
+            _gisGmp.Pay("--uin 18810000000000000401 --amount 30000 --payer " + Payer);
+            var form = new LoadPaymentOnIdentityDocumentWinFrom();
+
+            var result = Run(form, form.Execute, () => Type(Find<TextEdit>(form, "teIdentityDocumentNumber"), "4510 123456"), "editFormButtonsControl");
+
+            Assert.Equal(DialogResult.Yes, result);
+            Assert.Equal(1L, CountPayments("18810000000000000401"));
+            Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM ImportData WHERE Type = 'LoadGISGMPPaymentByIdentityDocument' AND Note LIKE 'Загружено%'"));
         }
     }
 }

@@ -1,16 +1,27 @@
-// Stand-in for the DevExpress WinForms editors (DevExpress.XtraEditors), built on System.Windows.Forms.
-using System.ComponentModel;
+// Stand-in for the DevExpress WinForms controls (DevExpress.XtraEditors labels, buttons, progress bar), built on System.Windows.Forms.
 using System.Windows.Forms;
+using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
+    /// <summary>Something that gives editors their look; the LayoutControl is one.</summary>
+    public interface IStyleController
+    {
+    }
+
     public class LabelControl : Label
     {
         public LabelControl()
         {
             AutoSize = true;
+            Appearance = new AppearanceObject();
+            Appearance.Changed += delegate { Appearance.ApplyTo(this); };
         }
+
+        public AppearanceObject Appearance { get; private set; }
+
+        public IStyleController StyleController { get; set; }
     }
 
     public class SimpleButton : Button
@@ -31,22 +42,5 @@ namespace DevExpress.XtraEditors
             get { return Value; }
             set { Value = value < Minimum ? Minimum : value > Maximum ? Maximum : value; }
         }
-    }
-}
-
-namespace DevExpress.XtraEditors.Repository
-{
-    public class RepositoryItem : ISupportInitialize
-    {
-        public void BeginInit() { }
-
-        public void EndInit() { }
-    }
-
-    public class RepositoryItemProgressBar : RepositoryItem
-    {
-        public bool ShowTitle { get; set; }
-
-        public int Step { get; set; }
     }
 }

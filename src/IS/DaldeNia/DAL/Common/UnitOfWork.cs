@@ -22,6 +22,7 @@ namespace IS.DaldeNia.DAL.Common
         private static readonly Dictionary<string, string[]> _columns = new Dictionary<string, string[]>();
         private readonly Dictionary<DomainObject, Dictionary<string, object>> _entities =
             new Dictionary<DomainObject, Dictionary<string, object>>();
+        private readonly List<DomainObject> _added = new List<DomainObject>();
         private SqliteTransaction _transaction;
 
         public SqliteConnection Connection { get; private set; }
@@ -114,9 +115,28 @@ namespace IS.DaldeNia.DAL.Common
             return item;
         }
 
-        /// <summary>Записывает изменённые сущности и фиксирует транзакцию.</summary>
+        /// <summary>Новая сущность, которая будет добавлена в таблицу в SaveChanges.</summary>
+        public T Attach<T>(T item) where T : DomainObject
+        {
+            _added.Add(item);
+            return item;
+        }
+
+        /// <summary>Перестаёт отслеживать сущность; её изменения не записываются.</summary>
+        public void Detach(DomainObject item)
+        {
+            _added.Remove(item);
+            _entities.Remove(item);
+        }
+
+        /// <summary>Добавляет новые и записывает изменённые сущности, фиксирует транзакцию.</summary>
         public void SaveChanges()
         {
+            foreach (var item in _added.ToList())
+            {
+                Add(item);
+                _added.Remove(item);
+            }
             foreach (var entry in _entities.ToList())
             {
                 var values = Values(entry.Key);
