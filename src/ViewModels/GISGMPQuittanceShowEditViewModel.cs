@@ -2,7 +2,6 @@ using IS.DaldeNia.Core.Data.Domain.GISGMP;
 using IS.DaldeNia.DAL.GISGMP;
 using IS.DaldeNia.Platform.Core.Data.Enum;
 using IS.DaldeNia.UI.Common.ViewModels;
-using IS.DaldeNia.UI.Common.Views;
 
 namespace IS.DaldeNia.UI.GISGMP.ViewModels
 {

@@ -25,3 +25,17 @@ CREATE TABLE IdentityDocumentType (Id INTEGER PRIMARY KEY, Name TEXT, Code INTEG
 -- Заявления ЕПГУ (заполняет модуль ЕПГУ).
 CREATE TABLE EPGUStatement (Id INTEGER PRIMARY KEY, PguId TEXT, Status INTEGER);
 CREATE VIEW EPGUStatementView AS SELECT Id, PguId, Status FROM EPGUStatement;
+CREATE TABLE KBK (Id INTEGER PRIMARY KEY, Code TEXT, Note TEXT);
+CREATE TABLE OKATO (Id INTEGER PRIMARY KEY, Inspectorate_Id INTEGER REFERENCES Inspectorate(Id), Code TEXT, Note TEXT,
+    IsDefault INTEGER NOT NULL DEFAULT 0);
+CREATE TABLE Option (Id INTEGER PRIMARY KEY, Inspectorate_Id INTEGER REFERENCES Inspectorate(Id), Option_Id INTEGER, ValueData TEXT);
+CREATE TABLE AutoComplete (Id INTEGER PRIMARY KEY, Inspector_Id INTEGER, TypeCode TEXT, Value TEXT);
+CREATE TABLE GISGMPServiceCatalog (Id INTEGER PRIMARY KEY, Code TEXT, Name TEXT, Description TEXT, Kbk TEXT, Okato TEXT,
+    CurrencyCode TEXT, ServiceCategoryCode TEXT, ServiceCategoryName TEXT, IsActive INTEGER NOT NULL DEFAULT 0,
+    PayeeName TEXT, PayeeNamePaymentParameter TEXT, PayeeInn TEXT, PayeeKpp TEXT, PayeeOgrn TEXT, PayeeOktmo TEXT,
+    PayeeAccount TEXT, PayeeAccountKind INTEGER, PayeeBankBik TEXT, PayeeBankName TEXT, PayeeBankSwift TEXT,
+    PayeeCorrespondentBankAccount TEXT, PaymentKind INTEGER, PaymentPurpose TEXT, RevisionDate DATETIME);
+CREATE VIEW GISGMPQuittanceView AS
+SELECT q.Id, q.SupplierBillID, c.BillBillFor, c.PayerName, c.BillTotalAmount / 100.0 AS Money, q.Status,
+    q.Residue / 100.0 AS ResidueSum, q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier AS PaymentIdentifiers, q.LoadDate
+FROM GISGMPQuittance q LEFT JOIN GISGMPCharge c ON c.Id = q.GISGMPCharge_Id;

@@ -1,0 +1,37 @@
+namespace IS.DaldeNia.Platform.Core.Data
+{
+    /// <summary>Код бюджетной классификации.</summary>
+    public class KBK : DomainObject
+    {
+        public string Code { get; set; }
+
+        public string Note { get; set; }
+    }
+
+    /// <summary>Код ОКТМО (ОКАТО) инспекции.</summary>
+    public class OKATO : DomainObject
+    {
+        public long? Inspectorate_Id { get; set; }
+
+        public string Code { get; set; }
+
+        public string Note { get; set; }
+
+        public bool IsDefault { get; set; }
+
+        public string CodeNote
+        {
+            get { return Code + " " + Note; }
+        }
+    }
+
+    /// <summary>Параметр инспекции.</summary>
+    public class Option : DomainObject
+    {
+        public long Inspectorate_Id { get; set; }
+
+        public long Option_Id { get; set; }
+
+        public string ValueData { get; set; }
+    }
+}
