@@ -108,11 +108,12 @@ namespace GISGMP.Tests
         public void APaymentLoadedForItsPeriodIsStoredOnceAndLinkedToItsCharge()
         {
             var charge = SendCharge("18810000000000000201", 150000);
-            var paid = DateTime.Now.AddHours(-2);
+            // Days back, so the window holds no payment of the other tests.
+            var paid = DateTime.Now.AddDays(-3);
             var uip = _gisGmp.Pay("--uin 18810000000000000201 --amount 50000 --payer " + Payer + " --date " + paid.ToString("yyyy-MM-ddTHH:mm:ss"));
 
-            Assert.Equal(DialogResult.Yes, LoadPeriod(paid.AddHours(-1), DateTime.Now));
-            Assert.Equal(DialogResult.Yes, LoadPeriod(paid.AddHours(-1), DateTime.Now));
+            Assert.Equal(DialogResult.Yes, LoadPeriod(paid.AddHours(-1), paid.AddHours(2)));
+            Assert.Equal(DialogResult.Yes, LoadPeriod(paid.AddHours(-1), paid.AddHours(2)));
 
             Assert.Equal(new[]
             {
