@@ -186,19 +186,21 @@ namespace GisGmpService
             {
                 throw new RequestException("Платеж не найден: " + paymentId);
             }
-            if (Find(Refunds, "RefundId", id) != null)
-            {
-                throw new RequestException("Возврат с таким идентификатором уже загружен: " + id);
-            }
-            long refunded = Refunds.Elements().Where(r => (string)r.Attribute("PaymentId") == paymentId).Sum(r => Amount(r, "Amount"));
-            if (refunded + amount > Amount(payment, "Amount"))
+            // A refund sent again under its RefundId is a change (ChangeStatus 2, 4) or an
+            // annulment (3) of the held one; annulled refunds return nothing.
+            XElement held = Find(Refunds, "RefundId", id);
+            string status = (string)refund.Attribute("ChangeStatus") == "3" ? "Аннулировано" : held == null ? "Принято" : "Изменено";
+            long refunded = Refunds.Elements().Where(r => r != held && (string)r.Attribute("PaymentId") == paymentId
+                && (string)r.Attribute("Status") != "Аннулировано").Sum(r => Amount(r, "Amount"));
+            if (status != "Аннулировано" && refunded + amount > Amount(payment, "Amount"))
             {
                 throw new RequestException("Сумма возврата превышает сумму платежа");
             }
-            refund.SetAttributeValue("Status", "Принято");
+            held?.Remove();
+            refund.SetAttributeValue("Status", status);
             Refunds.Add(refund);
             Save();
-            return Ok(new XAttribute("RefundId", id), new XAttribute("RefundStatus", "Принято"));
+            return Ok(new XAttribute("RefundId", id), new XAttribute("RefundStatus", status));
         }
 
         private XElement ImportCatalog(XElement request)

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace IS.Core.Data
 {
@@ -17,6 +18,56 @@ namespace IS.Core.Data
         public static bool CheckVersionGisGmpFromVersionSmev(string version, bool isSmev3 = true, bool isSmev3Async = false, bool isSmev2 = false)
         {
             return (isSmev3 && version == "2.0") || (isSmev3Async && version == "2.1") || (isSmev2 && version == "1.16");
+        }
+
+        /// <summary>
+        /// Идентификатор физического лица по документу: 1, код документа ГИС ГМП, номер (20 знаков),
+        /// код страны. null, если вид документа не используется в ГИС ГМП или номер пуст.
+        /// </summary>
+        /// <param name="number">Номер документа.</param>
+        /// <param name="identityDocCode">Код вида документа программы.</param>
+        /// <param name="countryCode">Код страны (643 - Россия).</param>
+        /// <param name="version">Версия ГИС ГМП (во всех версиях программы вид один).</param>
+        public static string GetPhysicalIdentifierDocument(string number, int identityDocCode, int countryCode, string version)
+        {
+            string gisGmpCode;
+            if (!GisGmpDocumentCodeByIdentityDocCode.TryGetValue(identityDocCode, out gisGmpCode))
+            {
+                return null;
+            }
+            return GetPhysicalIdentifier(gisGmpCode, number, countryCode);
+        }
+
+        /// <summary>Идентификатор физического лица по водительскому удостоверению (код документа 22).</summary>
+        public static string GetPhysicalIdentifierDriverLicense(string number, int countryCode, string version)
+        {
+            return GetPhysicalIdentifier("22", number, countryCode);
+        }
+
+        /// <summary>
+        /// Идентификатор юридического лица: 2, ИНН (10 цифр), КПП (9 знаков). null, если ИНН или
+        /// КПП не такой длины.
+        /// </summary>
+        public static string GetJuridicalIdentifier(string inn, string kpp, string version)
+        {
+            inn = (inn ?? "").Trim();
+            kpp = (kpp ?? "").Trim();
+            if (inn.Length != 10 || kpp.Length != 9)
+            {
+                return null;
+            }
+            return "2" + inn + kpp;
+        }
+
+        private static string GetPhysicalIdentifier(string gisGmpCode, string number, int countryCode)
+        {
+            // Only letters and digits of the number count, as the payment load does.
+            var text = new string((number ?? "").Where(char.IsLetterOrDigit).ToArray());
+            if (text.Length == 0 || text.Length > 20)
+            {
+                return null;
+            }
+            return "1" + gisGmpCode + text.PadLeft(20, '0') + countryCode.ToString("000");
         }
     }
 }

@@ -27,7 +27,7 @@ CREATE TABLE EPGUStatement (Id INTEGER PRIMARY KEY, PguId TEXT, Status INTEGER);
 CREATE VIEW EPGUStatementView AS SELECT Id, PguId, Status FROM EPGUStatement;
 CREATE TABLE KBK (Id INTEGER PRIMARY KEY, Code TEXT, Note TEXT);
 CREATE TABLE OKATO (Id INTEGER PRIMARY KEY, Inspectorate_Id INTEGER REFERENCES Inspectorate(Id), Code TEXT, Note TEXT,
-    IsDefault INTEGER NOT NULL DEFAULT 0);
+    IsDefault INTEGER NOT NULL DEFAULT 0, IsActive INTEGER NOT NULL DEFAULT 1);
 CREATE TABLE Option (Id INTEGER PRIMARY KEY, Inspectorate_Id INTEGER REFERENCES Inspectorate(Id), Option_Id INTEGER, ValueData TEXT);
 CREATE TABLE AutoComplete (Id INTEGER PRIMARY KEY, Inspector_Id INTEGER, TypeCode TEXT, Value TEXT);
 CREATE TABLE GISGMPServiceCatalog (Id INTEGER PRIMARY KEY, Code TEXT, Name TEXT, Description TEXT, Kbk TEXT, Okato TEXT,
@@ -39,3 +39,31 @@ CREATE VIEW GISGMPQuittanceView AS
 SELECT q.Id, q.SupplierBillID, c.BillBillFor, c.PayerName, c.BillTotalAmount / 100.0 AS Money, q.Status,
     q.Residue / 100.0 AS ResidueSum, q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier AS PaymentIdentifiers, q.LoadDate
 FROM GISGMPQuittance q LEFT JOIN GISGMPCharge c ON c.Id = q.GISGMPCharge_Id;
+-- Возвраты платежей ГИС ГМП.
+CREATE TABLE GISGMPRefund (Id INTEGER PRIMARY KEY, Person_Id INTEGER, Inspector_Id INTEGER, Inspectorate_Id INTEGER,
+    RefundId TEXT, RefundDocDate DATETIME, Version TEXT, ChangeStatus TEXT, IsSended INTEGER NOT NULL DEFAULT 0, RefundStatusText TEXT,
+    BudgetLevel TEXT, KBK TEXT, OKATO TEXT, RefundApplicationAppNum TEXT, RefundApplicationAppDate DATETIME,
+    RefundApplicationPaymentIdentificationDataTypeSystemIdentifier TEXT, RefundApplicationСashType TEXT,
+    RefundApplicationPurpose TEXT, RefundApplicationAmount INTEGER,
+    RefundBasisDocKind TEXT, RefundBasisDocNumber TEXT, RefundBasisDocDate DATETIME,
+    RefundPayeePayerName TEXT, RefundPayeePayerIdentifier TEXT, RefundPayeePayerBankBik TEXT, RefundPayeePayerBankName TEXT,
+    RefundPayeePayerBankAccountNumber TEXT, RefundPayeePayerBankCorrespondentBankAccount TEXT, RefundPayeePayerBankPayeeAccount TEXT,
+    RefundPayeePayerKBK TEXT, RefundPayeePayerOKTMO TEXT,
+    RefundPayerName TEXT, RefundPayerINN TEXT, RefundPayerKPP TEXT, RefundPayerOGRN TEXT, RefundPayerUBP TEXT);
+-- Владельцы (заполняет модуль владельцев): общая строка Person и строка физического или юридического лица с тем же Id.
+CREATE TABLE Person (Id INTEGER PRIMARY KEY, Fullname TEXT, Inn TEXT);
+CREATE TABLE PhysicalPerson (Id INTEGER PRIMARY KEY REFERENCES Person(Id),
+    IdentityDocumentType_Id INTEGER REFERENCES IdentityDocumentType(Id), IdentityDocumentNumber TEXT, DriverLicense TEXT);
+CREATE TABLE JuridicalPerson (Id INTEGER PRIMARY KEY REFERENCES Person(Id), Kpp TEXT);
+CREATE TABLE Bic (Id INTEGER PRIMARY KEY, Code TEXT NOT NULL, Name TEXT);
+-- Платежи с плательщиком и суммой неаннулированных возвратов (в копейках и рублях).
+CREATE VIEW GISGMPPaymentView AS
+SELECT v.*, COALESCE(v.PaymentTypeAmount, 0) / 100.0 AS Money, v.RefundAmount / 100.0 AS RefundMoney
+FROM (SELECT p.Id, p.Person_Id, COALESCE(pe.Fullname, p.PayerName) AS PersonName,
+        p.PaymentTypePaymentIdentificationDataTypeSystemIdentifier, p.PaymentTypeSupplierBillID, p.PaymentTypeAmount,
+        p.PaymentTypePaymentDate, p.PaymentTypeNarrative, p.PaymentTypeNarrative AS PaymentTypeBudgetIndexPurpose,
+        p.PaymentTypePayerIdentifier, p.PayeeINN, p.PayeeKPP, p.KBK, p.OKATO,
+        (SELECT COALESCE(SUM(r.RefundApplicationAmount), 0) FROM GISGMPRefund r
+            WHERE r.RefundApplicationPaymentIdentificationDataTypeSystemIdentifier = p.PaymentTypePaymentIdentificationDataTypeSystemIdentifier
+            AND COALESCE(r.ChangeStatus, '') <> '3') AS RefundAmount
+    FROM GISGMPPayment p LEFT JOIN Person pe ON pe.Id = p.Person_Id) v;

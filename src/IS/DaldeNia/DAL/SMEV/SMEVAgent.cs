@@ -87,6 +87,71 @@ namespace IS.DaldeNia.DAL.SMEV
         }
 
         /// <summary>
+        /// Уникальный идентификатор возврата: 0, код участника (код региона и инспекции, 6 цифр),
+        /// дата возврата (ггггММдд) и Id возврата (10 цифр) - 25 знаков.
+        /// </summary>
+        public string GetRefundId(long id, DateTime date)
+        {
+            return "0" + Current.RegionCode.ToString("00") + Current.Inspectorate_Id.ToString("0000")
+                + date.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + id.ToString("0000000000");
+        }
+
+        /// <summary>
+        /// Отправляет возврат. Когда ГИС ГМП его приняла, возврат отмечается отправленным и
+        /// получает её статус; отказ - ApplicationException с её текстом.
+        /// </summary>
+        public void AddRefund(GISGMPRefund refund)
+        {
+            Send("ГИС ГМП Возврат", Request("ImportRefund", new XElement("Refund",
+                Attribute("RefundId", refund.RefundId),
+                Attribute("PaymentId", refund.RefundApplicationPaymentIdentificationDataTypeSystemIdentifier),
+                Attribute("Amount", refund.RefundApplicationAmount),
+                Attribute("RefundDate", refund.RefundDocDate),
+                Attribute("ChangeStatus", refund.ChangeStatus ?? "1"),
+                Attribute("BudgetLevel", refund.BudgetLevel),
+                Attribute("KBK", refund.KBK),
+                Attribute("OKTMO", refund.OKATO),
+                Attribute("AppNum", refund.RefundApplicationAppNum),
+                Attribute("AppDate", refund.RefundApplicationAppDate),
+                Attribute("CashType", refund.RefundApplicationСashType),
+                Attribute("Purpose", refund.RefundApplicationPurpose),
+                Attribute("BasisDocKind", refund.RefundBasisDocKind),
+                Attribute("BasisDocNumber", refund.RefundBasisDocNumber),
+                Attribute("BasisDocDate", refund.RefundBasisDocDate),
+                Attribute("PayeeIdentifier", refund.RefundPayeePayerIdentifier),
+                Attribute("PayeeName", refund.RefundPayeePayerName),
+                Attribute("PayeeBankBIK", refund.RefundPayeePayerBankBik),
+                Attribute("PayeeBankName", refund.RefundPayeePayerBankName),
+                Attribute("PayeeBankAccount", refund.RefundPayeePayerBankAccountNumber),
+                Attribute("PayeeCorrespondentAccount", refund.RefundPayeePayerBankCorrespondentBankAccount),
+                Attribute("PayeePersonalAccount", refund.RefundPayeePayerBankPayeeAccount),
+                Attribute("PayeeKBK", refund.RefundPayeePayerKBK),
+                Attribute("PayeeOKTMO", refund.RefundPayeePayerOKTMO),
+                Attribute("PayerName", refund.RefundPayerName),
+                Attribute("PayerINN", refund.RefundPayerINN),
+                Attribute("PayerKPP", refund.RefundPayerKPP),
+                Attribute("PayerOGRN", refund.RefundPayerOGRN),
+                Attribute("PayerUBP", refund.RefundPayerUBP))),
+                answer =>
+                {
+                    using (var unitOfWork = new UnitOfWork())
+                    {
+                        var stored = new GISGMPRefundDAO(unitOfWork).GetById(refund.Id);
+                        foreach (var item in new[] { refund, stored })
+                        {
+                            if (item != null)
+                            {
+                                item.IsSended = true;
+                                item.RefundStatusText = (string)answer.Attribute("RefundStatus");
+                            }
+                        }
+                        unitOfWork.SaveChanges();
+                    }
+                    return "Возврат " + refund.RefundId + ": " + refund.RefundStatusText;
+                });
+        }
+
+        /// <summary>
         /// Сохраняет запрос, отправляет его и применяет ответ: apply записывает его в базу
         /// (и фиксирует) и возвращает краткий итог. Ошибка сервиса - ApplicationException.
         /// </summary>

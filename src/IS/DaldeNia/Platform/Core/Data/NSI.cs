@@ -19,6 +19,9 @@ namespace IS.DaldeNia.Platform.Core.Data
 
         public bool IsDefault { get; set; }
 
+        /// <summary>Код действует.</summary>
+        public bool IsActive { get; set; }
+
         public string CodeNote
         {
             get { return Code + " " + Note; }

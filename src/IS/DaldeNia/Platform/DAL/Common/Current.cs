@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using IS.DaldeNia.DAL.Common;
+using IS.DaldeNia.Platform.Core.Data;
 
 namespace IS.DaldeNia.Platform.DAL.Common
 {
@@ -10,6 +11,9 @@ namespace IS.DaldeNia.Platform.DAL.Common
         public static long Inspector_Id { get; private set; }
 
         public static long Inspectorate_Id { get; private set; }
+
+        /// <summary>Инспекция пользователя.</summary>
+        public static Inspectorate Inspectorate { get; private set; }
 
         public static int RegionCode { get; private set; }
 
@@ -25,6 +29,7 @@ namespace IS.DaldeNia.Platform.DAL.Common
             {
                 Inspector_Id = inspectorId;
                 Inspectorate_Id = (long)unitOfWork.Scalar("SELECT Inspectorate_Id FROM Inspector WHERE Id = @inspectorId", new { inspectorId });
+                Inspectorate = unitOfWork.Query<Inspectorate>("SELECT * FROM Inspectorate WHERE Id = @Inspectorate_Id", new { Inspectorate_Id }).Single();
                 RegionCode = (int)(long)unitOfWork.Scalar("SELECT r.Code FROM Inspectorate i JOIN Region r ON r.Id = i.Region_Id WHERE i.Id = @Inspectorate_Id", new { Inspectorate_Id });
                 VersionGISGMP = (string)unitOfWork.Scalar("SELECT ValueData FROM RegionOption WHERE Id = 221", null);
                 UserRights = new UserRights(unitOfWork.Query<UserRight>("SELECT * FROM UserRight WHERE Inspector_Id = @inspectorId", new { inspectorId }));

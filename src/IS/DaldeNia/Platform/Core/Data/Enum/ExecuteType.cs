@@ -5,6 +5,8 @@ namespace IS.DaldeNia.Platform.Core.Data.Enum
     {
         View,
         Create,
-        Update
+        Update,
+        Add,
+        Edit
     }
 }

@@ -1,0 +1,16 @@
+namespace IS.DaldeNia.Core.Data
+{
+    /// <summary>Физическое лицо: строка PhysicalPerson с тем же Id, что и у строки Person.</summary>
+    public class PhysicalPerson : Person
+    {
+        public long? IdentityDocumentType_Id { get; set; }
+
+        /// <summary>Вид документа, удостоверяющего личность (читается по IdentityDocumentType_Id).</summary>
+        public IdentityDocumentType IdentityDocumentType { get; set; }
+
+        public string IdentityDocumentNumber { get; set; }
+
+        /// <summary>Номер водительского удостоверения.</summary>
+        public string DriverLicense { get; set; }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Linq;
+using IS.DaldeNia.Core.Data;
+using IS.DaldeNia.DAL.Common;
+
+namespace IS.DaldeNia.DAL.GISGMP
+{
+    public class GISGMPPaymentViewDAO : AbstractDAO<GISGMPPaymentView>
+    {
+        public GISGMPPaymentViewDAO(UnitOfWork unitOfWork) : base(unitOfWork)
+        {
+        }
+
+        /// <summary>Платёж по УИП; null, если такого нет.</summary>
+        public GISGMPPaymentView GetBySystemIdentifier(string systemIdentifier)
+        {
+            return UnitOfWork.Query<GISGMPPaymentView>("SELECT * FROM GISGMPPaymentView"
+                + " WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @systemIdentifier ORDER BY Id",
+                new { systemIdentifier }).FirstOrDefault();
+        }
+    }
+}
