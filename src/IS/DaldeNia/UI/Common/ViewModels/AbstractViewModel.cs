@@ -60,17 +60,6 @@ namespace IS.DaldeNia.UI.Common.ViewModels
             }
         }
 
-        /// <summary>Возвращает свойству зависимости значение по умолчанию.</summary>
-        public void ClearValue(DependencyProperty property)
-        {
-            var old = GetValue(property);
-            _values.Remove(property);
-            if (!Equals(old, GetValue(property)))
-            {
-                OnPropertyChanged(property.Name);
-            }
-        }
-
         /// <summary>Есть ли у пользователя право code ("IN", "UP", "DL", "SL") на сущность T.</summary>
         protected bool UserHasRights<T>(string code)
         {
