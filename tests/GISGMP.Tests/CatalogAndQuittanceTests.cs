@@ -7,6 +7,7 @@ using IS.DaldeNia.Platform.Core.Data.Enum;
 using IS.DaldeNia.UI.Common.WinControls;
 using IS.DaldeNia.UI.GISGMP.WinForms;
 using Xunit;
+using static GISGMP.Tests.Ui;
 
 namespace GISGMP.Tests
 {
@@ -19,11 +20,6 @@ namespace GISGMP.Tests
         {
             _db = db;
             _db.Messages.Clear();
-        }
-
-        private static T Find<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
         }
 
         /// <summary>Opens a new catalog entry, types the given fields and presses OK; true when a row was saved.</summary>

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using IS.DaldeNia.DAL.Common;
 using IS.DaldeNia.DAL.SMEV;
 
@@ -35,6 +36,13 @@ namespace GISGMP.Tests
                 process.WaitForExit();
                 return paymentId;
             }
+        }
+
+        /// <summary>What the stand-in holds: the answer to an export request with one filter.</summary>
+        public string Held(string kind, string filter, string value)
+        {
+            var client = new WebClient { Encoding = Encoding.UTF8 };
+            return client.UploadString(SMEVAgent.ServiceUrl, "<Request Kind=\"" + kind + "\" " + filter + "=\"" + value + "\"/>");
         }
 
         /// <summary>Inserts rows with SQL, as the modules that own those tables do.</summary>

@@ -1,16 +1,14 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Text;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.DAL.Common;
 using IS.DaldeNia.DAL.GISGMP;
-using IS.DaldeNia.DAL.SMEV;
 using IS.DaldeNia.UI.Common.WinControls;
 using IS.DaldeNia.UI.GISGMP.WinForms;
 using Xunit;
+using static GISGMP.Tests.Ui;
 
 namespace GISGMP.Tests
 {
@@ -42,12 +40,6 @@ namespace GISGMP.Tests
             }
         }
 
-        private string Held(string kind, string filter, string value)
-        {
-            var client = new WebClient { Encoding = Encoding.UTF8 };
-            return client.UploadString(SMEVAgent.ServiceUrl, "<Request Kind=\"" + kind + "\" " + filter + "=\"" + value + "\"/>");
-        }
-
         [Fact]
         public void ASentChargeIsHeldByGisGmpMarkedSentAndItsStatementWaitsForPayment()
         {
@@ -58,21 +50,10 @@ namespace GISGMP.Tests
             Assert.True(charge.IsSended);
             Assert.Equal(1L, _gisGmp.Scalar("SELECT IsSended FROM GISGMPCharge WHERE Id = @Id", new { charge.Id }));
             Assert.Equal("Принято", _gisGmp.Scalar("SELECT ChangeStatusText FROM GISGMPCharge WHERE Id = @Id", new { charge.Id }));
-            Assert.Contains("TotalAmount=\"150000\"", Held("ExportCharges", "SupplierBillID", "18810000000000000101"));
+            Assert.Contains("TotalAmount=\"150000\"", _gisGmp.Held("ExportCharges", "SupplierBillID", "18810000000000000101"));
             Assert.Equal(8L, _gisGmp.Scalar("SELECT Status FROM EPGUStatement WHERE PguId = 'PGU-1'"));
             Assert.Equal("Начисление 18810000000000000101: Принято",
                 _gisGmp.Scalar("SELECT ShortResultText FROM SMEVQuestion WHERE Kind = 'ГИС ГМП Начисление' ORDER BY Id DESC LIMIT 1"));
-        }
-
-        private static T Find<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
-        private static void Type(BaseEdit editor, object value)
-        {
-            editor.Focus();
-            editor.EditValue = value;
         }
 
         /// <summary>Shows the form, and once it is shown fills it and presses its button.</summary>

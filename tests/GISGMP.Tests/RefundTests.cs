@@ -1,17 +1,15 @@
 using System;
 using System.Linq;
-using System.Net;
-using System.Text;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.DAL.Common;
 using IS.DaldeNia.DAL.GISGMP;
-using IS.DaldeNia.DAL.SMEV;
 using IS.DaldeNia.Platform.Core.Data.Enum;
 using IS.DaldeNia.UI.Common.WinControls;
 using IS.DaldeNia.UI.GISGMP.WinForms;
 using Xunit;
+using static GISGMP.Tests.Ui;
 
 namespace GISGMP.Tests
 {
@@ -49,17 +47,6 @@ namespace GISGMP.Tests
             }
         }
 
-        private static T Find<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
-        private static void Type(BaseEdit editor, object value)
-        {
-            editor.Focus();
-            editor.EditValue = value;
-        }
-
         /// <summary>Opens a new refund of the payment, fills it with the amount given and presses OK.</summary>
         private GISGMPRefund Refund(GISGMPPaymentView payment, decimal money, Action<GISGMPRefundEditWinForm> opened = null)
         {
@@ -83,12 +70,6 @@ namespace GISGMP.Tests
             return saved;
         }
 
-        private static string HeldRefunds(string paymentId)
-        {
-            var client = new WebClient { Encoding = Encoding.UTF8 };
-            return client.UploadString(SMEVAgent.ServiceUrl, "<Request Kind=\"ExportRefunds\" PaymentId=\"" + paymentId + "\"/>");
-        }
-
         [Fact]
         public void ARefundOfAStoredPaymentIsSavedAndHeldByGisGmp()
         {
@@ -99,7 +80,7 @@ namespace GISGMP.Tests
             Assert.NotNull(saved);
             Assert.Equal(new[] { "Отправка возврата: Возврат отправлен на сервис ГИС ГМП, но пока не обработан.\nОжидайте подтверждение." },
                 _gisGmp.Messages.Select(x => x.Replace(Environment.NewLine, "\n")).ToArray());
-            var held = HeldRefunds(payment.PaymentTypePaymentIdentificationDataTypeSystemIdentifier);
+            var held = _gisGmp.Held("ExportRefunds", "PaymentId", payment.PaymentTypePaymentIdentificationDataTypeSystemIdentifier);
             Assert.Contains("RefundId=\"" + saved.RefundId + "\"", held);
             Assert.Contains("Amount=\"30000\"", held);
             Assert.Contains("PayeeIdentifier=\"10100000000004510123456643\"", held);
@@ -135,7 +116,7 @@ namespace GISGMP.Tests
             Assert.Equal(300m, offered);
             Assert.Equal(new[] { "Возврат: Сумма возврата не может превышать сумму платежа!" }, _gisGmp.Messages.ToArray());
             Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPRefund WHERE RefundApplicationPaymentIdentificationDataTypeSystemIdentifier = @uip", new { uip }));
-            Assert.DoesNotContain("<Refund ", HeldRefunds(uip));
+            Assert.DoesNotContain("<Refund ", _gisGmp.Held("ExportRefunds", "PaymentId", uip));
         }
     }
 }
