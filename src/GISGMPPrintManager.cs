@@ -4,7 +4,6 @@ using System.Linq;
 using IS.DaldeNia.Platform.Core.Data;
 using IS.DaldeNia.UI.Common.Helpers;
 using IS.DaldeNia.Core.Data; 
-using DevExpress.XtraGrid.Views.Layout;
 using Microsoft.Office.Interop.Excel;
 using System.Data;
 using System.IO;

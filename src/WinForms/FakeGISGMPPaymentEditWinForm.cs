@@ -3,10 +3,8 @@ using IS.DaldeNia.Platform.BLL;
 using IS.DaldeNia.Platform.Common;
 using IS.DaldeNia.Platform.Core.Data;
 using IS.DaldeNia.UI.Common.WinForms;
-using IS.DaldeNia.UI.Common.WinForms.UC;
 
 using DevExpress.XtraEditors;
-using IS.DaldeNia.UI.GISGMP.WinForms.UC;
 
 namespace IS.DaldeNia.UI.GISGMP.WinForms
 {

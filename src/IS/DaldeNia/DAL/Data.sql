@@ -30,3 +30,16 @@ INSERT INTO Bic (Code, Name) VALUES
     ('044525187', 'Банк ВТБ (ПАО)'),
     ('044525593', 'АО "Альфа-Банк"'),
     ('044525974', 'АО "Тинькофф Банк"');
+INSERT INTO PaymentGroup (Id, Name) VALUES (1, 'Штраф'), (2, 'Плата за услуги'), (3, 'Госпошлина');
+UPDATE KBK SET PaymentGroup_Id = 3 WHERE Code = '18610807000000000110';
+UPDATE KBK SET PaymentGroup_Id = 1 WHERE Code = '18611601000000000140';
+INSERT INTO PaidActionType (Name, NameQR, KBK, PaymentGroup_Id) VALUES
+    ('Регистрация машины', 'Госпошлина за регистрацию машины', '18610807000000000110', 3),
+    ('Административный штраф', 'Административный штраф', '18611601000000000140', 1);
+INSERT INTO RegionOption (Id, Name, ValueData) VALUES
+    (112, 'СНИЛС и ИНН в QR-коде квитанции', '0'),
+    (212, 'Категории услуг в QR-коде квитанции', '0'),
+    (225, 'Виды платежей вместо услуг на документах на оплату', '0');
+-- Казначейский счёт получателя (17) для документов на оплату.
+INSERT INTO Option (Inspectorate_Id, Option_Id, ValueData) VALUES (1, 17, '40102810545370000003');
+UPDATE IdentityDocumentType SET EcisCode = Code WHERE Code <> 28;

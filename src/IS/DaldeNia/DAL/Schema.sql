@@ -16,16 +16,20 @@ CREATE TABLE GISGMPPayment (Id INTEGER PRIMARY KEY, Person_Id INTEGER, GISGMPCha
     ImportData_Id INTEGER, PaymentTypePaymentIdentificationDataTypeSystemIdentifier TEXT, PaymentTypeSupplierBillID TEXT,
     PaymentTypeAmount INTEGER, PaymentTypePaymentDate DATETIME, PaymentTypeNarrative TEXT, PaymentTypePayerIdentifier TEXT,
     PayerName TEXT, PayeeINN TEXT, PayeeKPP TEXT, KBK TEXT, OKATO TEXT, LoadDate DATETIME,
-    IsWaitingForSmevAnswer INTEGER NOT NULL DEFAULT 0);
+    IsWaitingForSmevAnswer INTEGER NOT NULL DEFAULT 0, PaymentTypeApplicationID TEXT, PaymentTypePaymentIdentificationDataTypeBankName TEXT,
+    PaymentTypePaymentIdentificationDataTypeBankBIK TEXT, PaymentTypePaymentIdentificationDataTypeBankSWIFT TEXT, PaymentTypePayerPA TEXT,
+    PaymentTypePayeeBankAccBIK TEXT, PaymentTypePayeeBankAccAccountNumber TEXT, RecipientServicesIdentifierField TEXT,
+    ChangeStatus TEXT, Version TEXT);
 CREATE TABLE GISGMPQuittance (Id INTEGER PRIMARY KEY, GISGMPCharge_Id INTEGER REFERENCES GISGMPCharge(Id), SupplierBillID TEXT,
     PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier TEXT, Status TEXT, Residue INTEGER,
     Annulment INTEGER, LoadDate DATETIME);
 CREATE TABLE ImportData (Id INTEGER PRIMARY KEY, Type TEXT, Inspector_Id INTEGER, CreateDate DATETIME, Note TEXT);
-CREATE TABLE IdentityDocumentType (Id INTEGER PRIMARY KEY, Name TEXT, Code INTEGER, Mask TEXT);
+-- EcisCode: код вида документа в выгрузке ЕЦИС.
+CREATE TABLE IdentityDocumentType (Id INTEGER PRIMARY KEY, Name TEXT, Code INTEGER, Mask TEXT, EcisCode INTEGER);
 -- Заявления ЕПГУ (заполняет модуль ЕПГУ).
 CREATE TABLE EPGUStatement (Id INTEGER PRIMARY KEY, PguId TEXT, Status INTEGER);
 CREATE VIEW EPGUStatementView AS SELECT Id, PguId, Status FROM EPGUStatement;
-CREATE TABLE KBK (Id INTEGER PRIMARY KEY, Code TEXT, Note TEXT);
+CREATE TABLE KBK (Id INTEGER PRIMARY KEY, Code TEXT, Note TEXT, PaymentGroup_Id INTEGER);
 CREATE TABLE OKATO (Id INTEGER PRIMARY KEY, Inspectorate_Id INTEGER REFERENCES Inspectorate(Id), Code TEXT, Note TEXT,
     IsDefault INTEGER NOT NULL DEFAULT 0, IsActive INTEGER NOT NULL DEFAULT 1);
 CREATE TABLE Option (Id INTEGER PRIMARY KEY, Inspectorate_Id INTEGER REFERENCES Inspectorate(Id), Option_Id INTEGER, ValueData TEXT);
@@ -51,7 +55,9 @@ CREATE TABLE GISGMPRefund (Id INTEGER PRIMARY KEY, Person_Id INTEGER, Inspector_
     RefundPayeePayerKBK TEXT, RefundPayeePayerOKTMO TEXT,
     RefundPayerName TEXT, RefundPayerINN TEXT, RefundPayerKPP TEXT, RefundPayerOGRN TEXT, RefundPayerUBP TEXT);
 -- Владельцы (заполняет модуль владельцев): общая строка Person и строка физического или юридического лица с тем же Id.
-CREATE TABLE Person (Id INTEGER PRIMARY KEY, Fullname TEXT, Inn TEXT);
+-- Группа лица (PersonGroup_Id): 1 - физическое, 2 - юридическое, 3 - индивидуальный предприниматель.
+CREATE TABLE Person (Id INTEGER PRIMARY KEY, Fullname TEXT, Inn TEXT, Address TEXT, ShortAddress TEXT, Snils TEXT,
+    PersonGroup_Id INTEGER, CountryCode INTEGER);
 CREATE TABLE PhysicalPerson (Id INTEGER PRIMARY KEY REFERENCES Person(Id),
     IdentityDocumentType_Id INTEGER REFERENCES IdentityDocumentType(Id), IdentityDocumentNumber TEXT, DriverLicense TEXT);
 CREATE TABLE JuridicalPerson (Id INTEGER PRIMARY KEY REFERENCES Person(Id), Kpp TEXT);
@@ -67,3 +73,12 @@ FROM (SELECT p.Id, p.Person_Id, COALESCE(pe.Fullname, p.PayerName) AS PersonName
             WHERE r.RefundApplicationPaymentIdentificationDataTypeSystemIdentifier = p.PaymentTypePaymentIdentificationDataTypeSystemIdentifier
             AND COALESCE(r.ChangeStatus, '') <> '3') AS RefundAmount
     FROM GISGMPPayment p LEFT JOIN Person pe ON pe.Id = p.Person_Id) v;
+-- Печать документов на оплату: группы платежей, виды платных действий, категории и напечатанные QR-коды.
+CREATE TABLE PaymentGroup (Id INTEGER PRIMARY KEY, Name TEXT);
+CREATE TABLE PaidActionType (Id INTEGER PRIMARY KEY, Name TEXT, NameQR TEXT, KBK TEXT, PaymentGroup_Id INTEGER REFERENCES PaymentGroup(Id));
+CREATE TABLE QRCodeCategory (Id INTEGER PRIMARY KEY, KBK TEXT, OperationNameBySB TEXT, Category TEXT);
+CREATE TABLE QRCode (Id INTEGER PRIMARY KEY, IsPP INTEGER NOT NULL DEFAULT 0, CreateDate DATETIME, Inspector_Id INTEGER, Code TEXT);
+CREATE VIEW PersonView AS
+SELECT p.Id, p.Fullname AS Name, p.Address, p.ShortAddress, p.Inn, j.Kpp, p.Snils, p.PersonGroup_Id,
+    CASE WHEN f.Id IS NULL THEN 0 ELSE 1 END AS IsPhysical
+FROM Person p LEFT JOIN PhysicalPerson f ON f.Id = p.Id LEFT JOIN JuridicalPerson j ON j.Id = p.Id;

@@ -65,5 +65,14 @@ namespace IS.DaldeNia.Core.Data
 
         /// <summary>Остаток к оплате, руб.</summary>
         public decimal? DutyResidueSum { get; set; }
+
+        /// <summary>Плательщик (задаёт вызывающий).</summary>
+        public Person Person { get; set; }
+
+        /// <summary>Инспекция начисления (задаёт вызывающий).</summary>
+        public Inspectorate Inspectorate { get; set; }
+
+        /// <summary>Правонарушение, по которому выставлено начисление (задаёт вызывающий).</summary>
+        public AdministrativeViolation Violation { get; set; }
     }
 }

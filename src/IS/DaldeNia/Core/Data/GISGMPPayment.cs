@@ -40,5 +40,30 @@ namespace IS.DaldeNia.Core.Data
         public DateTime? LoadDate { get; set; }
 
         public bool IsWaitingForSmevAnswer { get; set; }
+
+        /// <summary>Идентификатор заявки.</summary>
+        public string PaymentTypeApplicationID { get; set; }
+
+        public string PaymentTypePaymentIdentificationDataTypeBankName { get; set; }
+
+        public string PaymentTypePaymentIdentificationDataTypeBankBIK { get; set; }
+
+        public string PaymentTypePaymentIdentificationDataTypeBankSWIFT { get; set; }
+
+        /// <summary>Лицевой счёт плательщика.</summary>
+        public string PaymentTypePayerPA { get; set; }
+
+        public string PaymentTypePayeeBankAccBIK { get; set; }
+
+        public string PaymentTypePayeeBankAccAccountNumber { get; set; }
+
+        /// <summary>Идентификатор получателя услуги.</summary>
+        public string RecipientServicesIdentifierField { get; set; }
+
+        /// <summary>Статус изменения данных платежа.</summary>
+        public string ChangeStatus { get; set; }
+
+        /// <summary>Версия форматов ГИС ГМП.</summary>
+        public string Version { get; set; }
     }
 }

@@ -5,6 +5,9 @@ namespace IS.DaldeNia.Platform.Core.Data
     {
         public string Name { get; set; }
 
+        /// <summary>Полное наименование для печати.</summary>
+        public string LongPrintName { get; set; }
+
         public string INN { get; set; }
 
         public string KPP { get; set; }

@@ -6,6 +6,8 @@ namespace IS.DaldeNia.Platform.Core.Data
         public string Code { get; set; }
 
         public string Note { get; set; }
+
+        public long? PaymentGroup_Id { get; set; }
     }
 
     /// <summary>Код ОКТМО (ОКАТО) инспекции.</summary>

@@ -10,6 +10,11 @@ namespace IS.DaldeNia.Platform.DAL.Common
         public KbkDAO(UnitOfWork unitOfWork) : base(unitOfWork)
         {
         }
+
+        public List<KBK> GetAllByGroup(long paymentGroupId)
+        {
+            return UnitOfWork.Query<KBK>("SELECT * FROM KBK WHERE PaymentGroup_Id = @paymentGroupId ORDER BY Code", new { paymentGroupId });
+        }
     }
 
     public class OkatoDAO : AbstractDAO<OKATO>
@@ -23,9 +28,35 @@ namespace IS.DaldeNia.Platform.DAL.Common
             return UnitOfWork.Query<OKATO>("SELECT * FROM OKATO WHERE Inspectorate_Id = @inspectorateId ORDER BY Code", new { inspectorateId });
         }
 
+        /// <summary>Коды инспекции и код code, если он не её.</summary>
+        public List<OKATO> GetByCodeOrInspectorateId(string code, long inspectorateId)
+        {
+            return UnitOfWork.Query<OKATO>("SELECT * FROM OKATO WHERE Inspectorate_Id = @inspectorateId OR Code = @code ORDER BY Code", new { code, inspectorateId });
+        }
+
         public List<OKATO> GetDefaultByInspectorateId(long inspectorateId)
         {
             return GetByInspectorateId(inspectorateId).Where(x => x.IsDefault).ToList();
+        }
+    }
+
+    public class PaymentGroupDAO : AbstractDAO<PaymentGroup>
+    {
+        public PaymentGroupDAO(UnitOfWork unitOfWork) : base(unitOfWork)
+        {
+        }
+
+        /// <summary>Группа, к которой относится КБК; null, если КБК нет в справочнике.</summary>
+        public PaymentGroup GetGroupOnKBK(string kbk)
+        {
+            return UnitOfWork.Query<PaymentGroup>("SELECT g.* FROM PaymentGroup g JOIN KBK k ON k.PaymentGroup_Id = g.Id WHERE k.Code = @kbk", new { kbk }).FirstOrDefault();
+        }
+    }
+
+    public class PaidActionTypeDAO : AbstractDAO<PaidActionType>
+    {
+        public PaidActionTypeDAO(UnitOfWork unitOfWork) : base(unitOfWork)
+        {
         }
     }
 

@@ -14,6 +14,42 @@ namespace IS.DaldeNia.Platform.DAL.Common
             get { return Get(RecipientOptionId); }
         }
 
+        /// <summary>Банковский счёт получателя.</summary>
+        public static string BankAccount
+        {
+            get { return Get(8); }
+        }
+
+        /// <summary>Банк получателя.</summary>
+        public static string Bank
+        {
+            get { return Get(30); }
+        }
+
+        /// <summary>БИК банка получателя.</summary>
+        public static string BIK
+        {
+            get { return Get(4); }
+        }
+
+        /// <summary>Казначейский счёт получателя (счёт банка получателя).</summary>
+        public static string RecipientAccount
+        {
+            get { return Get(17); }
+        }
+
+        /// <summary>ИНН получателя.</summary>
+        public static string INN
+        {
+            get { return Get(13); }
+        }
+
+        /// <summary>КПП получателя.</summary>
+        public static string KPP
+        {
+            get { return Get(3); }
+        }
+
         private static string Get(long optionId)
         {
             using (var unitOfWork = new UnitOfWork())

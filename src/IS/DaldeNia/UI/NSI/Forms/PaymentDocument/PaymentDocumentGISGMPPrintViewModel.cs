@@ -18,6 +18,7 @@ using IS.DaldeNia.UI.Common;
 using IS.DaldeNia.UI.Common.ViewModels;
 using IS.DaldeNia.UI.Common.Helpers;
 using MessagingToolkit.QRCode.Codec;
+using Helpers = IS.DaldeNia.UI.Common.Helpers;
 
 namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
 {

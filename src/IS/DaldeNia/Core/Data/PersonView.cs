@@ -1,0 +1,25 @@
+using IS.DaldeNia.Platform.Core.Data;
+
+namespace IS.DaldeNia.Core.Data
+{
+    /// <summary>Владелец для списков и документов: имя, адрес, ИНН/КПП и СНИЛС.</summary>
+    public class PersonView : DomainObject
+    {
+        public bool IsPhysical { get; set; }
+
+        public string Name { get; set; }
+
+        public string Address { get; set; }
+
+        public string ShortAddress { get; set; }
+
+        public string Inn { get; set; }
+
+        public string Kpp { get; set; }
+
+        public string Snils { get; set; }
+
+        /// <summary>Группа лица: 1 - физическое, 2 - юридическое, 3 - индивидуальный предприниматель.</summary>
+        public long? PersonGroup_Id { get; set; }
+    }
+}
