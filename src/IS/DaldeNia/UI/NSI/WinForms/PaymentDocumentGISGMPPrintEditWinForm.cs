@@ -49,8 +49,8 @@ namespace IS.DaldeNia.UI.NSI.WinForms
                 cbService.Properties.Items.AddRange(viewModel.ListServiceCatalog.ToArray());
             lueDocumentForQRCode.Properties.DataSource = viewModel.DocumentTypesForQRCode;
             lueQRCodeCategory.Properties.DataSource = viewModel.ListQRCodeCategory;
-            lcDocumentForQRCode.Control.Visible = viewModel.RequiredSnilsAndInnInQrCode;
-            lcQRCodeCategory.Control.Visible = viewModel.UseQrCodeCategory;
+            lcDocumentForQRCode.Control.Visible = lcDocumentForQRCode.TextVisible = viewModel.RequiredSnilsAndInnInQrCode;
+            lcQRCodeCategory.Control.Visible = lcQRCodeCategory.TextVisible = viewModel.UseQrCodeCategory;
             viewModel.PropertyChanged += (sender, e) =>
             {
                 // The lists are replaced or refilled by the view model; the editors read them again.
@@ -147,10 +147,10 @@ namespace IS.DaldeNia.UI.NSI.WinForms
                 AddField("Адрес плательщика", new TextEdit(), "PayerAddress", 16),
                 AddField("Услуга", cbService, "SelectedService", 17),
                 AddField("Назначение платежа", new TextEdit(), "Purpose", 18),
-                AddField("Печатать QR-код", new CheckEdit(), "PrintQRCode", 19),
+                AddField("Печатать QR-код", new CheckEdit { Properties = { Caption = string.Empty } }, "PrintQRCode", 19),
                 lcDocumentForQRCode,
                 lcQRCodeCategory,
-                AddField("Без пустых позиций адреса в QR-коде", new CheckEdit(), "IsRemoveEmptyPositionInQRCODEAddress", 22)});
+                AddField("Без пустых позиций адреса в QR-коде", new CheckEdit { Properties = { Caption = string.Empty } }, "IsRemoveEmptyPositionInQRCODEAddress", 22)});
             layoutControlGroup.Location = new Point(0, 0);
             layoutControlGroup.Name = "layoutControlGroup";
             layoutControlGroup.Size = new Size(564, 560);
