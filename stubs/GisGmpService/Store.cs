@@ -47,6 +47,7 @@ namespace GisGmpService
                     {
                         case "ServiceVersion": return Ok(new XAttribute("Version", "2.0"));
                         case "ImportCharge": return ImportCharge(request);
+                        case "FindChargeByResolution": return FindChargeByResolution(request);
                         case "ImportPayment": return ImportPayment(request);
                         case "ExportPayments": return ExportPayments(request);
                         case "ExportCharges":
@@ -92,16 +93,25 @@ namespace GisGmpService
                     status = "Принято";
                     break;
                 case "2":
+                case "4":
+                    // A change (2) carries the whole charge and replaces the held one; an annulled
+                    // charge takes no change until it is restored (4), which is a change as well.
                     NeedHeld(held);
+                    bool annulled = (string)held.Attribute("Annulled") == "true";
+                    if ((string)charge.Attribute("ChangeStatus") == "2" && annulled)
+                    {
+                        throw new RequestException("Начисление аннулировано: " + uin);
+                    }
+                    if ((string)charge.Attribute("ChangeStatus") == "4" && !annulled)
+                    {
+                        throw new RequestException("Начисление не аннулировано: " + uin);
+                    }
                     if (charge.Attribute("TotalAmount") != null)
                     {
                         Amount(charge, "TotalAmount");
                     }
-                    foreach (XAttribute attribute in charge.Attributes())
-                    {
-                        held.SetAttributeValue(attribute.Name, attribute.Value);
-                    }
-                    status = "Изменено";
+                    held.ReplaceAttributes(charge.Attributes());
+                    status = annulled ? "Деаннулировано" : "Изменено";
                     break;
                 case "3":
                     NeedHeld(held);
@@ -114,6 +124,19 @@ namespace GisGmpService
             }
             Save();
             return Ok(new XAttribute("SupplierBillID", uin), new XAttribute("ChargeStatus", status));
+        }
+
+        // The UIN of a held, not annulled charge for the resolution (serie and number, and the
+        // payee's INN when given); no SupplierBillID when there is none.
+        private XElement FindChargeByResolution(XElement request)
+        {
+            string serie = Required(request, "ResolutionSerie");
+            string number = Required(request, "ResolutionNumber");
+            string inn = (string)request.Attribute("PayeeINN");
+            XElement charge = Charges.Elements().FirstOrDefault(c => (string)c.Attribute("ResolutionSerie") == serie
+                && (string)c.Attribute("ResolutionNumber") == number && (string)c.Attribute("Annulled") != "true"
+                && (string.IsNullOrEmpty(inn) || (string)c.Attribute("PayeeINN") == inn));
+            return charge == null ? Ok() : Ok(new XAttribute("SupplierBillID", (string)charge.Attribute("SupplierBillID")));
         }
 
         private XElement ImportPayment(XElement request)

@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
@@ -15,6 +17,21 @@ namespace GISGMP.Tests
         {
             editor.Focus();
             editor.EditValue = value;
+        }
+
+        /// <summary>Acts on the next form of type T that the program opens (a form opened from another form).</summary>
+        public static void WhenShown<T>(Action<T> action) where T : Form
+        {
+            EventHandler idle = null;
+            idle = (sender, e) =>
+            {
+                var form = Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible);
+                if (form == null)
+                    return;
+                Application.Idle -= idle;
+                action(form);
+            };
+            Application.Idle += idle;
         }
     }
 }

@@ -12,6 +12,20 @@ namespace IS.Core.Data
         };
 
         /// <summary>
+        /// Код документа ГИС ГМП (числом) для кода вида ДУЛ программы; null, если вид документа
+        /// в ГИС ГМП не используется. Тот же код, что в идентификаторе плательщика.
+        /// </summary>
+        public static int? GetGisGmpDocCodeByIdentityCode(int identityDocCode)
+        {
+            string gisGmpCode;
+            if (!GisGmpDocumentCodeByIdentityDocCode.TryGetValue(identityDocCode, out gisGmpCode))
+            {
+                return null;
+            }
+            return int.Parse(gisGmpCode, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
         /// Относится ли версия ГИС ГМП к отмеченным группам: 2.0 - СМЭВ3, ответ получается в том же
         /// обращении; 2.1 - СМЭВ3, ответы приходят позже; 1.16 - СМЭВ2.
         /// </summary>

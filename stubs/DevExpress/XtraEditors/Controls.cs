@@ -1,4 +1,4 @@
-// Stand-in for the DevExpress WinForms controls (DevExpress.XtraEditors labels, buttons, progress bar), built on System.Windows.Forms.
+// Stand-in for the DevExpress WinForms controls (DevExpress.XtraEditors labels, buttons, progress bar, image locations), built on System.Windows.Forms.
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
@@ -8,6 +8,21 @@ namespace DevExpress.XtraEditors
     /// <summary>Something that gives editors their look; the LayoutControl is one.</summary>
     public interface IStyleController
     {
+    }
+
+    /// <summary>Where the picture of an editor button is placed (kept).</summary>
+    public enum ImageLocation
+    {
+        Default,
+        TopLeft,
+        TopCenter,
+        TopRight,
+        MiddleLeft,
+        MiddleCenter,
+        MiddleRight,
+        BottomLeft,
+        BottomCenter,
+        BottomRight
     }
 
     public class LabelControl : Label

@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.ObjectModel;
+using System.Drawing;
 using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors.Controls
@@ -32,9 +33,62 @@ namespace DevExpress.XtraEditors.Controls
         public EditorButton(ButtonPredefines kind)
         {
             Kind = kind;
+            Caption = string.Empty;
+            Width = -1;
+            Enabled = true;
+            Visible = true;
+            ToolTip = string.Empty;
+            EnableImageTransparency = true;
+        }
+
+        /// <summary>A button with all its settings, as the designer writes it; they are kept.</summary>
+        public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft,
+            ImageLocation imageLocation, Image image, KeyShortcut shortcut, AppearanceObject appearance,
+            string toolTip, object tag, SuperToolTip superTip, bool enableImageTransparency)
+            : this(kind)
+        {
+            Caption = caption ?? string.Empty;
+            Width = width;
+            Enabled = enabled;
+            Visible = visible;
+            IsLeft = isLeft;
+            ImageLocation = imageLocation;
+            Image = image;
+            Shortcut = shortcut;
+            Appearance = appearance;
+            ToolTip = toolTip ?? string.Empty;
+            Tag = tag;
+            SuperTip = superTip;
+            EnableImageTransparency = enableImageTransparency;
         }
 
         public ButtonPredefines Kind { get; set; }
+
+        public string Caption { get; set; }
+
+        public int Width { get; set; }
+
+        public bool Enabled { get; set; }
+
+        public bool Visible { get; set; }
+
+        public bool IsLeft { get; set; }
+
+        public ImageLocation ImageLocation { get; set; }
+
+        public Image Image { get; set; }
+
+        public KeyShortcut Shortcut { get; set; }
+
+        public AppearanceObject Appearance { get; set; }
+
+        public string ToolTip { get; set; }
+
+        public object Tag { get; set; }
+
+        public SuperToolTip SuperTip { get; set; }
+
+        public bool EnableImageTransparency { get; set; }
     }
 
     /// <summary>A collection that tells its owner when it changes.</summary>
@@ -136,6 +190,38 @@ namespace DevExpress.XtraEditors.Controls
     }
 
     public class LookUpColumnInfoCollection : NotifyingCollection<LookUpColumnInfo>
+    {
+    }
+
+    /// <summary>An entry of an image combo box: the shown Description for a Value, and the index
+    /// of its picture in the editor's image list (kept; no pictures are shown).</summary>
+    public class ImageComboBoxItem
+    {
+        public ImageComboBoxItem()
+            : this(string.Empty, null, -1)
+        {
+        }
+
+        public ImageComboBoxItem(string description, object value, int imageIndex)
+        {
+            Description = description ?? string.Empty;
+            Value = value;
+            ImageIndex = imageIndex;
+        }
+
+        public string Description { get; set; }
+
+        public object Value { get; set; }
+
+        public int ImageIndex { get; set; }
+
+        public override string ToString()
+        {
+            return Description;
+        }
+    }
+
+    public class ImageComboBoxItemCollection : NotifyingCollection<ImageComboBoxItem>
     {
     }
 }

@@ -135,6 +135,12 @@ namespace DevExpress.XtraLayout
         }
     }
 
+    /// <summary>An item showing only its caption (Text, in AppearanceItemCaption's font), placed
+    /// as the caption of a LayoutControlItem without a control.</summary>
+    public class SimpleLabelItem : LayoutControlItem
+    {
+    }
+
     /// <summary>An empty cell.</summary>
     public class EmptySpaceItem : BaseLayoutItem
     {

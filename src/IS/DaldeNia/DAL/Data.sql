@@ -43,3 +43,37 @@ INSERT INTO RegionOption (Id, Name, ValueData) VALUES
 -- Казначейский счёт получателя (17) для документов на оплату.
 INSERT INTO Option (Inspectorate_Id, Option_Id, ValueData) VALUES (1, 17, '40102810545370000003');
 UPDATE IdentityDocumentType SET EcisCode = Code WHERE Code <> 28;
+-- Карточка начисления: счёт получателя (16), казначейство (61), каталог услуг (108), скидки (158), срок оплаты (244).
+INSERT INTO Option (Inspectorate_Id, Option_Id, ValueData) VALUES (1, 16, '40101810045250010041');
+INSERT INTO RegionOption (Id, Name, ValueData) VALUES
+    (61, 'Наименование органа федерального казначейства', 'УФК по г. Москве'),
+    (108, 'Начисления ГИС ГМП по каталогу услуг', '0'),
+    (158, 'Скидки при оплате через портал госуслуг', '0'),
+    (244, 'Срок оплаты начисления ГИС ГМП, дней', '5');
+INSERT INTO Country (Id, Name, CountryCode) VALUES (1, 'Россия', 643), (2, 'Беларусь', 112), (3, 'Казахстан', 398);
+INSERT INTO OperationType (Id, Name) VALUES
+    (1, 'Регистрация машины'),
+    (2, 'Выдача паспорта самоходной машины'),
+    (3, 'Технический осмотр'),
+    (4, 'Административный штраф');
+INSERT INTO KBK (Code, Note, PaymentGroup_Id) VALUES ('18611301990000000130', 'Плата за оказание услуг', 2);
+UPDATE PaidActionType SET OperationType_Id = 1 WHERE Name = 'Регистрация машины';
+UPDATE PaidActionType SET OperationType_Id = 4 WHERE Name = 'Административный штраф';
+INSERT INTO PaidActionType (Name, NameQR, KBK, PaymentGroup_Id, OperationType_Id) VALUES
+    ('Выдача паспорта самоходной машины', 'Госпошлина за выдачу паспорта самоходной машины', '18610807000000000110', 3, 2),
+    ('Технический осмотр', 'Плата за технический осмотр', '18611301990000000130', 2, 3);
+-- Владельцы для пробы карточки начисления: граждане с паспортом РФ, предприниматель, гражданин только с
+-- водительским удостоверением и две организации.
+INSERT INTO Person (Id, Fullname, Inn, Address, ShortAddress, PersonGroup_Id, CountryCode) VALUES
+    (1, 'Иванов Иван Иванович', NULL, 'г. Москва, ул. Тверская, д. 7, кв. 12', 'Москва, Тверская 7-12', 1, 643),
+    (2, 'Смирнова Анна Сергеевна', NULL, 'г. Москва, ул. Арбат, д. 20, кв. 5', 'Москва, Арбат 20-5', 1, 643),
+    (3, 'Кузнецов Алексей Викторович', '770112345678', 'г. Москва, ул. Лесная, д. 4, кв. 81', 'Москва, Лесная 4-81', 3, 643),
+    (4, 'Соколов Дмитрий Андреевич', NULL, 'г. Москва, ул. Профсоюзная, д. 56, кв. 3', 'Москва, Профсоюзная 56-3', 1, 643),
+    (5, 'ООО "Агротехника"', '7701234567', 'г. Москва, ул. Садовая, д. 3', 'Москва, Садовая 3', 2, 643),
+    (6, 'АО "Стройтехмаш"', '5001234567', 'Московская обл., г. Химки, ул. Заводская, д. 1', 'Химки, Заводская 1', 2, 643);
+INSERT INTO PhysicalPerson (Id, IdentityDocumentType_Id, IdentityDocumentNumber, DriverLicense, PhysicalPersonType_Id, Citizenship_Id) VALUES
+    (1, 1, '4512 345678', NULL, 1, 1),
+    (2, 1, '4603 112233', NULL, 1, 1),
+    (3, 1, '4509 876543', NULL, 2, 1),
+    (4, NULL, NULL, '77 12 345678', 1, 1);
+INSERT INTO JuridicalPerson (Id, Kpp) VALUES (5, '770101001'), (6, '504701001');

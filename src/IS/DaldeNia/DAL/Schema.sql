@@ -5,13 +5,20 @@ CREATE TABLE Inspectorate (Id INTEGER PRIMARY KEY, Region_Id INTEGER REFERENCES 
 CREATE TABLE Inspector (Id INTEGER PRIMARY KEY, Inspectorate_Id INTEGER REFERENCES Inspectorate(Id), Name TEXT);
 CREATE TABLE RegionOption (Id INTEGER PRIMARY KEY, Name TEXT, ValueData TEXT);
 CREATE TABLE UserRight (Id INTEGER PRIMARY KEY, Inspector_Id INTEGER REFERENCES Inspector(Id), Entity TEXT, Code TEXT);
+-- GisGmpId: идентификатор в ГИС ГМП, о котором запрос (УИН отправленного начисления).
 CREATE TABLE SMEVQuestion (Id INTEGER PRIMARY KEY, Kind TEXT, Inspector_Id INTEGER, QuestionDate DATETIME,
-    QuestionText TEXT, IsGotResult INTEGER NOT NULL DEFAULT 0, ResultDate DATETIME, ResultText TEXT, ShortResultText TEXT);
+    QuestionText TEXT, IsGotResult INTEGER NOT NULL DEFAULT 0, ResultDate DATETIME, ResultText TEXT, ShortResultText TEXT,
+    GisGmpId TEXT);
 CREATE TABLE GISGMPCharge (Id INTEGER PRIMARY KEY, Person_Id INTEGER, Operation_Id INTEGER, Inspector_Id INTEGER, Inspectorate_Id INTEGER,
     BillSupplierBillID TEXT, BillBillDate DATETIME, BillBillFor TEXT, BillTotalAmount INTEGER, BillVersion TEXT,
     BillSupplierOrgInfoINN TEXT, BillSupplierOrgInfoKPP TEXT, BillSupplierOrgInfoName TEXT, KBK TEXT, OKATO TEXT,
     UnifiedPayerIdentifier TEXT, PayerName TEXT, PguId TEXT, ChangeStatus TEXT, ChangeStatusText TEXT,
-    IsSended INTEGER NOT NULL DEFAULT 0, PackageDate DATETIME, QuittanceStatus INTEGER, DutyResidueSum NUMERIC);
+    IsSended INTEGER NOT NULL DEFAULT 0, PackageDate DATETIME, QuittanceStatus INTEGER, DutyResidueSum NUMERIC,
+    SrvCode TEXT, BillValidUntil DATETIME, BillSupplierOrgInfoOGRN TEXT, BillSupplierOrgInfoAccountBankBIK TEXT,
+    BillSupplierOrgInfoAccountBankName TEXT, BillSupplierOrgInfoAccountAccount TEXT, BillSupplierOrgInfoCorrespondentAccountBank TEXT,
+    TreasureBranch TEXT, BudgetIndexStatus TEXT, BudgetIndexPurpose TEXT, BudgetIndexTaxPeriod TEXT, BudgetIndexTaxDocNumber TEXT,
+    BudgetIndexTaxDocDate TEXT, BudgetIndexPaymentType TEXT, PaymentTypePaymentIdentificationDataTypeSystemIdentifier TEXT,
+    MultiplierSize INTEGER, DiscountSize TEXT, DiscountDate TEXT, PackageId TEXT, ErrorText TEXT);
 CREATE TABLE GISGMPPayment (Id INTEGER PRIMARY KEY, Person_Id INTEGER, GISGMPCharge_Id INTEGER REFERENCES GISGMPCharge(Id),
     ImportData_Id INTEGER, PaymentTypePaymentIdentificationDataTypeSystemIdentifier TEXT, PaymentTypeSupplierBillID TEXT,
     PaymentTypeAmount INTEGER, PaymentTypePaymentDate DATETIME, PaymentTypeNarrative TEXT, PaymentTypePayerIdentifier TEXT,
@@ -26,9 +33,9 @@ CREATE TABLE GISGMPQuittance (Id INTEGER PRIMARY KEY, GISGMPCharge_Id INTEGER RE
 CREATE TABLE ImportData (Id INTEGER PRIMARY KEY, Type TEXT, Inspector_Id INTEGER, CreateDate DATETIME, Note TEXT);
 -- EcisCode: код вида документа в выгрузке ЕЦИС.
 CREATE TABLE IdentityDocumentType (Id INTEGER PRIMARY KEY, Name TEXT, Code INTEGER, Mask TEXT, EcisCode INTEGER);
--- Заявления ЕПГУ (заполняет модуль ЕПГУ).
-CREATE TABLE EPGUStatement (Id INTEGER PRIMARY KEY, PguId TEXT, Status INTEGER);
-CREATE VIEW EPGUStatementView AS SELECT Id, PguId, Status FROM EPGUStatement;
+-- Заявления ЕПГУ (заполняет модуль ЕПГУ): заявитель (FullName, IsPhysical) и код услуги ЕПГУ.
+CREATE TABLE EPGUStatement (Id INTEGER PRIMARY KEY, PguId TEXT, Status INTEGER, FullName TEXT, IsPhysical INTEGER, ServiceCode TEXT);
+CREATE VIEW EPGUStatementView AS SELECT Id, PguId, Status, FullName, IsPhysical, ServiceCode FROM EPGUStatement;
 CREATE TABLE KBK (Id INTEGER PRIMARY KEY, Code TEXT, Note TEXT, PaymentGroup_Id INTEGER);
 CREATE TABLE OKATO (Id INTEGER PRIMARY KEY, Inspectorate_Id INTEGER REFERENCES Inspectorate(Id), Code TEXT, Note TEXT,
     IsDefault INTEGER NOT NULL DEFAULT 0, IsActive INTEGER NOT NULL DEFAULT 1);
@@ -58,8 +65,10 @@ CREATE TABLE GISGMPRefund (Id INTEGER PRIMARY KEY, Person_Id INTEGER, Inspector_
 -- Группа лица (PersonGroup_Id): 1 - физическое, 2 - юридическое, 3 - индивидуальный предприниматель.
 CREATE TABLE Person (Id INTEGER PRIMARY KEY, Fullname TEXT, Inn TEXT, Address TEXT, ShortAddress TEXT, Snils TEXT,
     PersonGroup_Id INTEGER, CountryCode INTEGER);
+-- Вид физического лица (PhysicalPersonType_Id): 1 - гражданин, 2 - индивидуальный предприниматель.
 CREATE TABLE PhysicalPerson (Id INTEGER PRIMARY KEY REFERENCES Person(Id),
-    IdentityDocumentType_Id INTEGER REFERENCES IdentityDocumentType(Id), IdentityDocumentNumber TEXT, DriverLicense TEXT);
+    IdentityDocumentType_Id INTEGER REFERENCES IdentityDocumentType(Id), IdentityDocumentNumber TEXT, DriverLicense TEXT,
+    PhysicalPersonType_Id INTEGER, Citizenship_Id INTEGER REFERENCES Country(Id));
 CREATE TABLE JuridicalPerson (Id INTEGER PRIMARY KEY REFERENCES Person(Id), Kpp TEXT);
 CREATE TABLE Bic (Id INTEGER PRIMARY KEY, Code TEXT NOT NULL, Name TEXT);
 -- Платежи с плательщиком и суммой неаннулированных возвратов (в копейках и рублях).
@@ -75,10 +84,30 @@ FROM (SELECT p.Id, p.Person_Id, COALESCE(pe.Fullname, p.PayerName) AS PersonName
     FROM GISGMPPayment p LEFT JOIN Person pe ON pe.Id = p.Person_Id) v;
 -- Печать документов на оплату: группы платежей, виды платных действий, категории и напечатанные QR-коды.
 CREATE TABLE PaymentGroup (Id INTEGER PRIMARY KEY, Name TEXT);
-CREATE TABLE PaidActionType (Id INTEGER PRIMARY KEY, Name TEXT, NameQR TEXT, KBK TEXT, PaymentGroup_Id INTEGER REFERENCES PaymentGroup(Id));
+CREATE TABLE PaidActionType (Id INTEGER PRIMARY KEY, Name TEXT, NameQR TEXT, KBK TEXT, PaymentGroup_Id INTEGER REFERENCES PaymentGroup(Id),
+    OperationType_Id INTEGER REFERENCES OperationType(Id));
 CREATE TABLE QRCodeCategory (Id INTEGER PRIMARY KEY, KBK TEXT, OperationNameBySB TEXT, Category TEXT);
 CREATE TABLE QRCode (Id INTEGER PRIMARY KEY, IsPP INTEGER NOT NULL DEFAULT 0, CreateDate DATETIME, Inspector_Id INTEGER, Code TEXT);
 CREATE VIEW PersonView AS
 SELECT p.Id, p.Fullname AS Name, p.Address, p.ShortAddress, p.Inn, j.Kpp, p.Snils, p.PersonGroup_Id,
     CASE WHEN f.Id IS NULL THEN 0 ELSE 1 END AS IsPhysical
 FROM Person p LEFT JOIN PhysicalPerson f ON f.Id = p.Id LEFT JOIN JuridicalPerson j ON j.Id = p.Id;
+-- Страны (ОКСМ) и виды операций с машинами.
+CREATE TABLE Country (Id INTEGER PRIMARY KEY, Name TEXT, CountryCode INTEGER);
+CREATE TABLE OperationType (Id INTEGER PRIMARY KEY, Name TEXT);
+-- Постановления по правонарушениям (заполняет модуль правонарушений), по операции.
+CREATE TABLE AdministrationViolationDecision (Id INTEGER PRIMARY KEY, Operation_Id INTEGER, ResolutionSerie TEXT,
+    ResolutionNumber TEXT, ResolutionDate DATETIME, MaxPerfomanceDate DATETIME);
+-- Начисления с плательщиком, инспекцией и текстами статусов.
+CREATE VIEW GISGMPChargeView AS
+SELECT c.Id, c.Person_Id, COALESCE(p.Fullname, c.PayerName) AS PersonName, c.Operation_Id, c.Inspector_Id, c.Inspectorate_Id,
+    i.Code AS InspectorateCode, i.Name AS InspectorateName, c.BillSupplierBillID, c.BillBillDate, c.BillValidUntil, c.BillBillFor,
+    c.BillTotalAmount, COALESCE(c.BillTotalAmount, 0) / 100.0 AS Money, c.BillVersion, c.BillSupplierOrgInfoName,
+    c.BillSupplierOrgInfoINN, c.BillSupplierOrgInfoKPP, c.BillSupplierOrgInfoOGRN, c.KBK, c.OKATO, c.SrvCode, c.TreasureBranch,
+    c.UnifiedPayerIdentifier, c.PayerName, c.PguId, c.PaymentTypePaymentIdentificationDataTypeSystemIdentifier,
+    c.ChangeStatus, c.ChangeStatusText, c.IsSended, c.PackageId, c.PackageDate, c.ErrorText,
+    CASE WHEN c.ChangeStatus = '3' THEN 1 ELSE 0 END AS Annulment, c.QuittanceStatus,
+    CASE c.QuittanceStatus WHEN 1 THEN 'Сквитировано' WHEN 2 THEN 'Предварительно сквитировано' WHEN 3 THEN 'Не сквитировано' END
+        AS QuittanceStatusText,
+    c.DutyResidueSum, c.MultiplierSize, c.DiscountSize, c.DiscountDate
+FROM GISGMPCharge c LEFT JOIN Person p ON p.Id = c.Person_Id LEFT JOIN Inspectorate i ON i.Id = c.Inspectorate_Id;

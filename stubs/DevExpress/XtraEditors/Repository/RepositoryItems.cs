@@ -1,5 +1,6 @@
 // Stand-in for the DevExpress WinForms controls (editor properties, DevExpress.XtraEditors.Repository), built on System.Windows.Forms.
 using System;
+using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.Utils;
@@ -17,16 +18,27 @@ namespace DevExpress.XtraEditors.Repository
         private int initCount;
         private bool changedWhileInit;
         private bool readOnly;
+        private bool autoHeight = true;
 
         public RepositoryItem()
         {
+            Name = string.Empty;
             Appearance = new AppearanceObject();
             Appearance.Changed += delegate { OnPropertiesChanged(); };
         }
 
         public event EventHandler PropertiesChanged;
 
+        public string Name { get; set; }
+
         public AppearanceObject Appearance { get; private set; }
+
+        /// <summary>Whether the editor takes the height of its font (kept).</summary>
+        public bool AutoHeight
+        {
+            get { return autoHeight; }
+            set { autoHeight = value; OnPropertiesChanged(); }
+        }
 
         public bool ReadOnly
         {
@@ -272,6 +284,93 @@ namespace DevExpress.XtraEditors.Repository
         {
             get { return caption; }
             set { caption = value ?? string.Empty; OnPropertiesChanged(); }
+        }
+    }
+
+    /// <summary>A multi-line text editor's settings; a grid column with it wraps its text.</summary>
+    public class RepositoryItemMemoEdit : RepositoryItemTextEdit
+    {
+    }
+
+    /// <summary>
+    /// A drop-down of ImageComboBoxItems; a grid column with it shows the Description of the
+    /// item whose Value equals the cell's value (numbers of different types compare by value).
+    /// </summary>
+    public class RepositoryItemImageComboBox : RepositoryItemButtonEdit
+    {
+        public RepositoryItemImageComboBox()
+        {
+            Items = new ImageComboBoxItemCollection();
+            Items.Changed += delegate { OnPropertiesChanged(); };
+        }
+
+        public ImageComboBoxItemCollection Items { get; private set; }
+
+        /// <summary>The item for a value, or null.</summary>
+        public ImageComboBoxItem GetItem(object value)
+        {
+            foreach (var item in Items)
+            {
+                if (ValuesEqual(item.Value, value))
+                    return item;
+            }
+            return null;
+        }
+
+        /// <summary>The Description of the item for a value; the value's own text when no item has it.</summary>
+        public string GetDisplayText(object value)
+        {
+            var item = GetItem(value);
+            if (item != null)
+                return item.Description;
+            return value == null ? string.Empty : Convert.ToString(value, System.Globalization.CultureInfo.CurrentCulture);
+        }
+
+        private static bool ValuesEqual(object a, object b)
+        {
+            if (Equals(a, b))
+                return true;
+            if (a == null || b == null)
+                return false;
+            if (a is IConvertible && b is IConvertible && !(a is string) && !(b is string))
+            {
+                try
+                {
+                    return Convert.ToDecimal(a, System.Globalization.CultureInfo.InvariantCulture)
+                        == Convert.ToDecimal(b, System.Globalization.CultureInfo.InvariantCulture);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
+            }
+            return false;
+        }
+    }
+
+    /// <summary>The editor settings a grid keeps for its columns.</summary>
+    public class RepositoryItemCollection : Collection<RepositoryItem>
+    {
+        public void AddRange(RepositoryItem[] items)
+        {
+            if (items == null)
+                return;
+            foreach (var item in items)
+                Add(item);
+        }
+
+        /// <summary>The item of a name, or null.</summary>
+        public RepositoryItem this[string name]
+        {
+            get
+            {
+                foreach (var item in this)
+                {
+                    if (item != null && item.Name == name)
+                        return item;
+                }
+                return null;
+            }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using IS.DaldeNia.Platform.Core.Data;
 
 namespace IS.DaldeNia.Core.Data
 {
@@ -10,11 +11,37 @@ namespace IS.DaldeNia.Core.Data
         public AdministrationViolationDecision AdministrationViolationDecision { get; set; }
     }
 
-    /// <summary>Постановление по правонарушению.</summary>
-    public class AdministrationViolationDecision
+    /// <summary>Постановление по правонарушению (таблица AdministrationViolationDecision ведёт модуль правонарушений).</summary>
+    public class AdministrationViolationDecision : DomainObject
     {
-        /// <summary>Серия и номер постановления.</summary>
-        public string ResolutionSerieNumber { get; set; }
+        private string _resolutionSerieNumber;
+
+        /// <summary>Операция, в которой вынесено постановление.</summary>
+        public long? Operation_Id { get; set; }
+
+        /// <summary>Серия постановления.</summary>
+        public string ResolutionSerie { get; set; }
+
+        /// <summary>Номер постановления.</summary>
+        public string ResolutionNumber { get; set; }
+
+        /// <summary>Дата постановления.</summary>
+        public DateTime? ResolutionDate { get; set; }
+
+        /// <summary>Серия и номер постановления; если не заданы отдельно, то из серии и номера.</summary>
+        public string ResolutionSerieNumber
+        {
+            get
+            {
+                if (_resolutionSerieNumber != null)
+                {
+                    return _resolutionSerieNumber;
+                }
+                var text = ((ResolutionSerie ?? "") + " " + (ResolutionNumber ?? "")).Trim();
+                return text.Length == 0 ? null : text;
+            }
+            set { _resolutionSerieNumber = value; }
+        }
 
         /// <summary>Срок исполнения.</summary>
         public DateTime? MaxPerfomanceDate { get; set; }

@@ -21,5 +21,8 @@ namespace IS.DaldeNia.Core.Data
 
         /// <summary>Группа лица: 1 - физическое, 2 - юридическое, 3 - индивидуальный предприниматель.</summary>
         public long? PersonGroup_Id { get; set; }
+
+        /// <summary>Отмечено в списке выбора.</summary>
+        public bool IsChecked { get; set; }
     }
 }

@@ -12,5 +12,11 @@ namespace IS.DaldeNia.Core.Data
 
         /// <summary>Номер водительского удостоверения.</summary>
         public string DriverLicense { get; set; }
+
+        /// <summary>Вид физического лица (PhysicalPersonTypeConsts): 1 - гражданин, 2 - индивидуальный предприниматель.</summary>
+        public long? PhysicalPersonType_Id { get; set; }
+
+        /// <summary>Страна гражданства (Country).</summary>
+        public long? Citizenship_Id { get; set; }
     }
 }

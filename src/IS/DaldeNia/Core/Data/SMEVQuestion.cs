@@ -22,5 +22,8 @@ namespace IS.DaldeNia.Core.Data
         public string ResultText { get; set; }
 
         public string ShortResultText { get; set; }
+
+        /// <summary>Идентификатор в ГИС ГМП, о котором запрос (УИН отправленного начисления).</summary>
+        public string GisGmpId { get; set; }
     }
 }

@@ -23,5 +23,11 @@ namespace IS.DaldeNia.DAL.Common
         {
             return UnitOfWork.Query<T>("SELECT * FROM " + typeof(T).Name + " ORDER BY Id", null);
         }
+
+        /// <summary>Удаляет запись (из таблицы сущности; DAO представления переопределяет).</summary>
+        public virtual void Delete(T item)
+        {
+            UnitOfWork.Execute("DELETE FROM " + typeof(T).Name + " WHERE Id = @Id", new { item.Id });
+        }
     }
 }

@@ -25,6 +25,9 @@ namespace IS.DaldeNia.DAL.Common
         private readonly List<DomainObject> _added = new List<DomainObject>();
         private SqliteTransaction _transaction;
 
+        /// <summary>A stored value that equals no value, so that the column is written.</summary>
+        private static readonly object Unknown = new object();
+
         public SqliteConnection Connection { get; private set; }
 
         public UnitOfWork() : this(false)
@@ -120,6 +123,16 @@ namespace IS.DaldeNia.DAL.Common
         {
             _added.Add(item);
             return item;
+        }
+
+        /// <summary>
+        /// Отслеживает сущность, не загруженную через эту единицу работы, как изменённую строку
+        /// с её Id: SaveChanges записывает в строку все её столбцы.
+        /// </summary>
+        public void AttachModified(DomainObject item)
+        {
+            _added.Remove(item);
+            _entities[item] = Columns(item.GetType()).ToDictionary(x => x, x => Unknown);
         }
 
         /// <summary>Перестаёт отслеживать сущность; её изменения не записываются.</summary>

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.DAL.Common;
 
@@ -13,6 +15,19 @@ namespace IS.DaldeNia.DAL.GISGMP
         public GISGMPServiceCatalog Create()
         {
             return UnitOfWork.Attach(new GISGMPServiceCatalog());
+        }
+
+        /// <summary>Действующие услуги по наименованию.</summary>
+        public List<GISGMPServiceCatalog> GetAllIsActive()
+        {
+            return UnitOfWork.Query<GISGMPServiceCatalog>("SELECT * FROM GISGMPServiceCatalog WHERE IsActive = 1 ORDER BY Name, Id", null);
+        }
+
+        /// <summary>Услуга по коду (действующая, если их несколько); null, если кода нет в каталоге.</summary>
+        public GISGMPServiceCatalog GetByCode(string code)
+        {
+            return UnitOfWork.Query<GISGMPServiceCatalog>("SELECT * FROM GISGMPServiceCatalog WHERE Code = @code ORDER BY IsActive DESC, Id DESC",
+                new { code }).FirstOrDefault();
         }
 
         /// <summary>Убирает ещё не сохранённую услугу из единицы работы.</summary>

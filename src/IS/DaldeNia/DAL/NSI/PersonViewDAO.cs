@@ -1,3 +1,6 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.DAL.Common;
 
@@ -7,6 +10,14 @@ namespace IS.DaldeNia.DAL.NSI
     {
         public PersonViewDAO(UnitOfWork unitOfWork) : base(unitOfWork)
         {
+        }
+
+        /// <summary>Лица, в имени которых есть name (без учёта регистра), по имени; все, если name пусто.</summary>
+        public List<PersonView> GetByName(string name)
+        {
+            // SQLite's lower() knows only Latin letters, so the match is made here.
+            return GetAll().Where(x => string.IsNullOrWhiteSpace(name) || (x.Name ?? "").IndexOf(name.Trim(), StringComparison.CurrentCultureIgnoreCase) >= 0)
+                .OrderBy(x => x.Name).ToList();
         }
     }
 }

@@ -1,13 +1,19 @@
 using System;
 using System.Configuration;
 using System.Globalization;
+using System.Linq;
 using System.Net;
 using System.Text;
+using System.Threading;
 using System.Xml.Linq;
+using IS.Core.Data;
 using IS.DaldeNia.Core.Data;
+using IS.DaldeNia.DAL.AdministrativeViolation;
 using IS.DaldeNia.DAL.Common;
 using IS.DaldeNia.DAL.GISGMP;
 using IS.DaldeNia.Platform.Common;
+using IS.DaldeNia.Platform.Common.Delegates;
+using IS.DaldeNia.Platform.Core.Data.Param;
 using IS.DaldeNia.Platform.DAL.Common;
 
 namespace IS.DaldeNia.DAL.SMEV
@@ -37,53 +43,280 @@ namespace IS.DaldeNia.DAL.SMEV
             }
         }
 
+        /// <summary>Вид запроса, которым отправляется начисление.</summary>
+        public const string ChargeKind = "ГИС ГМП Начисление";
+
         /// <summary>
-        /// Отправляет начисление; true, когда ГИС ГМП его обработала. Начисление отмечается
-        /// отправленным, его статус записывается.
+        /// Отправляет начисление. По версии ГИС ГМП 2.0 ответ приходит в том же обращении: тогда
+        /// начисление отмечается отправленным, его статус записывается, и результат - true. По
+        /// версии 2.1 ответ приходит позже (его ждёт запрос SMEVQuestion с GisGmpId = УИН), а
+        /// результат - false. Отказ ГИС ГМП - ApplicationException с её текстом.
         /// </summary>
         public bool AddCharge(GISGMPCharge charge, Action<int, string> output, out string errorMessage, string comment)
         {
+            return AddCharge(charge, null, output, out errorMessage);
+        }
+
+        /// <summary>
+        /// Отправляет начисление, как AddCharge с ходом отправки; когда ГИС ГМП его обработала
+        /// и у начисления есть заявление ЕПГУ, вызывает setStatus с его PguId (если он задан).
+        /// </summary>
+        public bool AddCharge(GISGMPCharge charge, CreateEpguStatus8WithSend setStatus)
+        {
+            string errorMessage;
+            return AddCharge(charge, setStatus, (progress, caption) => { }, out errorMessage);
+        }
+
+        private bool AddCharge(GISGMPCharge charge, CreateEpguStatus8WithSend setStatus, Action<int, string> output, out string errorMessage)
+        {
             errorMessage = null;
             output(10, "Отправка начисления");
+            var request = ChargeRequest(charge);
+            if (GISGMPHelper.CheckVersionGisGmpFromVersionSmev(GisGmpVersion(), false, true, false))
+            {
+                SendChargeLater(charge, request, setStatus);
+                output(100, "Начисление отправлено, ответ придёт позже");
+                return false;
+            }
             try
             {
-                Send("ГИС ГМП Начисление", Request("ImportCharge", new XElement("Charge",
-                    Attribute("SupplierBillID", charge.BillSupplierBillID),
-                    Attribute("TotalAmount", charge.BillTotalAmount),
-                    Attribute("BillDate", charge.BillBillDate),
-                    Attribute("Purpose", charge.BillBillFor),
-                    Attribute("KBK", charge.KBK),
-                    Attribute("OKTMO", charge.OKATO),
-                    Attribute("PayerIdentifier", charge.UnifiedPayerIdentifier),
-                    Attribute("PayerName", charge.PayerName),
-                    Attribute("PayeeINN", charge.BillSupplierOrgInfoINN),
-                    Attribute("PayeeKPP", charge.BillSupplierOrgInfoKPP),
-                    Attribute("PayeeName", charge.BillSupplierOrgInfoName),
-                    Attribute("ChangeStatus", charge.ChangeStatus ?? "1"))),
-                    answer =>
+                Send(ChargeKind, request, answer =>
+                {
+                    using (var unitOfWork = new UnitOfWork())
                     {
-                        using (var unitOfWork = new UnitOfWork())
+                        var stored = unitOfWork.Query<GISGMPCharge>("SELECT * FROM GISGMPCharge WHERE Id = @Id", new { charge.Id }).FirstOrDefault();
+                        foreach (var item in new[] { charge, stored }.Where(x => x != null))
                         {
-                            var stored = new GISGMPChargeDAO(unitOfWork).GetById(charge.Id);
-                            foreach (var item in new[] { charge, stored })
-                            {
-                                item.IsSended = true;
-                                item.ChangeStatusText = (string)answer.Attribute("ChargeStatus");
-                                item.PackageDate = DateTime.Now;
-                            }
-                            unitOfWork.SaveChanges();
+                            Accepted(item, (string)answer.Attribute("ChargeStatus"));
                         }
-                        return "Начисление " + charge.BillSupplierBillID + ": " + charge.ChangeStatusText;
-                    });
+                        unitOfWork.SaveChanges();
+                    }
+                    return "Начисление " + charge.BillSupplierBillID + ": " + charge.ChangeStatusText;
+                }, charge.BillSupplierBillID);
             }
             catch (ApplicationException ex)
             {
                 errorMessage = ex.Message;
+                Refused(charge.Id, ex.Message);
+                charge.ErrorText = ex.Message;
                 output(100, "Ошибка отправки");
                 throw;
             }
             output(100, "Начисление обработано");
+            if (setStatus != null && !string.IsNullOrWhiteSpace(charge.PguId))
+            {
+                setStatus(charge.PguId, null);
+            }
             return true;
+        }
+
+        /// <summary>
+        /// Версия 2.1: запрос сохраняется без ответа, начисление - "в обработке" с пакетом (Id
+        /// запроса), а ответ ГИС ГМП принимается в фоне и записывается в запрос и начисление.
+        /// </summary>
+        private void SendChargeLater(GISGMPCharge charge, XElement request, CreateEpguStatus8WithSend setStatus)
+        {
+            long chargeId = charge.Id;
+            string billId = charge.BillSupplierBillID;
+            string pguId = charge.PguId;
+            long questionId = Ask(ChargeKind, request, billId);
+            using (var unitOfWork = new UnitOfWork())
+            {
+                unitOfWork.Execute("UPDATE GISGMPCharge SET PackageId = @packageId, PackageDate = @now, ChangeStatusText = 'в обработке',"
+                    + " ErrorText = NULL WHERE Id = @chargeId", new { packageId = questionId.ToString(CultureInfo.InvariantCulture), now = DateTime.Now, chargeId });
+                unitOfWork.SaveChanges();
+            }
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    string status = null;
+                    Answer(questionId, request, answer =>
+                    {
+                        status = (string)answer.Attribute("ChargeStatus");
+                        using (var unitOfWork = new UnitOfWork())
+                        {
+                            var stored = unitOfWork.Query<GISGMPCharge>("SELECT * FROM GISGMPCharge WHERE Id = @chargeId", new { chargeId }).FirstOrDefault();
+                            if (stored != null)
+                            {
+                                Accepted(stored, status);
+                            }
+                            unitOfWork.SaveChanges();
+                        }
+                        return "Начисление " + billId + ": " + status;
+                    });
+                    if (setStatus != null && !string.IsNullOrWhiteSpace(pguId))
+                    {
+                        setStatus(pguId, null);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    // The refusal is kept on the question and on the charge; nobody waits for it here.
+                    try
+                    {
+                        Refused(chargeId, ex.GetFullMessage());
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            });
+            thread.IsBackground = true;
+            thread.Start();
+        }
+
+        /// <summary>Начисление принято ГИС ГМП с её статусом status.</summary>
+        private static void Accepted(GISGMPCharge charge, string status)
+        {
+            charge.IsSended = true;
+            charge.ChangeStatusText = status;
+            charge.PackageDate = DateTime.Now;
+            charge.PackageId = null;
+            charge.ErrorText = null;
+        }
+
+        /// <summary>Записывает отказ ГИС ГМП в начисление; пакет снимается.</summary>
+        private static void Refused(long chargeId, string message)
+        {
+            using (var unitOfWork = new UnitOfWork())
+            {
+                unitOfWork.Execute("UPDATE GISGMPCharge SET ErrorText = @message, PackageId = NULL WHERE Id = @chargeId", new { message, chargeId });
+                unitOfWork.SaveChanges();
+            }
+        }
+
+        /// <summary>Запрос ImportCharge: начисление со статусом изменения и, если оно по постановлению, его серией и номером.</summary>
+        private static XElement ChargeRequest(GISGMPCharge charge)
+        {
+            AdministrationViolationDecision decision = null;
+            if (charge.Operation_Id.HasValue)
+            {
+                using (var unitOfWork = new UnitOfWork())
+                {
+                    decision = new AdministrationViolationDecisionDAO(unitOfWork).GetByOperation(charge.Operation_Id.Value).FirstOrDefault();
+                }
+            }
+            return Request("ImportCharge", new XElement("Charge",
+                Attribute("SupplierBillID", charge.BillSupplierBillID),
+                Attribute("TotalAmount", charge.BillTotalAmount),
+                Attribute("BillDate", charge.BillBillDate),
+                Attribute("ValidUntil", charge.BillValidUntil),
+                Attribute("Purpose", charge.BillBillFor),
+                Attribute("KBK", charge.KBK),
+                Attribute("OKTMO", charge.OKATO),
+                Attribute("ServiceCode", charge.SrvCode),
+                Attribute("PayerIdentifier", charge.UnifiedPayerIdentifier),
+                Attribute("PayerName", charge.PayerName),
+                Attribute("PayeeINN", charge.BillSupplierOrgInfoINN),
+                Attribute("PayeeKPP", charge.BillSupplierOrgInfoKPP),
+                Attribute("PayeeOGRN", charge.BillSupplierOrgInfoOGRN),
+                Attribute("PayeeName", charge.BillSupplierOrgInfoName),
+                Attribute("PayeeBankBIK", charge.BillSupplierOrgInfoAccountBankBIK),
+                Attribute("PayeeBankName", charge.BillSupplierOrgInfoAccountBankName),
+                Attribute("PayeeAccount", charge.BillSupplierOrgInfoAccountAccount),
+                Attribute("PayeeCorrespondentAccount", charge.BillSupplierOrgInfoCorrespondentAccountBank),
+                Attribute("TreasureBranch", charge.TreasureBranch),
+                Attribute("BudgetStatus", charge.BudgetIndexStatus),
+                Attribute("BudgetPurpose", charge.BudgetIndexPurpose),
+                Attribute("BudgetTaxPeriod", charge.BudgetIndexTaxPeriod),
+                Attribute("BudgetTaxDocNumber", charge.BudgetIndexTaxDocNumber),
+                Attribute("BudgetTaxDocDate", charge.BudgetIndexTaxDocDate),
+                Attribute("BudgetPaymentType", charge.BudgetIndexPaymentType),
+                Attribute("DiscountSize", charge.DiscountSize),
+                Attribute("DiscountDate", charge.DiscountDate),
+                Attribute("MultiplierSize", charge.MultiplierSize),
+                Attribute("PaymentId", charge.PaymentTypePaymentIdentificationDataTypeSystemIdentifier),
+                Attribute("ResolutionSerie", decision == null || decision.ResolutionSerie == null ? null : decision.ResolutionSerie.PadLeft(4, '0')),
+                Attribute("ResolutionNumber", decision == null ? null : decision.ResolutionNumber),
+                Attribute("Version", charge.BillVersion),
+                Attribute("ChangeStatus", charge.ChangeStatus ?? "1")));
+        }
+
+        /// <summary>Версия ГИС ГМП региона (параметр региона 221).</summary>
+        private static string GisGmpVersion()
+        {
+            using (var unitOfWork = new UnitOfWork())
+            {
+                var option = new RegionOptionDAO(unitOfWork).Get(221);
+                return option == null ? null : option.ValueData;
+            }
+        }
+
+        /// <summary>
+        /// УИН начисления: код участника (код региона, 2 цифры, и инспекции, 4 цифры), Id
+        /// начисления (13 цифр) и контрольный разряд - 20 знаков.
+        /// </summary>
+        public string GetChargeBillId(long chargeId)
+        {
+            var digits = Current.RegionCode.ToString("00", CultureInfo.InvariantCulture)
+                + Current.Inspectorate_Id.ToString("0000", CultureInfo.InvariantCulture)
+                + chargeId.ToString("0000000000000", CultureInfo.InvariantCulture);
+            if (digits.Length != 19 || chargeId <= 0)
+            {
+                throw new ApplicationException("Код региона, инспекции или номер начисления не помещается в УИН: " + digits);
+            }
+            return digits + CheckDigit(digits);
+        }
+
+        /// <summary>
+        /// Контрольный разряд УИН: сумма цифр с весами 1..10 (по кругу) по модулю 11; если
+        /// получилось 10, то с весами от 3; если снова 10, то 0.
+        /// </summary>
+        public static int CheckDigit(string digits)
+        {
+            int result = WeightedRemainder(digits, 1);
+            if (result == 10)
+            {
+                result = WeightedRemainder(digits, 3);
+                if (result == 10)
+                {
+                    result = 0;
+                }
+            }
+            return result;
+        }
+
+        private static int WeightedRemainder(string digits, int firstWeight)
+        {
+            int sum = 0;
+            for (int i = 0; i < digits.Length; i++)
+            {
+                sum += (digits[i] - '0') * ((firstWeight - 1 + i) % 10 + 1);
+            }
+            return sum % 11;
+        }
+
+        /// <summary>
+        /// Спрашивает ГИС ГМП, есть ли у неё (не аннулированное) начисление по постановлению из
+        /// param. Data - УИН такого начисления или пусто; ошибка запроса - IsValidate false.
+        /// </summary>
+        public ValidateResultSmevAgent IsChargeBillIdUnique(ParamSmevAgent param)
+        {
+            var result = new ValidateResultSmevAgent();
+            try
+            {
+                string billId = null;
+                Send("ГИС ГМП Начисление по постановлению", Request("FindChargeByResolution",
+                    Attribute("ResolutionSerie", param.ResolutionSerie),
+                    Attribute("ResolutionNumber", param.ResolutionNumber),
+                    Attribute("PayeeINN", param.Inspectorate == null ? null : param.Inspectorate.INN)),
+                    answer =>
+                    {
+                        billId = (string)answer.Attribute("SupplierBillID");
+                        return string.IsNullOrEmpty(billId)
+                            ? "Начислений по постановлению " + param.ResolutionSerie + " " + param.ResolutionNumber + " нет"
+                            : "Начисление по постановлению " + param.ResolutionSerie + " " + param.ResolutionNumber + ": " + billId;
+                    });
+                result.IsValidate = true;
+                result.Data = billId ?? string.Empty;
+            }
+            catch (ApplicationException ex)
+            {
+                result.IsValidate = false;
+                result.ErrorMessage = ex.Message;
+            }
+            return result;
         }
 
         /// <summary>
@@ -154,8 +387,15 @@ namespace IS.DaldeNia.DAL.SMEV
         /// <summary>
         /// Сохраняет запрос, отправляет его и применяет ответ: apply записывает его в базу
         /// (и фиксирует) и возвращает краткий итог. Ошибка сервиса - ApplicationException.
+        /// gisGmpId - идентификатор в ГИС ГМП, о котором запрос (УИН начисления).
         /// </summary>
-        public SMEVQuestion Send(string kind, XElement request, Func<XElement, string> apply)
+        public SMEVQuestion Send(string kind, XElement request, Func<XElement, string> apply, string gisGmpId = null)
+        {
+            return Answer(Ask(kind, request, gisGmpId), request, apply);
+        }
+
+        /// <summary>Сохраняет запрос (ещё без ответа); его Id.</summary>
+        private static long Ask(string kind, XElement request, string gisGmpId)
         {
             using (var unitOfWork = new UnitOfWork())
             {
@@ -164,9 +404,20 @@ namespace IS.DaldeNia.DAL.SMEV
                     Kind = kind,
                     Inspector_Id = Current.Inspector_Id,
                     QuestionDate = DateTime.Now,
-                    QuestionText = request.ToString()
+                    QuestionText = request.ToString(),
+                    GisGmpId = gisGmpId
                 });
                 unitOfWork.SaveChanges();
+                return question.Id;
+            }
+        }
+
+        /// <summary>Отправляет сохранённый запрос и записывает в него ответ (см. Send).</summary>
+        private static SMEVQuestion Answer(long questionId, XElement request, Func<XElement, string> apply)
+        {
+            using (var unitOfWork = new UnitOfWork())
+            {
+                var question = new SMEVQuestionDAO(unitOfWork).GetById(questionId);
                 try
                 {
                     var client = new WebClient { Encoding = Encoding.UTF8 };
@@ -180,7 +431,7 @@ namespace IS.DaldeNia.DAL.SMEV
                 catch (Exception ex)
                 {
                     question.ResultText = ex.GetFullMessage();
-                    question.ShortResultText = kind + ": ошибка. " + question.ResultText;
+                    question.ShortResultText = question.Kind + ": ошибка. " + question.ResultText;
                     throw new ApplicationException(question.ResultText, ex);
                 }
                 finally

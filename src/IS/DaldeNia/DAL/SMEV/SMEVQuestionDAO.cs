@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.DAL.Common;
 
@@ -8,6 +9,13 @@ namespace IS.DaldeNia.DAL.SMEV
     {
         public SMEVQuestionDAO(UnitOfWork unitOfWork) : base(unitOfWork)
         {
+        }
+
+        /// <summary>Последний запрос об объекте ГИС ГМП с идентификатором gisGmpId (УИН начисления); null, если его нет.</summary>
+        public SMEVQuestion GetByGisGmpId(string gisGmpId)
+        {
+            return UnitOfWork.Query<SMEVQuestion>("SELECT * FROM SMEVQuestion WHERE GisGmpId = @gisGmpId ORDER BY Id DESC LIMIT 1",
+                new { gisGmpId }).FirstOrDefault();
         }
 
         /// <summary>Число запросов вида kind, отправленных инспектором; onlyOpen - только без ответа.</summary>

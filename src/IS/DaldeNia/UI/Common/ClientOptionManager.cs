@@ -23,6 +23,12 @@ namespace IS.DaldeNia.UI.Common
             get { return GetBool("UseAutoCompleteInspector"); }
         }
 
+        /// <summary>Ждать ответа СМЭВ3 на отправленное начисление (окно ожидания).</summary>
+        public static bool WaitSmev3Answer
+        {
+            get { return GetBool("WaitSmev3Answer"); }
+        }
+
         /// <summary>Чем печатать: "1" - MS Office (по умолчанию), "2" - Open Office.</summary>
         public static string TemplatesType
         {

@@ -8,6 +8,9 @@ namespace IS.DaldeNia.Platform.Core.Data
         public string Note { get; set; }
 
         public long? PaymentGroup_Id { get; set; }
+
+        /// <summary>Группа платежей КБК (заполняет KbkDAO).</summary>
+        public PaymentGroup PaymentGroup { get; set; }
     }
 
     /// <summary>Код ОКТМО (ОКАТО) инспекции.</summary>
@@ -38,5 +41,20 @@ namespace IS.DaldeNia.Platform.Core.Data
         public long Option_Id { get; set; }
 
         public string ValueData { get; set; }
+    }
+
+    /// <summary>Страна (ОКСМ).</summary>
+    public class Country : DomainObject
+    {
+        public string Name { get; set; }
+
+        /// <summary>Цифровой код ОКСМ (643 - Россия).</summary>
+        public int? CountryCode { get; set; }
+    }
+
+    /// <summary>Вид операции (сделки) с машиной.</summary>
+    public class OperationType : DomainObject
+    {
+        public string Name { get; set; }
     }
 }

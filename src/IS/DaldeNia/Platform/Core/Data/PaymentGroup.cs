@@ -17,5 +17,8 @@ namespace IS.DaldeNia.Platform.Core.Data
         public string KBK { get; set; }
 
         public long? PaymentGroup_Id { get; set; }
+
+        /// <summary>Вид операции, за которую взимается платёж.</summary>
+        public long? OperationType_Id { get; set; }
     }
 }

@@ -12,6 +12,9 @@ namespace IS.DaldeNia.Platform.DAL.Common
 
         public static long Inspectorate_Id { get; private set; }
 
+        /// <summary>Вошедший инспектор.</summary>
+        public static Inspector Inspector { get; private set; }
+
         /// <summary>Инспекция пользователя.</summary>
         public static Inspectorate Inspectorate { get; private set; }
 
@@ -28,6 +31,7 @@ namespace IS.DaldeNia.Platform.DAL.Common
             using (var unitOfWork = new UnitOfWork())
             {
                 Inspector_Id = inspectorId;
+                Inspector = unitOfWork.Query<Inspector>("SELECT * FROM Inspector WHERE Id = @inspectorId", new { inspectorId }).Single();
                 Inspectorate_Id = (long)unitOfWork.Scalar("SELECT Inspectorate_Id FROM Inspector WHERE Id = @inspectorId", new { inspectorId });
                 Inspectorate = unitOfWork.Query<Inspectorate>("SELECT * FROM Inspectorate WHERE Id = @Inspectorate_Id", new { Inspectorate_Id }).Single();
                 RegionCode = (int)(long)unitOfWork.Scalar("SELECT r.Code FROM Inspectorate i JOIN Region r ON r.Id = i.Region_Id WHERE i.Id = @Inspectorate_Id", new { Inspectorate_Id });

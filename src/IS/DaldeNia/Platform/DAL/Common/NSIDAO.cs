@@ -11,9 +11,30 @@ namespace IS.DaldeNia.Platform.DAL.Common
         {
         }
 
+        /// <summary>Все КБК с их группами платежей.</summary>
+        public new List<KBK> GetAll()
+        {
+            return WithGroups(base.GetAll());
+        }
+
         public List<KBK> GetAllByGroup(long paymentGroupId)
         {
-            return UnitOfWork.Query<KBK>("SELECT * FROM KBK WHERE PaymentGroup_Id = @paymentGroupId ORDER BY Code", new { paymentGroupId });
+            return WithGroups(UnitOfWork.Query<KBK>("SELECT * FROM KBK WHERE PaymentGroup_Id = @paymentGroupId ORDER BY Code", new { paymentGroupId }));
+        }
+
+        /// <summary>Заполняет у КБК группу платежей (PaymentGroup).</summary>
+        private List<KBK> WithGroups(List<KBK> list)
+        {
+            var groups = new PaymentGroupDAO(UnitOfWork).GetAll().ToDictionary(x => x.Id);
+            foreach (var kbk in list)
+            {
+                PaymentGroup group;
+                if (kbk.PaymentGroup_Id.HasValue && groups.TryGetValue(kbk.PaymentGroup_Id.Value, out group))
+                {
+                    kbk.PaymentGroup = group;
+                }
+            }
+            return list;
         }
     }
 
@@ -56,6 +77,21 @@ namespace IS.DaldeNia.Platform.DAL.Common
     public class PaidActionTypeDAO : AbstractDAO<PaidActionType>
     {
         public PaidActionTypeDAO(UnitOfWork unitOfWork) : base(unitOfWork)
+        {
+        }
+
+        /// <summary>Виды платных действий операции вида operationTypeId.</summary>
+        public List<PaidActionType> GetByOperationTypeId(long operationTypeId)
+        {
+            return UnitOfWork.Query<PaidActionType>("SELECT * FROM PaidActionType WHERE OperationType_Id = @operationTypeId ORDER BY Id",
+                new { operationTypeId });
+        }
+    }
+
+    /// <summary>Виды операций (сделок) с машинами.</summary>
+    public class OperationTypeDAO : AbstractDAO<OperationType>
+    {
+        public OperationTypeDAO(UnitOfWork unitOfWork) : base(unitOfWork)
         {
         }
     }

@@ -7,6 +7,13 @@ namespace IS.DaldeNia.Platform.Core.Data.Enum
         Create,
         Update,
         Add,
-        Edit
+        Edit,
+        Insert,
+        /// <summary>Новая запись - копия выбранной.</summary>
+        Copy,
+        /// <summary>Новая запись по шаблону.</summary>
+        CreateByTemplate,
+        /// <summary>Просмотр записи, неотделимой от другой (изменение через неё).</summary>
+        Inseparable
     }
 }

@@ -1,0 +1,110 @@
+using System;
+using IS.DaldeNia.Platform.Core.Data;
+
+namespace IS.DaldeNia.Core.Data
+{
+    /// <summary>
+    /// Начисление ГИС ГМП для списков и карточки (представление GISGMPChargeView): столбцы
+    /// начисления с плательщиком, инспекцией и текстами статусов.
+    /// </summary>
+    public class GISGMPChargeView : DomainObject
+    {
+        public long? Person_Id { get; set; }
+
+        /// <summary>Плательщик: лицо, к которому привязано начисление, или имя из начисления.</summary>
+        public string PersonName { get; set; }
+
+        public long? Operation_Id { get; set; }
+
+        public long? Inspector_Id { get; set; }
+
+        public long? Inspectorate_Id { get; set; }
+
+        public int? InspectorateCode { get; set; }
+
+        public string InspectorateName { get; set; }
+
+        /// <summary>УИН.</summary>
+        public string BillSupplierBillID { get; set; }
+
+        public DateTime? BillBillDate { get; set; }
+
+        /// <summary>Срок оплаты.</summary>
+        public DateTime? BillValidUntil { get; set; }
+
+        /// <summary>Назначение платежа.</summary>
+        public string BillBillFor { get; set; }
+
+        /// <summary>Сумма в копейках.</summary>
+        public long? BillTotalAmount { get; set; }
+
+        /// <summary>Сумма в рублях.</summary>
+        public decimal Money { get; set; }
+
+        public string BillVersion { get; set; }
+
+        public string BillSupplierOrgInfoName { get; set; }
+
+        public string BillSupplierOrgInfoINN { get; set; }
+
+        public string BillSupplierOrgInfoKPP { get; set; }
+
+        public string BillSupplierOrgInfoOGRN { get; set; }
+
+        public string KBK { get; set; }
+
+        /// <summary>ОКТМО.</summary>
+        public string OKATO { get; set; }
+
+        /// <summary>Код услуги каталога ГИС ГМП.</summary>
+        public string SrvCode { get; set; }
+
+        public string TreasureBranch { get; set; }
+
+        public string UnifiedPayerIdentifier { get; set; }
+
+        public string PayerName { get; set; }
+
+        /// <summary>Идентификатор заявления ЕПГУ.</summary>
+        public string PguId { get; set; }
+
+        /// <summary>УИП платежа, по которому создано начисление.</summary>
+        public string PaymentTypePaymentIdentificationDataTypeSystemIdentifier { get; set; }
+
+        /// <summary>Статус изменения: 1 - новое, 2 - изменение, 3 - аннулирование, 4 - деаннулирование.</summary>
+        public string ChangeStatus { get; set; }
+
+        /// <summary>Статус из последнего ответа ГИС ГМП.</summary>
+        public string ChangeStatusText { get; set; }
+
+        public bool IsSended { get; set; }
+
+        /// <summary>Пакет, в котором начисление ждёт ответа ГИС ГМП.</summary>
+        public string PackageId { get; set; }
+
+        public DateTime? PackageDate { get; set; }
+
+        /// <summary>Текст отказа ГИС ГМП при последней отправке.</summary>
+        public string ErrorText { get; set; }
+
+        /// <summary>Начисление аннулировано (ChangeStatus 3).</summary>
+        public bool? Annulment { get; set; }
+
+        /// <summary>Статус квитирования: 1 - сквитировано, 2 - предварительно сквитировано, 3 - не сквитировано.</summary>
+        public byte? QuittanceStatus { get; set; }
+
+        public string QuittanceStatusText { get; set; }
+
+        /// <summary>Остаток к оплате, руб.</summary>
+        public decimal? DutyResidueSum { get; set; }
+
+        public int? MultiplierSize { get; set; }
+
+        public string DiscountSize { get; set; }
+
+        public string DiscountDate { get; set; }
+
+        /// <summary>Отмечено в списке (не хранится).</summary>
+        public bool IsChecked { get; set; }
+    }
+}

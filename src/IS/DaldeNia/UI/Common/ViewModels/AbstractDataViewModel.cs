@@ -1,0 +1,212 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Windows;
+using IS.DaldeNia.DAL.Common;
+using IS.DaldeNia.Platform.Core.Data;
+using IS.DaldeNia.Platform.Core.Data.Enum;
+using IS.DaldeNia.UI.Common.ViewModels.Controls;
+
+namespace IS.DaldeNia.UI.Common.ViewModels
+{
+    /// <summary>
+    /// Базовая модель представления списка записей T, читаемых через TDAO: строки, выбранная
+    /// запись, панели команд и команды Добавить, Изменить, Удалить, Просмотр, Обновить. Панели
+    /// строит CreateToolBar - наследник или форма (InitToolBar), не этот конструктор.
+    /// </summary>
+    public class AbstractDataViewModel<T, TDAO, TView> : AbstractViewModel, IAbstractDataViewModel<T>
+        where T : DomainObject, new()
+        where TDAO : AbstractDAO<T>
+        where TView : IDataView<T>
+    {
+        /// <summary>Представление списка.</summary>
+        protected TView _view;
+
+        private TDAO _client;
+
+        protected AbstractDataViewModel(TView view)
+        {
+            _view = view;
+            DataCollection = new RangeListCollectionView(new List<T>());
+            Bars = new ObservableCollection<BarModel>();
+            AddCommand = new MyCommand(Add, UserHasRights<T>("IN")) { Caption = "Добавить" };
+            EditCommand = new MyCommand(Edit, UserHasRights<T>("UP")) { Caption = "Изменить" };
+            DeleteCommand = new MyCommand(AskAndDelete, UserHasRights<T>("DL")) { Caption = "Удалить" };
+            ShowCommand = new MyCommand(Show) { Caption = "Просмотр" };
+            RefreshCommand = new MyCommand(RefreshCollection) { Caption = "Обновить" };
+        }
+
+        public event Action ToolbarCreated;
+
+        public event Action CollectionRefreshed;
+
+        public event Action RefreshParent;
+
+        /// <summary>Строки списка; текущая строка - выбранная запись.</summary>
+        public RangeListCollectionView DataCollection { get; private set; }
+
+        /// <summary>Выбранная запись (текущая строка).</summary>
+        public virtual T SelectedItem
+        {
+            get { return DataCollection.CurrentItem as T; }
+        }
+
+        public ObservableCollection<BarModel> Bars { get; private set; }
+
+        public MyCommand AddCommand { get; private set; }
+
+        public MyCommand EditCommand { get; private set; }
+
+        public MyCommand DeleteCommand { get; private set; }
+
+        public MyCommand ShowCommand { get; private set; }
+
+        public MyCommand RefreshCommand { get; private set; }
+
+        /// <summary>Единица работы модели (та же, на которой работают GetDAO и Client).</summary>
+        protected UnitOfWork _context
+        {
+            get { return UnitOfWork; }
+        }
+
+        /// <summary>DAO записей на единице работы модели.</summary>
+        protected TDAO Client
+        {
+            get { return _client ?? (_client = GetDAO<TDAO>()); }
+        }
+
+        public void InitToolBar()
+        {
+            if (Bars.Count == 0)
+            {
+                CreateToolBar();
+            }
+        }
+
+        /// <summary>Перечитывает список, сохраняя выбранную запись.</summary>
+        public void RefreshCollection()
+        {
+            RefreshCollection(SelectedItem);
+        }
+
+        /// <summary>Двойной щелчок по строке: изменение, если оно разрешено, иначе просмотр.</summary>
+        public virtual void DataGridDoubleClick()
+        {
+            if (SelectedItem == null)
+            {
+                return;
+            }
+            if (EditCommand.CanExecute(null))
+            {
+                Edit();
+            }
+            else
+            {
+                Show();
+            }
+        }
+
+        /// <summary>Панель по умолчанию: Добавить, Изменить, Удалить, Просмотр, Обновить.</summary>
+        protected virtual void CreateToolBar()
+        {
+            Bars.Clear();
+            var bar = new BarModel();
+            bar.Commands.Add(AddCommand);
+            bar.Commands.Add(EditCommand);
+            bar.Commands.Add(DeleteCommand);
+            bar.Commands.Add(ShowCommand);
+            bar.Commands.Add(RefreshCommand);
+            Bars.Add(bar);
+            OnToolbarCreated();
+        }
+
+        /// <summary>Читает все записи; текущей остаётся item.</summary>
+        protected virtual void RefreshCollection(T item)
+        {
+            CollectionHelper.Refresh(DataCollection, Client.GetAll(), item, true);
+            OnCollectionRefreshed();
+        }
+
+        /// <summary>Перечитывает одну запись после сохранения в форме.</summary>
+        protected virtual void RefreshCollectionById(DomainObject item)
+        {
+            if (item == null)
+            {
+                return;
+            }
+            var stored = GetDAO<TDAO>().GetById(item.Id);
+            if (stored == null)
+            {
+                RefreshCollection();
+            }
+            else
+            {
+                CollectionHelper.RefreshItem(DataCollection, stored);
+            }
+            OnRefreshParent();
+            OnCollectionRefreshed();
+        }
+
+        protected virtual void Add()
+        {
+            _view.EditForm.Execute(ExecuteType.Create, null, RefreshCollectionById);
+        }
+
+        protected virtual void Edit()
+        {
+            if (SelectedItem != null)
+            {
+                _view.EditForm.Execute(ExecuteType.Edit, SelectedItem, RefreshCollectionById);
+            }
+        }
+
+        protected virtual void Show()
+        {
+            if (SelectedItem != null)
+            {
+                _view.EditForm.Execute(ExecuteType.View, SelectedItem);
+            }
+        }
+
+        /// <summary>Спрашивает и удаляет выбранную запись.</summary>
+        protected virtual void AskAndDelete()
+        {
+            if (SelectedItem == null
+                || _view.ShowMessage("Удалить выбранную запись?", MessageBoxButton.YesNo, MessageBoxImage.Question) != MessageBoxResult.Yes)
+            {
+                return;
+            }
+            Client.Delete(SelectedItem);
+            _context.SaveChanges();
+            RefreshCollection(null);
+            OnRefreshParent();
+        }
+
+        protected void OnToolbarCreated()
+        {
+            var handler = ToolbarCreated;
+            if (handler != null)
+            {
+                handler();
+            }
+        }
+
+        protected void OnCollectionRefreshed()
+        {
+            var handler = CollectionRefreshed;
+            if (handler != null)
+            {
+                handler();
+            }
+        }
+
+        protected void OnRefreshParent()
+        {
+            var handler = RefreshParent;
+            if (handler != null)
+            {
+                handler();
+            }
+        }
+    }
+}
