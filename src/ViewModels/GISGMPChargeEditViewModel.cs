@@ -1044,7 +1044,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels {
         /// printing. Later saves, and every other mode, save and close.
         /// </summary>
         protected override void SaveAndExit() {
-            if (IsEnabledAndNotReadOnly) {
+            if (!IsReadOnly && (!AllowPrint || _executeType != ExecuteType.Create)) {
                 // A charge that was cancelled when opened and is still cancelled cannot be saved.
                 // The user has to clear the cancel flag first.
                 if (oldChangeStatus == "3" && GISGMPChargeModel.ChangeStatus == "3") {
@@ -1062,7 +1062,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels {
                     Save(true);
                 }
             } else {
-                // A disabled or read-only form only closes, without saving.
+                // A read-only form, or a new charge already saved, only closes without saving.
                 Exit();
             }
         }
