@@ -115,16 +115,14 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
 
         private void cbTypeOperation_EditValueChanged(object sender, System.EventArgs e)
         {
-            viewModel.TypeOperation = cbTypeOperation.Text;
+            cbTypeOperation.DataBindings[0].WriteValue();
             viewModel.SetKBKByOperationType();
         }
 
         /// <summary>Поле начисления или модели представления, одна строка раскладки.</summary>
         private LayoutControlItem AddField(string caption, BaseEdit edit, BindingSource source, string member, int row, bool readOnly = false)
         {
-            // The operation kind is passed on by its handler: Mono's binding cannot write a cleared combo box to a string.
-            if (source != null)
-                edit.DataBindings.Add(new Binding("EditValue", source, member, true));
+            edit.DataBindings.Add(new Binding("EditValue", source, member, true));
             edit.Name = "ed" + member;
             edit.StyleController = layoutControl;
             if (readOnly)
@@ -200,7 +198,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                 AddField("Идентификатор плательщика", new TextEdit(), chargeBindingSource, "UnifiedPayerIdentifier", 1, true),
                 AddField("УИН", new TextEdit(), chargeBindingSource, "BillSupplierBillID", 2, true),
                 AddField("Дата начисления", new DateEdit(), chargeBindingSource, "BillBillDate", 3),
-                AddField("Вид сделки", cbTypeOperation, null, "TypeOperation", 4),
+                AddField("Вид сделки", cbTypeOperation, viewModelBindingSource, "TypeOperation", 4),
                 lcService,
                 AddField("Назначение платежа", new TextEdit(), chargeBindingSource, "BillBillFor", 6),
                 AddField("КБК", lueKbk, chargeBindingSource, "KBK", 7),

@@ -185,7 +185,15 @@ namespace DevExpress.XtraEditors
             if (watches.ContainsKey(binding))
                 return;
             if (binding.PropertyName == "EditValue" && binding.DataSourceNullValue == DBNull.Value)
+            {
                 binding.DataSourceNullValue = null;
+                // Mono's binding turns an empty value into DBNull whatever DataSourceNullValue says.
+                binding.Parse += (sender, e) =>
+                {
+                    if (e.Value == DBNull.Value)
+                        e.Value = null;
+                };
+            }
             var watch = new BindingWatch(binding);
             watches.Add(binding, watch);
             watch.Attach();
