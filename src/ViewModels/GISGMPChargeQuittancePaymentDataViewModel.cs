@@ -29,7 +29,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
         private List<GISGMPChargeView> gisgmpChargesCollection;
         private string uniquePaymentEdentifier;
 
-        public GISGMPChargeQuittancePaymentDataViewModel(IGISGMPQuittancePaymentEditWinForm view, object[] properties)
+        public GISGMPChargeQuittancePaymentDataViewModel(IGISGMPQuittancePaymentEditWinForm view, params object[] properties)
             : base(view)
         {
             ColorGroupCommand = new MyGroupCommand

@@ -5,7 +5,6 @@ using IS.DaldeNia.UI.Common.ViewModels;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.UI.GISGMP.Views;
 using IS.DaldeNia.UI.GISGMP.Helpers;
-using IS.DaldeNia.UI.Common.Views;
 using IS.DaldeNia.Platform.Core.Data.Enum;
 using IS.DaldeNia.DAL.GISGMP;
 using IS.DaldeNia.UI.Common;

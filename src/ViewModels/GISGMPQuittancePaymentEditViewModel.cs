@@ -13,7 +13,6 @@ using IS.DaldeNia.UI.Common.ViewModels;
 using IS.DaldeNia.UI.Common.ViewModels.Controls;
 using IS.DaldeNia.UI.GISGMP.Helpers;
 using IS.DaldeNia.UI.GISGMP.Views;
-using IS.DaldeNia.UI.GISGMP.Views.GISGMPChargeSending;
 
 namespace IS.DaldeNia.UI.GISGMP.ViewModels
 {

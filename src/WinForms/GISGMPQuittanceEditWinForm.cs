@@ -10,8 +10,6 @@ using IS.DaldeNia.UI.Common.ViewModels;
 using IS.DaldeNia.UI.Common.WinControls;
 using IS.DaldeNia.UI.GISGMP.ViewModels;
 using IS.DaldeNia.UI.GISGMP.Views;
-using IS.DaldeNia.UI.GISGMP.WinForms.Controls;
-using IS.DaldeNia.UI.GISGMP.Рисовалки;
 using IS.DaldeNia.UI.NSI.WinForms;
 using System.Drawing.Printing;
 using DevExpress.XtraGrid.Columns;

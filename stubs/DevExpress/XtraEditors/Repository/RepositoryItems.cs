@@ -115,6 +115,12 @@ namespace DevExpress.XtraEditors.Repository
             set { allowNullInput = value; OnPropertiesChanged(); }
         }
 
+        /// <summary>Kept only: the selection stays shown when the editor loses focus.</summary>
+        public bool HideSelection { get; set; }
+
+        /// <summary>Kept only: a prompt for an empty value.</summary>
+        public bool NullValuePromptShowForEmptyValue { get; set; }
+
         public string NullText
         {
             get { return nullText; }

@@ -50,6 +50,18 @@ namespace IS.DaldeNia.Platform.DAL.Common
             get { return Get(3); }
         }
 
+        /// <summary>Цвет строк начислений и платежей, отправленных в ГИС ГМП.</summary>
+        public static System.Drawing.Color HasGISGMPCharge
+        {
+            get { return System.Drawing.Color.LightGreen; }
+        }
+
+        /// <summary>Цвет строк, не отправленных в ГИС ГМП.</summary>
+        public static System.Drawing.Color HasNotGISGMPCharge
+        {
+            get { return System.Drawing.Color.White; }
+        }
+
         private static string Get(long optionId)
         {
             using (var unitOfWork = new UnitOfWork())
