@@ -282,7 +282,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 
         private bool _isOnlyNotQuttance = true;
 
-        public bool IsOnlyNotQuttance
+        public bool IsOnlyNotQuittance
         {
             get
             {
@@ -304,7 +304,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                         RefreshGISGMPPaymentCollection();
                     }
                     
-                    OnPropertyChanged(() => IsOnlyNotQuttance);
+                    OnPropertyChanged(() => IsOnlyNotQuittance);
                     OnPropertyChanged(() => GISGMPPaymentCollection);
                 }
             }

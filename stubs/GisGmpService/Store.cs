@@ -1,5 +1,6 @@
 // Stand-in for GIS GMP as reached through SMEV3: what it holds (charges, payments, refunds,
-// service catalog) in one XML file, and the answer to each kind of request worked out from it.
+// service catalog, quittances made by hand) in one XML file, and the answer to each kind of
+// request worked out from it.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -22,7 +23,7 @@ namespace GisGmpService
         {
             this.path = path;
             root = File.Exists(path) ? XElement.Load(path) : new XElement("GisGmp");
-            foreach (string name in new[] { "Charges", "Payments", "Refunds", "Services" })
+            foreach (string name in new[] { "Charges", "Payments", "Refunds", "Services", "Quittances" })
             {
                 if (root.Element(name) == null)
                 {
@@ -35,6 +36,12 @@ namespace GisGmpService
         private XElement Payments { get { return root.Element("Payments"); } }
         private XElement Refunds { get { return root.Element("Refunds"); } }
         private XElement Services { get { return root.Element("Services"); } }
+
+        // Quittances made by hand: one Match per charge and payment (PaymentId) or per charge
+        // matched without a payment (WithoutPayment="true"); a cancelled one is Annulled="true".
+        // An annulled Match of a payment that carries the charge's own UIN keeps that payment
+        // from being matched with the charge by its UIN again.
+        private XElement Quittances { get { return root.Element("Quittances"); } }
 
         public XElement Handle(XElement request)
         {
@@ -54,6 +61,9 @@ namespace GisGmpService
                             return Ok(Match(Charges, request, "SupplierBillID", "PayerIdentifier")
                                 .Select(c => WithQuittance(c, (string)c.Attribute("SupplierBillID"))));
                         case "ExportQuittances": return ExportQuittances(request);
+                        case "ImportQuittance": return ImportQuittance(request);
+                        case "ImportQuittanceWithoutPayment": return ImportQuittanceWithoutPayment(request);
+                        case "AnnulQuittance": return AnnulQuittance(request);
                         case "ImportRefund": return ImportRefund(request);
                         case "ExportRefunds": return Ok(Match(Refunds, request, "RefundId", "PaymentId").Select(r => new XElement(r)));
                         case "ImportCatalog": return ImportCatalog(request);
@@ -168,18 +178,41 @@ namespace GisGmpService
             return Ok(new XAttribute("PaymentId", id));
         }
 
+        // Payments by UIP, payer or period; by a charge's UIN, the payments matched with that
+        // charge (by the UIN or by hand) and then the charge's own quittance, when it is held.
         private XElement ExportPayments(XElement request)
         {
             DateTime? from = Date(request, "From");
             DateTime? to = Date(request, "To");
-            return Ok(Match(Payments, request, "PaymentId", "PayerIdentifier", "SupplierBillID")
+            string uin = (string)request.Attribute("SupplierBillID");
+            IEnumerable<XElement> payments = Match(Payments, request, "PaymentId", "PayerIdentifier");
+            if (!string.IsNullOrEmpty(uin))
+            {
+                var matched = new HashSet<XElement>(Matched(uin));
+                payments = payments.Where(matched.Contains);
+            }
+            var content = new List<XElement>(payments
                 .Where(p => InWindow(p, from, to))
                 .OrderBy(p => Date(p, "PaymentDate"))
-                .Select(p => WithQuittance(p, (string)p.Attribute("SupplierBillID"))));
+                .Select(p => WithQuittance(p, ChargeOf(p) ?? (string)p.Attribute("SupplierBillID"))));
+            XElement charge = string.IsNullOrEmpty(uin) ? null : Find(Charges, "SupplierBillID", uin);
+            if (charge != null)
+            {
+                content.Add(Quittance(charge));
+            }
+            return Ok(content);
         }
 
+        // Quittances of a charge (by UIN), of the charges of some payers (Payer elements with an
+        // Identifier) or of the charges paid in a period.
         private XElement ExportQuittances(XElement request)
         {
+            var payers = new HashSet<string>(request.Elements("Payer").Select(e => (string)e.Attribute("Identifier"))
+                .Where(x => !string.IsNullOrEmpty(x)));
+            if (payers.Count > 0)
+            {
+                return Ok(Charges.Elements().Where(c => payers.Contains((string)c.Attribute("PayerIdentifier"))).Select(Quittance));
+            }
             string uin = (string)request.Attribute("SupplierBillID");
             if (!string.IsNullOrEmpty(uin))
             {
@@ -194,8 +227,176 @@ namespace GisGmpService
                 throw new RequestException("Не задан УИН или период");
             }
             var uins = new HashSet<string>(Payments.Elements().Where(p => InWindow(p, from, to))
-                .Select(p => (string)p.Attribute("SupplierBillID")));
+                .Select(p => ChargeOf(p) ?? (string)p.Attribute("SupplierBillID")));
             return Ok(Charges.Elements().Where(c => uins.Contains((string)c.Attribute("SupplierBillID"))).Select(Quittance));
+        }
+
+        // A charge matched by hand with payments (Payment elements with a PaymentId); a payment
+        // whose own UIN is another's may be matched, unless that other charge holds it already.
+        private XElement ImportQuittance(XElement request)
+        {
+            string uin = Required(request, "SupplierBillID");
+            XElement charge = HeldInForce(uin);
+            List<string> ids = request.Elements("Payment").Select(e => Required(e, "PaymentId")).Distinct().ToList();
+            if (ids.Count == 0)
+            {
+                throw new RequestException("Нет элементов Payment");
+            }
+            if (Matches(uin).Any(m => (string)m.Attribute("WithoutPayment") == "true"))
+            {
+                throw new RequestException("Начисление сквитировано без платежа: " + uin);
+            }
+            if (Paid(uin) > 0 && Residue(charge) <= 0)
+            {
+                throw new RequestException("Начисление уже сквитировано: " + uin);
+            }
+            List<XElement> matched = Matched(uin);
+            foreach (string id in ids)
+            {
+                XElement payment = Find(Payments, "PaymentId", id);
+                if (payment == null)
+                {
+                    throw new RequestException("Платеж не найден: " + id);
+                }
+                if (matched.Contains(payment))
+                {
+                    throw new RequestException("Платеж " + id + " уже сквитирован с начислением " + uin);
+                }
+                string other = ChargeOf(payment);
+                if (other != null && Find(Charges, "SupplierBillID", other) != null)
+                {
+                    throw new RequestException("Платеж " + id + " сквитирован с начислением " + other + ". Сначала отмените то квитирование");
+                }
+            }
+            foreach (string id in ids)
+            {
+                Quittances.Add(new XElement("Match", new XAttribute("SupplierBillID", uin), new XAttribute("PaymentId", id),
+                    new XAttribute("Date", Now())));
+            }
+            Save();
+            return Ok(Quittance(charge));
+        }
+
+        // A charge with no payments matched by hand without one: nothing is left to pay.
+        private XElement ImportQuittanceWithoutPayment(XElement request)
+        {
+            string uin = Required(request, "SupplierBillID");
+            XElement charge = HeldInForce(uin);
+            if ((string)Quittance(charge).Attribute("Status") != "Не сквитировано")
+            {
+                throw new RequestException("Начисление уже сквитировано: " + uin);
+            }
+            Quittances.Add(new XElement("Match", new XAttribute("SupplierBillID", uin), new XAttribute("WithoutPayment", "true"),
+                new XAttribute("Date", Now())));
+            Save();
+            return Ok(Quittance(charge));
+        }
+
+        // Cancels the quittance of a charge with the given payments (Payment elements), or the
+        // whole of it (every payment, or the match without a payment) when none is given.
+        private XElement AnnulQuittance(XElement request)
+        {
+            string uin = Required(request, "SupplierBillID");
+            XElement charge = Find(Charges, "SupplierBillID", uin);
+            NeedHeld(charge);
+            List<XElement> matched = Matched(uin);
+            List<string> ids = request.Elements("Payment").Select(e => Required(e, "PaymentId")).Distinct().ToList();
+            List<XElement> byHand = Matches(uin).ToList();
+            if (ids.Count == 0)
+            {
+                if (matched.Count == 0 && byHand.Count == 0)
+                {
+                    throw new RequestException("Начисление не сквитировано: " + uin);
+                }
+                ids = matched.Select(p => (string)p.Attribute("PaymentId")).ToList();
+                foreach (XElement match in byHand.Where(m => m.Attribute("PaymentId") == null))
+                {
+                    Annul(match);
+                }
+            }
+            foreach (string id in ids)
+            {
+                if (!matched.Any(p => (string)p.Attribute("PaymentId") == id))
+                {
+                    throw new RequestException("Платеж " + id + " не сквитирован с начислением " + uin);
+                }
+            }
+            foreach (string id in ids)
+            {
+                XElement match = byHand.FirstOrDefault(m => (string)m.Attribute("PaymentId") == id);
+                if (match == null)
+                {
+                    // Matched by its UIN: the annulled record keeps it from being matched again.
+                    match = new XElement("Match", new XAttribute("SupplierBillID", uin), new XAttribute("PaymentId", id));
+                    Quittances.Add(match);
+                }
+                Annul(match);
+            }
+            Save();
+            return Ok(Quittance(charge));
+        }
+
+        private static void Annul(XElement match)
+        {
+            match.SetAttributeValue("Annulled", "true");
+            match.SetAttributeValue("AnnulDate", Now());
+        }
+
+        // A held charge that is not annulled.
+        private XElement HeldInForce(string uin)
+        {
+            XElement charge = Find(Charges, "SupplierBillID", uin);
+            NeedHeld(charge);
+            if ((string)charge.Attribute("Annulled") == "true")
+            {
+                throw new RequestException("Начисление аннулировано: " + uin);
+            }
+            return charge;
+        }
+
+        // Quittances made by hand for the charge that are in force.
+        private IEnumerable<XElement> Matches(string uin)
+        {
+            return Quittances.Elements("Match").Where(m => (string)m.Attribute("SupplierBillID") == uin && (string)m.Attribute("Annulled") != "true");
+        }
+
+        // Payments matched with the charge: by hand, and by its UIN unless that match was
+        // cancelled or the payment is matched by hand with another charge.
+        private List<XElement> Matched(string uin)
+        {
+            var byHand = new HashSet<string>(Matches(uin).Select(m => (string)m.Attribute("PaymentId")).Where(x => x != null));
+            var recorded = new HashSet<string>(Quittances.Elements("Match").Where(m => (string)m.Attribute("SupplierBillID") == uin
+                || (string)m.Attribute("Annulled") != "true").Select(m => (string)m.Attribute("PaymentId")).Where(x => x != null));
+            return Payments.Elements().Where(p => byHand.Contains((string)p.Attribute("PaymentId"))
+                || ((string)p.Attribute("SupplierBillID") == uin && !recorded.Contains((string)p.Attribute("PaymentId")))).ToList();
+        }
+
+        // UIN of the charge the payment is matched with: by hand, else its own UIN unless that
+        // match was cancelled; null when it is matched with none.
+        private string ChargeOf(XElement payment)
+        {
+            string id = (string)payment.Attribute("PaymentId");
+            XElement match = Quittances.Elements("Match").FirstOrDefault(m => (string)m.Attribute("PaymentId") == id && (string)m.Attribute("Annulled") != "true");
+            if (match != null)
+            {
+                return (string)match.Attribute("SupplierBillID");
+            }
+            string uin = (string)payment.Attribute("SupplierBillID");
+            bool cancelled = Quittances.Elements("Match").Any(m => (string)m.Attribute("PaymentId") == id && (string)m.Attribute("SupplierBillID") == uin);
+            return cancelled || string.IsNullOrEmpty(uin) ? null : uin;
+        }
+
+        private long Paid(string uin)
+        {
+            return Matched(uin).Sum(p => Amount(p, "Amount"));
+        }
+
+        // What is left to pay: the charge's amount less the matched payments; nothing after a
+        // quittance without a payment.
+        private long Residue(XElement charge)
+        {
+            string uin = (string)charge.Attribute("SupplierBillID");
+            return Matches(uin).Any(m => (string)m.Attribute("WithoutPayment") == "true") ? 0 : Amount(charge, "TotalAmount") - Paid(uin);
         }
 
         private XElement ImportRefund(XElement request)
@@ -246,16 +447,21 @@ namespace GisGmpService
             return Ok(new XAttribute("Count", services.Count));
         }
 
-        // Quittance of a held charge from the payments held for its UIN.
+        // Quittance of a held charge from the payments matched with it (by its UIN or by hand):
+        // paid in full by hand is "forced", a match without a payment leaves nothing to pay.
         private XElement Quittance(XElement charge)
         {
             string uin = (string)charge.Attribute("SupplierBillID");
-            List<XElement> paid = Payments.Elements().Where(p => (string)p.Attribute("SupplierBillID") == uin).ToList();
+            List<XElement> paid = Matched(uin);
             long sum = paid.Sum(p => Amount(p, "Amount"));
-            long residue = Amount(charge, "TotalAmount") - sum;
+            long residue = Residue(charge);
+            bool withoutPayment = Matches(uin).Any(m => (string)m.Attribute("WithoutPayment") == "true");
+            bool byHand = Matches(uin).Any(m => m.Attribute("PaymentId") != null);
             string status = (string)charge.Attribute("Annulled") == "true" ? "Аннулировано"
+                : withoutPayment ? "Сквитировано с отсутствующим в системе платежом"
                 : sum == 0 ? "Не сквитировано"
                 : residue > 0 ? "Предварительно сквитировано"
+                : byHand ? "Принудительно сквитировано по инициативе АН/ГАН с платежом"
                 : "Сквитировано";
             return new XElement("Quittance", new XAttribute("SupplierBillID", uin), new XAttribute("Status", status),
                 new XAttribute("Residue", residue), new XAttribute("PaymentIds", string.Join(",", paid.Select(p => (string)p.Attribute("PaymentId")))));

@@ -27,6 +27,36 @@ namespace DevExpress.XtraLayout
         public Rectangle DesignTimeCustomizationFormPositionAndSize { get; set; }
     }
 
+    /// <summary>IsReadOnly True makes every editor of the layout read-only.</summary>
+    public class LayoutOptionsView
+    {
+        private readonly LayoutControl owner;
+        private DefaultBoolean isReadOnly = DefaultBoolean.Default;
+
+        internal LayoutOptionsView(LayoutControl owner)
+        {
+            this.owner = owner;
+        }
+
+        public DefaultBoolean IsReadOnly
+        {
+            get { return isReadOnly; }
+            set
+            {
+                isReadOnly = value;
+                if (value == DefaultBoolean.True)
+                {
+                    foreach (Control control in owner.Controls)
+                    {
+                        var edit = control as DevExpress.XtraEditors.BaseEdit;
+                        if (edit != null)
+                            edit.Properties.ReadOnly = true;
+                    }
+                }
+            }
+        }
+    }
+
     /// <summary>
     /// A panel that places the controls of the LayoutControlItems reachable from Root where the
     /// items are, each with its caption as a Label to the left, and draws the frames of the groups
@@ -54,12 +84,15 @@ namespace DevExpress.XtraLayout
         {
             Appearance = new LayoutAppearanceCollection();
             OptionsCustomizationForm = new OptionsCustomizationForm();
+            OptionsView = new LayoutOptionsView(this);
             SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
         }
 
         public LayoutAppearanceCollection Appearance { get; private set; }
 
         public OptionsCustomizationForm OptionsCustomizationForm { get; private set; }
+
+        public LayoutOptionsView OptionsView { get; private set; }
 
         public LayoutControlGroup Root
         {

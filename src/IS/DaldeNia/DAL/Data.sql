@@ -77,3 +77,5 @@ INSERT INTO PhysicalPerson (Id, IdentityDocumentType_Id, IdentityDocumentNumber,
     (3, 1, '4509 876543', NULL, 2, 1),
     (4, NULL, NULL, '77 12 345678', 1, 1);
 INSERT INTO JuridicalPerson (Id, Kpp) VALUES (5, '770101001'), (6, '504701001');
+-- Номера лиц в реестре владельцев: код региона (77), код инспекции (0001) и порядковый номер.
+UPDATE Person SET Number = 770001000000 + Id WHERE Id BETWEEN 1 AND 6;

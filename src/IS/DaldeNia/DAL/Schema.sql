@@ -27,9 +27,15 @@ CREATE TABLE GISGMPPayment (Id INTEGER PRIMARY KEY, Person_Id INTEGER, GISGMPCha
     PaymentTypePaymentIdentificationDataTypeBankBIK TEXT, PaymentTypePaymentIdentificationDataTypeBankSWIFT TEXT, PaymentTypePayerPA TEXT,
     PaymentTypePayeeBankAccBIK TEXT, PaymentTypePayeeBankAccAccountNumber TEXT, RecipientServicesIdentifierField TEXT,
     ChangeStatus TEXT, Version TEXT);
+-- Квитанции: строка на каждый платёж, с которым ГИС ГМП сквитировала начисление (УИП платежа; у квитирования без
+-- платежа - 'Сквитировано без платежа'; у начисления без платежей - пусто). Status и Residue - статус и остаток
+-- начисления по последнему ответу. Annulment: NULL - действует, 0 - запрошена отмена, 1 - отменена.
 CREATE TABLE GISGMPQuittance (Id INTEGER PRIMARY KEY, GISGMPCharge_Id INTEGER REFERENCES GISGMPCharge(Id), SupplierBillID TEXT,
     PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier TEXT, Status TEXT, Residue INTEGER,
     Annulment INTEGER, LoadDate DATETIME);
+CREATE INDEX GISGMPQuittance_Charge ON GISGMPQuittance (GISGMPCharge_Id);
+CREATE INDEX GISGMPQuittance_Payment ON GISGMPQuittance (PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier);
+CREATE INDEX SMEVQuestion_GisGmpId ON SMEVQuestion (GisGmpId);
 CREATE TABLE ImportData (Id INTEGER PRIMARY KEY, Type TEXT, Inspector_Id INTEGER, CreateDate DATETIME, Note TEXT);
 -- EcisCode: код вида документа в выгрузке ЕЦИС.
 CREATE TABLE IdentityDocumentType (Id INTEGER PRIMARY KEY, Name TEXT, Code INTEGER, Mask TEXT, EcisCode INTEGER);
@@ -48,7 +54,8 @@ CREATE TABLE GISGMPServiceCatalog (Id INTEGER PRIMARY KEY, Code TEXT, Name TEXT,
     PayeeCorrespondentBankAccount TEXT, PaymentKind INTEGER, PaymentPurpose TEXT, RevisionDate DATETIME);
 CREATE VIEW GISGMPQuittanceView AS
 SELECT q.Id, q.SupplierBillID, c.BillBillFor, c.PayerName, c.BillTotalAmount / 100.0 AS Money, q.Status,
-    q.Residue / 100.0 AS ResidueSum, q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier AS PaymentIdentifiers, q.LoadDate
+    q.Residue / 100.0 AS ResidueSum, q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier AS PaymentIdentifiers, q.LoadDate,
+    q.Annulment, q.GISGMPCharge_Id, c.Inspectorate_Id
 FROM GISGMPQuittance q LEFT JOIN GISGMPCharge c ON c.Id = q.GISGMPCharge_Id;
 -- Возвраты платежей ГИС ГМП.
 CREATE TABLE GISGMPRefund (Id INTEGER PRIMARY KEY, Person_Id INTEGER, Inspector_Id INTEGER, Inspectorate_Id INTEGER,
@@ -63,15 +70,19 @@ CREATE TABLE GISGMPRefund (Id INTEGER PRIMARY KEY, Person_Id INTEGER, Inspector_
     RefundPayerName TEXT, RefundPayerINN TEXT, RefundPayerKPP TEXT, RefundPayerOGRN TEXT, RefundPayerUBP TEXT);
 -- Владельцы (заполняет модуль владельцев): общая строка Person и строка физического или юридического лица с тем же Id.
 -- Группа лица (PersonGroup_Id): 1 - физическое, 2 - юридическое, 3 - индивидуальный предприниматель.
+-- Number: номер лица в реестре владельцев.
 CREATE TABLE Person (Id INTEGER PRIMARY KEY, Fullname TEXT, Inn TEXT, Address TEXT, ShortAddress TEXT, Snils TEXT,
-    PersonGroup_Id INTEGER, CountryCode INTEGER);
+    PersonGroup_Id INTEGER, CountryCode INTEGER, Number INTEGER);
 -- Вид физического лица (PhysicalPersonType_Id): 1 - гражданин, 2 - индивидуальный предприниматель.
 CREATE TABLE PhysicalPerson (Id INTEGER PRIMARY KEY REFERENCES Person(Id),
     IdentityDocumentType_Id INTEGER REFERENCES IdentityDocumentType(Id), IdentityDocumentNumber TEXT, DriverLicense TEXT,
     PhysicalPersonType_Id INTEGER, Citizenship_Id INTEGER REFERENCES Country(Id));
 CREATE TABLE JuridicalPerson (Id INTEGER PRIMARY KEY REFERENCES Person(Id), Kpp TEXT);
 CREATE TABLE Bic (Id INTEGER PRIMARY KEY, Code TEXT NOT NULL, Name TEXT);
--- Платежи с плательщиком и суммой неаннулированных возвратов (в копейках и рублях).
+-- Платежи с плательщиком, суммой неаннулированных возвратов (в копейках и рублях) и квитированием: статус берётся из
+-- квитанции с УИП платежа (действующей, иначе с запрошенной отменой, иначе последней отменённой). Вид документа
+-- плательщика - по коду документа ГИС ГМП в идентификаторе физического лица (1, код, номер из 20 знаков, код страны;
+-- коды как в GISGMPHelper.GisGmpDocumentCodeByIdentityDocCode, 14 - СНИЛС).
 CREATE VIEW GISGMPPaymentView AS
 SELECT v.*, COALESCE(v.PaymentTypeAmount, 0) / 100.0 AS Money, v.RefundAmount / 100.0 AS RefundMoney
 FROM (SELECT p.Id, p.Person_Id, COALESCE(pe.Fullname, p.PayerName) AS PersonName,
@@ -80,8 +91,27 @@ FROM (SELECT p.Id, p.Person_Id, COALESCE(pe.Fullname, p.PayerName) AS PersonName
         p.PaymentTypePayerIdentifier, p.PayeeINN, p.PayeeKPP, p.KBK, p.OKATO,
         (SELECT COALESCE(SUM(r.RefundApplicationAmount), 0) FROM GISGMPRefund r
             WHERE r.RefundApplicationPaymentIdentificationDataTypeSystemIdentifier = p.PaymentTypePaymentIdentificationDataTypeSystemIdentifier
-            AND COALESCE(r.ChangeStatus, '') <> '3') AS RefundAmount
-    FROM GISGMPPayment p LEFT JOIN Person pe ON pe.Id = p.Person_Id) v;
+            AND COALESCE(r.ChangeStatus, '') <> '3') AS RefundAmount,
+        p.GISGMPCharge_Id, p.PaymentTypeApplicationID, p.PaymentTypePayerPA, p.PaymentTypePayeeBankAccBIK,
+        p.PaymentTypePayeeBankAccAccountNumber, p.RecipientServicesIdentifierField, p.ChangeStatus, p.Version,
+        p.PaymentTypePaymentIdentificationDataTypeBankName, p.PaymentTypePaymentIdentificationDataTypeBankBIK,
+        p.PaymentTypePaymentIdentificationDataTypeBankSWIFT,
+        CASE WHEN length(p.PaymentTypePayerIdentifier) = 26 AND substr(p.PaymentTypePayerIdentifier, 1, 1) = '1' THEN
+            CASE substr(p.PaymentTypePayerIdentifier, 2, 2) WHEN '14' THEN 'СНИЛС' ELSE
+                (SELECT t.Name FROM IdentityDocumentType t WHERE t.Code = CASE substr(p.PaymentTypePayerIdentifier, 2, 2)
+                    WHEN '01' THEN 21 WHEN '02' THEN 3 WHEN '03' THEN 10 WHEN '06' THEN 12 WHEN '07' THEN 7 WHEN '22' THEN 28 END
+                    ORDER BY t.Id LIMIT 1) END
+        END AS IdentityDocumentName,
+        CASE WHEN p.GISGMPCharge_Id IS NOT NULL
+            OR EXISTS (SELECT 1 FROM GISGMPCharge c WHERE c.BillSupplierBillID = p.PaymentTypeSupplierBillID) THEN 1 ELSE 0 END
+            AS IsExistingChargeByThisPayment,
+        CASE WHEN q.Annulment = 1 THEN NULL ELSE q.Status END AS QuittanceStatusText,
+        CASE WHEN q.Annulment = 1 THEN NULL ELSE q.Status END AS QuittanceStatusTextNew,
+        q.Annulment AS QuittanceAnnulment
+    FROM GISGMPPayment p LEFT JOIN Person pe ON pe.Id = p.Person_Id
+    LEFT JOIN GISGMPQuittance q ON q.Id = (SELECT q2.Id FROM GISGMPQuittance q2
+        WHERE q2.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier = p.PaymentTypePaymentIdentificationDataTypeSystemIdentifier
+        ORDER BY COALESCE(q2.Annulment, -1), q2.Id DESC LIMIT 1)) v;
 -- Печать документов на оплату: группы платежей, виды платных действий, категории и напечатанные QR-коды.
 CREATE TABLE PaymentGroup (Id INTEGER PRIMARY KEY, Name TEXT);
 CREATE TABLE PaidActionType (Id INTEGER PRIMARY KEY, Name TEXT, NameQR TEXT, KBK TEXT, PaymentGroup_Id INTEGER REFERENCES PaymentGroup(Id),
@@ -89,7 +119,7 @@ CREATE TABLE PaidActionType (Id INTEGER PRIMARY KEY, Name TEXT, NameQR TEXT, KBK
 CREATE TABLE QRCodeCategory (Id INTEGER PRIMARY KEY, KBK TEXT, OperationNameBySB TEXT, Category TEXT);
 CREATE TABLE QRCode (Id INTEGER PRIMARY KEY, IsPP INTEGER NOT NULL DEFAULT 0, CreateDate DATETIME, Inspector_Id INTEGER, Code TEXT);
 CREATE VIEW PersonView AS
-SELECT p.Id, p.Fullname AS Name, p.Address, p.ShortAddress, p.Inn, j.Kpp, p.Snils, p.PersonGroup_Id,
+SELECT p.Id, p.Fullname AS Name, p.Number, p.Address, p.ShortAddress, p.Inn, j.Kpp, p.Snils, p.PersonGroup_Id,
     CASE WHEN f.Id IS NULL THEN 0 ELSE 1 END AS IsPhysical
 FROM Person p LEFT JOIN PhysicalPerson f ON f.Id = p.Id LEFT JOIN JuridicalPerson j ON j.Id = p.Id;
 -- Страны (ОКСМ) и виды операций с машинами.
@@ -106,8 +136,19 @@ SELECT c.Id, c.Person_Id, COALESCE(p.Fullname, c.PayerName) AS PersonName, c.Ope
     c.BillSupplierOrgInfoINN, c.BillSupplierOrgInfoKPP, c.BillSupplierOrgInfoOGRN, c.KBK, c.OKATO, c.SrvCode, c.TreasureBranch,
     c.UnifiedPayerIdentifier, c.PayerName, c.PguId, c.PaymentTypePaymentIdentificationDataTypeSystemIdentifier,
     c.ChangeStatus, c.ChangeStatusText, c.IsSended, c.PackageId, c.PackageDate, c.ErrorText,
-    CASE WHEN c.ChangeStatus = '3' THEN 1 ELSE 0 END AS Annulment, c.QuittanceStatus,
-    CASE c.QuittanceStatus WHEN 1 THEN 'Сквитировано' WHEN 2 THEN 'Предварительно сквитировано' WHEN 3 THEN 'Не сквитировано' END
-        AS QuittanceStatusText,
+    c.QuittanceStatus, s.Text AS QuittanceStatusText, s.Text AS QuittanceStatusTextNew,
+    -- Квитирование отменено: квитанции есть, и действующих (или с запрошенной отменой) среди них нет.
+    CASE WHEN EXISTS (SELECT 1 FROM GISGMPQuittance q WHERE q.GISGMPCharge_Id = c.Id AND q.Annulment = 1)
+        AND NOT EXISTS (SELECT 1 FROM GISGMPQuittance q WHERE q.GISGMPCharge_Id = c.Id AND COALESCE(q.Annulment, 0) = 0
+            AND COALESCE(q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier, '') <> '') THEN 1 ELSE 0 END
+        AS Annulment,
+    -- Запрос в работе: 2 - запрос о квитировании без ответа, 1 - запрошена отмена квитирования.
+    CASE WHEN EXISTS (SELECT 1 FROM SMEVQuestion sq WHERE sq.GisGmpId = c.BillSupplierBillID AND sq.IsGotResult = 0
+            AND sq.Kind IN ('ГИС ГМП Квитирование', 'ГИС ГМП Квитирование без платежа', 'ГИС ГМП Отмена квитирования')) THEN 2
+        WHEN EXISTS (SELECT 1 FROM GISGMPQuittance q WHERE q.GISGMPCharge_Id = c.Id AND q.Annulment = 0) THEN 1 END
+        AS StatusProcessingQuittance,
     c.DutyResidueSum, c.MultiplierSize, c.DiscountSize, c.DiscountDate
-FROM GISGMPCharge c LEFT JOIN Person p ON p.Id = c.Person_Id LEFT JOIN Inspectorate i ON i.Id = c.Inspectorate_Id;
+FROM GISGMPCharge c LEFT JOIN Person p ON p.Id = c.Person_Id LEFT JOIN Inspectorate i ON i.Id = c.Inspectorate_Id
+LEFT JOIN (SELECT 1 AS Code, 'Сквитировано' AS Text UNION ALL SELECT 2, 'Предварительно сквитировано'
+    UNION ALL SELECT 3, 'Не сквитировано' UNION ALL SELECT 4, 'Сквитировано с отсутствующим в системе платежом'
+    UNION ALL SELECT 5, 'Принудительно сквитировано по инициативе АН/ГАН с платежом') s ON s.Code = c.QuittanceStatus;

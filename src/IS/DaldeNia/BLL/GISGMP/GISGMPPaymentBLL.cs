@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using IS.Core.Data;
@@ -39,6 +40,62 @@ namespace IS.DaldeNia.BLL.GISGMP
                 return new ResultSave { Message = "Вид документа не используется в ГИС ГМП." };
             // Идентификатор физического лица: 1, код документа, номер (20 знаков), код страны.
             return Load(importDataId, "ГИС ГМП Платежи(ДУЛ)", "PayerIdentifier", "1" + gisGmpCode + number.PadLeft(20, '0') + "643");
+        }
+
+        /// <summary>
+        /// Загружает из ГИС ГМП платежи, сквитированные с начислением с УИН billSupplierBillId (по
+        /// его УИН или вручную), и (loadQuittances) его квитирование; без loadPayments - только
+        /// квитирование. Начисление по заявлению ЕПГУ, не дошедшему до конечного статуса
+        /// (isEndStatus false), отмечает оплату заявления, когда оно сквитировано. По версии 2.1
+        /// ответ записывается позже, и списки пусты.
+        /// </summary>
+        /// <param name="beginDate">Начало периода платежей (null - без него).</param>
+        /// <param name="endDate">Конец периода платежей (null - без него).</param>
+        public void LoadGISGMPPaymentByCharge(DateTime? beginDate, DateTime? endDate, string billSupplierBillId, bool isEndStatus,
+            out List<GISGMPQuittance> quittances, out List<GISGMPPayment> payments, out int countNewPayments,
+            bool? loadPayments, bool? loadQuittances, string comment = null)
+        {
+            if (string.IsNullOrWhiteSpace(billSupplierBillId))
+                throw new ApplicationException("У начисления нет УИН.");
+            var request = SMEVAgent.Request(loadPayments == false ? "ExportQuittances" : "ExportPayments",
+                SMEVAgent.Attribute("SupplierBillID", billSupplierBillId), SMEVAgent.Attribute("From", beginDate), SMEVAgent.Attribute("To", endDate));
+            if (SMEVAgent.IsAnswerLater())
+            {
+                new SMEVAgent().SendLater(Kind, request, answer =>
+                {
+                    using (var unitOfWork = new UnitOfWork())
+                    {
+                        var laterDAO = new GISGMPPaymentDAO(unitOfWork);
+                        List<GISGMPCharge> laterCharges;
+                        List<GISGMPQuittance> laterQuittances;
+                        List<GISGMPPayment> laterPayments;
+                        int laterNew;
+                        var note = laterDAO.Store(answer, null, loadQuittances != false,
+                            out laterCharges, out laterQuittances, out laterPayments, out laterNew);
+                        MarkEpguPaid(laterDAO, laterCharges, comment, isEndStatus);
+                        return note;
+                    }
+                }, billSupplierBillId);
+                quittances = new List<GISGMPQuittance>();
+                payments = new List<GISGMPPayment>();
+                countNewPayments = 0;
+                return;
+            }
+            var dao = new GISGMPPaymentDAO(_unitOfWork);
+            List<GISGMPCharge> charges;
+            dao.LoadFromGisGmp(Kind, request, null, loadQuittances != false, out charges, out quittances, out payments, out countNewPayments);
+            MarkEpguPaid(dao, charges, comment, isEndStatus);
+        }
+
+        /// <summary>Вид запроса платежей по начислению.</summary>
+        private const string Kind = "ГИС ГМП Платежи(УИН)";
+
+        private static void MarkEpguPaid(GISGMPPaymentDAO dao, List<GISGMPCharge> charges, string comment, bool isEndStatus)
+        {
+            foreach (var charge in charges)
+            {
+                dao.CheckLoadPaymentByPeriodForEPGU(charge, comment, isEndStatus);
+            }
         }
 
         private ResultSave Load(long importDataId, string kind, string filter, string value)

@@ -87,13 +87,30 @@ namespace IS.DaldeNia.Core.Data
         /// <summary>Текст отказа ГИС ГМП при последней отправке.</summary>
         public string ErrorText { get; set; }
 
-        /// <summary>Начисление аннулировано (ChangeStatus 3).</summary>
+        /// <summary>
+        /// Квитирование начисления отменено: у него есть квитанции, и все они аннулированы
+        /// (начисление можно квитировать снова). Аннулирование самого начисления - ChangeStatus 3.
+        /// </summary>
         public bool? Annulment { get; set; }
 
-        /// <summary>Статус квитирования: 1 - сквитировано, 2 - предварительно сквитировано, 3 - не сквитировано.</summary>
+        /// <summary>
+        /// Статус квитирования (GISGMPQuittanceStatusConsts): 1 - сквитировано, 2 - предварительно
+        /// сквитировано, 3 - не сквитировано, 4 - сквитировано без платежа, 5 - принудительно
+        /// сквитировано с платежом.
+        /// </summary>
         public byte? QuittanceStatus { get; set; }
 
+        /// <summary>Текст статуса квитирования.</summary>
         public string QuittanceStatusText { get; set; }
+
+        /// <summary>Текст статуса квитирования (тот же, что QuittanceStatusText; его показывают списки).</summary>
+        public string QuittanceStatusTextNew { get; set; }
+
+        /// <summary>
+        /// Запрос о квитировании в работе (StatusProcessingQuittanceEnum): 1 - запрошена отмена
+        /// квитирования, 2 - запрос отправлен и ждёт ответа; null - запросов в работе нет.
+        /// </summary>
+        public int? StatusProcessingQuittance { get; set; }
 
         /// <summary>Остаток к оплате, руб.</summary>
         public decimal? DutyResidueSum { get; set; }

@@ -9,6 +9,9 @@ namespace IS.DaldeNia.Core.Data
         /// <summary>Полное имя или наименование.</summary>
         public string Fullname { get; set; }
 
+        /// <summary>Номер лица в реестре владельцев; по нему ищутся платежи лица.</summary>
+        public long? Number { get; set; }
+
         public string Inn { get; set; }
 
         public string Address { get; set; }

@@ -9,6 +9,9 @@ namespace IS.DaldeNia.Core.Data
 
         public string Name { get; set; }
 
+        /// <summary>Номер лица в реестре владельцев.</summary>
+        public long? Number { get; set; }
+
         public string Address { get; set; }
 
         public string ShortAddress { get; set; }

@@ -170,6 +170,15 @@ namespace IS.DaldeNia.DAL.Common
             }
         }
 
+        /// <summary>
+        /// Записывает изменения, как SaveChanges. Проверок перед записью единица работы не
+        /// делает, так что это то же самое; имя - для вызывающих, которые пишут служебные отметки.
+        /// </summary>
+        public void SaveChangesWithoutCheck()
+        {
+            SaveChanges();
+        }
+
         public void Dispose()
         {
             if (_transaction != null)

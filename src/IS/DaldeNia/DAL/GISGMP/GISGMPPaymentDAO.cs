@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using IS.DaldeNia.Core.Data;
+using IS.DaldeNia.Core.Data.Consts;
 using IS.DaldeNia.DAL.Common;
 using IS.DaldeNia.DAL.SMEV;
 
@@ -11,8 +12,6 @@ namespace IS.DaldeNia.DAL.GISGMP
 {
     public class GISGMPPaymentDAO : AbstractDAO<GISGMPPayment>
     {
-        private static readonly string[] QuittanceStatuses = { "Сквитировано", "Предварительно сквитировано", "Не сквитировано" };
-
         public GISGMPPaymentDAO(UnitOfWork unitOfWork) : base(unitOfWork)
         {
         }
@@ -39,75 +38,89 @@ namespace IS.DaldeNia.DAL.GISGMP
         public string LoadFromGisGmp(string kind, XElement request, long? importDataId, bool loadQuittances, out List<GISGMPCharge> charges,
             out List<GISGMPQuittance> quittances, out List<GISGMPPayment> payments, out int countNewPayments)
         {
-            var loadedCharges = new List<GISGMPCharge>();
-            var loadedQuittances = new List<GISGMPQuittance>();
-            var loadedPayments = new List<GISGMPPayment>();
+            List<GISGMPCharge> loadedCharges = null;
+            List<GISGMPQuittance> loadedQuittances = null;
+            List<GISGMPPayment> loadedPayments = null;
             int countNew = 0;
-            var question = new SMEVAgent().Send(kind, request, answer =>
-            {
-                foreach (var element in answer.Elements("Payment"))
-                {
-                    var payment = UnitOfWork.Query<GISGMPPayment>("SELECT * FROM GISGMPPayment WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @uip",
-                        new { uip = (string)element.Attribute("PaymentId") }).FirstOrDefault();
-                    if (payment == null)
-                    {
-                        payment = UnitOfWork.Add(new GISGMPPayment
-                        {
-                            PaymentTypePaymentIdentificationDataTypeSystemIdentifier = (string)element.Attribute("PaymentId"),
-                            PaymentTypeSupplierBillID = (string)element.Attribute("SupplierBillID"),
-                            PaymentTypeAmount = (long?)element.Attribute("Amount"),
-                            PaymentTypePaymentDate = Date(element.Attribute("PaymentDate")),
-                            PaymentTypeNarrative = (string)element.Attribute("Purpose"),
-                            PaymentTypePayerIdentifier = (string)element.Attribute("PayerIdentifier"),
-                            PayerName = (string)element.Attribute("PayerName"),
-                            PayeeINN = (string)element.Attribute("PayeeINN"),
-                            PayeeKPP = (string)element.Attribute("PayeeKPP"),
-                            KBK = (string)element.Attribute("KBK"),
-                            OKATO = (string)element.Attribute("OKTMO"),
-                            ImportData_Id = importDataId,
-                            LoadDate = DateTime.Now
-                        });
-                        countNew++;
-                    }
-                    var charge = ChargeByUin(payment.PaymentTypeSupplierBillID);
-                    if (charge != null)
-                    {
-                        payment.GISGMPCharge_Id = charge.Id;
-                        payment.Person_Id = charge.Person_Id;
-                        AddCharge(loadedCharges, charge);
-                    }
-                    loadedPayments.Add(payment);
-                }
-                if (loadQuittances)
-                {
-                    foreach (var element in answer.Descendants("Quittance"))
-                    {
-                        var charge = ChargeByUin((string)element.Attribute("SupplierBillID"));
-                        if (charge == null)
-                            continue;
-                        charge = AddCharge(loadedCharges, charge);
-                        var quittance = UnitOfWork.Query<GISGMPQuittance>("SELECT * FROM GISGMPQuittance WHERE GISGMPCharge_Id = @Id", new { charge.Id }).FirstOrDefault()
-                            ?? UnitOfWork.Add(new GISGMPQuittance { GISGMPCharge_Id = charge.Id, SupplierBillID = charge.BillSupplierBillID });
-                        quittance.Status = (string)element.Attribute("Status");
-                        quittance.Residue = (long?)element.Attribute("Residue");
-                        quittance.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier = (string)element.Attribute("PaymentIds");
-                        quittance.Annulment = quittance.Status == "Аннулировано";
-                        quittance.LoadDate = DateTime.Now;
-                        charge.QuittanceStatus = (byte?)(Array.IndexOf(QuittanceStatuses, quittance.Status) + 1);
-                        charge.DutyResidueSum = quittance.Residue / 100m;
-                        if (!loadedQuittances.Contains(quittance))
-                            loadedQuittances.Add(quittance);
-                    }
-                }
-                UnitOfWork.SaveChanges();
-                return string.Format("Загружено {0} платежей и {1} квитанций. Новых платежей: {2}",
-                    loadedPayments.Count, loadedQuittances.Count, countNew);
-            });
+            var question = new SMEVAgent().Send(kind, request,
+                answer => Store(answer, importDataId, loadQuittances, out loadedCharges, out loadedQuittances, out loadedPayments, out countNew));
             charges = loadedCharges;
             quittances = loadedQuittances;
             payments = loadedPayments;
             countNewPayments = countNew;
             return question.ShortResultText;
+        }
+
+        /// <summary>
+        /// Сохраняет ответ ГИС ГМП с платежами (Payment, у каждого - Quittance начисления, с которым
+        /// он сквитирован) и квитанциями: новые платежи, их связь с начислениями и (если
+        /// loadQuittances) квитанции со статусом и остатком начислений; фиксирует. Возвращает итог.
+        /// </summary>
+        public string Store(XElement answer, long? importDataId, bool loadQuittances, out List<GISGMPCharge> charges,
+            out List<GISGMPQuittance> quittances, out List<GISGMPPayment> payments, out int countNewPayments)
+        {
+            var loadedCharges = new List<GISGMPCharge>();
+            var loadedQuittances = new List<GISGMPQuittance>();
+            var loadedPayments = new List<GISGMPPayment>();
+            int countNew = 0;
+            foreach (var element in answer.Elements("Payment"))
+            {
+                var payment = UnitOfWork.Query<GISGMPPayment>("SELECT * FROM GISGMPPayment WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @uip",
+                    new { uip = (string)element.Attribute("PaymentId") }).FirstOrDefault();
+                if (payment == null)
+                {
+                    payment = UnitOfWork.Add(new GISGMPPayment
+                    {
+                        PaymentTypePaymentIdentificationDataTypeSystemIdentifier = (string)element.Attribute("PaymentId"),
+                        PaymentTypeSupplierBillID = (string)element.Attribute("SupplierBillID"),
+                        PaymentTypeAmount = (long?)element.Attribute("Amount"),
+                        PaymentTypePaymentDate = Date(element.Attribute("PaymentDate")),
+                        PaymentTypeNarrative = (string)element.Attribute("Purpose"),
+                        PaymentTypePayerIdentifier = (string)element.Attribute("PayerIdentifier"),
+                        PayerName = (string)element.Attribute("PayerName"),
+                        PayeeINN = (string)element.Attribute("PayeeINN"),
+                        PayeeKPP = (string)element.Attribute("PayeeKPP"),
+                        KBK = (string)element.Attribute("KBK"),
+                        OKATO = (string)element.Attribute("OKTMO"),
+                        ImportData_Id = importDataId,
+                        LoadDate = DateTime.Now
+                    });
+                    countNew++;
+                }
+                // The payment belongs to the charge its quittance is about: the one it was
+                // matched with by hand, else the charge of its own UIN.
+                var matchedUin = (string)element.Elements("Quittance").Select(x => x.Attribute("SupplierBillID")).FirstOrDefault();
+                var charge = ChargeByUin(string.IsNullOrEmpty(matchedUin) ? payment.PaymentTypeSupplierBillID : matchedUin);
+                if (charge != null)
+                {
+                    payment.GISGMPCharge_Id = charge.Id;
+                    payment.Person_Id = charge.Person_Id ?? payment.Person_Id;
+                    AddCharge(loadedCharges, charge);
+                }
+                loadedPayments.Add(payment);
+            }
+            if (loadQuittances)
+            {
+                foreach (var element in answer.Descendants("Quittance"))
+                {
+                    var charge = ChargeByUin((string)element.Attribute("SupplierBillID"));
+                    if (charge == null)
+                        continue;
+                    charge = AddCharge(loadedCharges, charge);
+                    foreach (var quittance in new GISGMPQuittanceDAO(UnitOfWork).StoreAnswer(charge, element))
+                    {
+                        if (!loadedQuittances.Any(x => x.Id == quittance.Id))
+                            loadedQuittances.Add(quittance);
+                    }
+                }
+            }
+            UnitOfWork.SaveChanges();
+            charges = loadedCharges;
+            quittances = loadedQuittances;
+            payments = loadedPayments;
+            countNewPayments = countNew;
+            return string.Format("Загружено {0} платежей и {1} квитанций. Новых платежей: {2}",
+                loadedPayments.Count, loadedQuittances.Count, countNew);
         }
 
         /// <summary>
@@ -121,6 +134,66 @@ namespace IS.DaldeNia.DAL.GISGMP
                 UnitOfWork.Execute("UPDATE EPGUStatement SET Status = 9 WHERE PguId = @PguId", new { charge.PguId });
                 UnitOfWork.SaveChanges();
             }
+        }
+
+        /// <summary>Платежи списка (по Id, в его порядке); записи, которых нет в базе, пропускаются.</summary>
+        public List<GISGMPPayment> GetByListView(List<GISGMPPaymentView> views)
+        {
+            var ids = (views ?? new List<GISGMPPaymentView>()).Select(x => x.Id).Distinct().ToList();
+            var param = new Dictionary<string, object>();
+            var payments = UnitOfWork.Query<GISGMPPayment>("SELECT * FROM GISGMPPayment WHERE Id IN " + SqlIn.List("id", ids, param), param);
+            return ids.Select(id => payments.FirstOrDefault(x => x.Id == id)).Where(x => x != null).ToList();
+        }
+
+        /// <summary>
+        /// Платежи лица с номером personNumber: привязанные к нему и внесённые с идентификатором
+        /// плательщика из его начислений; onlyNotQuittance - только не сквитированные.
+        /// </summary>
+        public List<GISGMPPaymentView> GetAllByPersonNumberView(long personNumber, bool onlyNotQuittance)
+        {
+            return QueryView("(Person_Id IN (SELECT Id FROM Person WHERE Number = @personNumber)"
+                + " OR PaymentTypePayerIdentifier IN (SELECT c.UnifiedPayerIdentifier FROM GISGMPCharge c JOIN Person p ON p.Id = c.Person_Id"
+                + " WHERE p.Number = @personNumber AND COALESCE(c.UnifiedPayerIdentifier, '') <> ''))",
+                onlyNotQuittance, new Dictionary<string, object> { { "personNumber", personNumber } });
+        }
+
+        /// <summary>Платежи плательщика с идентификатором payerIdentifier; пусто, если он не задан.</summary>
+        public List<GISGMPPaymentView> GetAllViewByPayerIdentifier(string payerIdentifier, bool onlyNotQuittance)
+        {
+            if (string.IsNullOrWhiteSpace(payerIdentifier))
+                return new List<GISGMPPaymentView>();
+            return QueryView("PaymentTypePayerIdentifier = @payerIdentifier", onlyNotQuittance,
+                new Dictionary<string, object> { { "payerIdentifier", payerIdentifier.Trim() } });
+        }
+
+        /// <summary>Все платежи; onlyNotQuittance - только не сквитированные.</summary>
+        public List<GISGMPPaymentView> GetAllPaymentView(bool onlyNotQuittance)
+        {
+            return QueryView("1 = 1", onlyNotQuittance, new Dictionary<string, object>());
+        }
+
+        /// <summary>Есть ли платёж с УИП uip; false, если УИП не задан.</summary>
+        public bool IsExistingPaymentWithSameUniquePaymentIdentifire(string uip)
+        {
+            if (string.IsNullOrWhiteSpace(uip))
+                return false;
+            return Convert.ToInt64(UnitOfWork.Scalar("SELECT COUNT(*) FROM GISGMPPayment WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @uip",
+                new { uip = uip.Trim() })) > 0;
+        }
+
+        /// <summary>
+        /// Платежи по условию, новые первыми. Сквитированный платёж - с действующей квитанцией (или
+        /// с запрошенной, но не подтверждённой отменой) не аннулированного начисления.
+        /// </summary>
+        private List<GISGMPPaymentView> QueryView(string condition, bool onlyNotQuittance, Dictionary<string, object> param)
+        {
+            param["onlyNotQuittance"] = onlyNotQuittance;
+            param["annulled"] = GISGMPQuittanceStatusConsts.Annulled;
+            return UnitOfWork.Query<GISGMPPaymentView>("SELECT * FROM GISGMPPaymentView v WHERE " + condition
+                + " AND (@onlyNotQuittance = 0 OR NOT EXISTS (SELECT 1 FROM GISGMPQuittance q"
+                + " WHERE q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier = v.PaymentTypePaymentIdentificationDataTypeSystemIdentifier"
+                + " AND COALESCE(q.Annulment, 0) = 0 AND COALESCE(q.Status, '') <> @annulled))"
+                + " ORDER BY PaymentTypePaymentDate DESC, Id DESC", param);
         }
 
         private GISGMPCharge ChargeByUin(string uin)

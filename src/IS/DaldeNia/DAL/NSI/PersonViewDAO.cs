@@ -12,6 +12,12 @@ namespace IS.DaldeNia.DAL.NSI
         {
         }
 
+        /// <summary>Плательщик начисления; null, если начисление не привязано к лицу.</summary>
+        public PersonView Get(GISGMPChargeView charge)
+        {
+            return charge == null || charge.Person_Id == null ? null : GetById(charge.Person_Id.Value);
+        }
+
         /// <summary>Лица, в имени которых есть name (без учёта регистра), по имени; все, если name пусто.</summary>
         public List<PersonView> GetByName(string name)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Globalization;
 using System.Linq;
@@ -231,6 +232,170 @@ namespace IS.DaldeNia.DAL.SMEV
                 Attribute("ResolutionNumber", decision == null ? null : decision.ResolutionNumber),
                 Attribute("Version", charge.BillVersion),
                 Attribute("ChangeStatus", charge.ChangeStatus ?? "1")));
+        }
+
+        /// <summary>Вид запроса квитирования начисления с платежами вручную.</summary>
+        public const string QuittanceKind = "ГИС ГМП Квитирование";
+
+        /// <summary>Вид запроса квитирования начисления без платежа.</summary>
+        public const string QuittanceWithoutPaymentKind = "ГИС ГМП Квитирование без платежа";
+
+        /// <summary>Вид запроса отмены квитирования.</summary>
+        public const string AnnulmentQuittanceKind = "ГИС ГМП Отмена квитирования";
+
+        /// <summary>Вид запроса статуса квитирования начисления.</summary>
+        public const string QuittanceStatusKind = "ГИС ГМП Статус квитирования";
+
+        /// <summary>Вид запроса квитанций по плательщику.</summary>
+        public const string QuittanceByPayerKind = "ГИС ГМП Квитирования(Плательщик)";
+
+        /// <summary>
+        /// Квитирует начисление с УИН billId без платежа (ГИС ГМП ставит статус "Сквитировано с
+        /// отсутствующим в системе платежом" и нулевой остаток) и записывает ответ в квитанции и
+        /// начисление. По версии 2.1 ответ приходит позже. Отказ (версия 2.0) -
+        /// ApplicationException с текстом ГИС ГМП.
+        /// </summary>
+        /// <returns>Id запроса SMEVQuestion.</returns>
+        public long SendQuittanceWithoutPayments(string billId)
+        {
+            if (string.IsNullOrWhiteSpace(billId))
+                throw new ApplicationException("Не указан УИН начисления.");
+            var request = Request("ImportQuittanceWithoutPayment", Attribute("SupplierBillID", billId));
+            Func<XElement, string> apply = answer =>
+            {
+                StoreQuittance(billId, answer.Element("Quittance"));
+                return GISGMPQuittanceDAO.Summary(billId, answer.Element("Quittance"));
+            };
+            return IsAnswerLater()
+                ? SendLater(QuittanceWithoutPaymentKind, request, apply, billId)
+                : Send(QuittanceWithoutPaymentKind, request, apply, billId).Id;
+        }
+
+        /// <summary>
+        /// Просит ГИС ГМП отменить квитирование начисления с УИН billId с платежами paymentIds
+        /// (пустые и "Сквитировано без платежа" не передаются; без платежей отменяется всё
+        /// квитирование начисления). По ответу у начисления записываются статус и остаток, а
+        /// отменённые квитанции отмечаются запрошенными к отмене (GISGMPQuittanceDAO.StoreAnnulment).
+        /// По версии 2.1 ответ приходит позже. Отказ (версия 2.0) - ApplicationException.
+        /// </summary>
+        /// <returns>Id запроса SMEVQuestion.</returns>
+        public long SendAnnulmentQuittance(string billId, string[] paymentIds)
+        {
+            if (string.IsNullOrWhiteSpace(billId))
+                throw new ApplicationException("Не указан УИН начисления.");
+            var ids = (paymentIds ?? new string[0]).Where(x => !string.IsNullOrWhiteSpace(x)
+                && x != IS.DaldeNia.Core.Data.Consts.GISGMPQuittanceStatusConsts.WithoutPaymentIdentifier).Distinct().ToList();
+            var request = Request("AnnulQuittance", Attribute("SupplierBillID", billId),
+                ids.Select(x => new XElement("Payment", new XAttribute("PaymentId", x))));
+            Func<XElement, string> apply = answer =>
+            {
+                var quittance = answer.Element("Quittance");
+                using (var unitOfWork = new UnitOfWork())
+                {
+                    var charge = new GISGMPChargeDAO(unitOfWork).GetByBillSupplierBillID(billId);
+                    if (charge != null)
+                    {
+                        new GISGMPQuittanceDAO(unitOfWork).StoreAnnulment(charge, quittance, ids);
+                    }
+                    unitOfWork.SaveChanges();
+                }
+                return "Квитирование отменено. " + GISGMPQuittanceDAO.Summary(billId, quittance);
+            };
+            return IsAnswerLater()
+                ? SendLater(AnnulmentQuittanceKind, request, apply, billId)
+                : Send(AnnulmentQuittanceKind, request, apply, billId).Id;
+        }
+
+        /// <summary>
+        /// Запрашивает у ГИС ГМП квитирование начисления и записывает ответ в квитанции и
+        /// начисление (в базе и в charge). Ответ всегда в том же обращении.
+        /// </summary>
+        /// <returns>[0] - код статуса квитирования (GISGMPQuittanceStatusConsts, 0 - аннулировано),
+        /// [1] - остаток к оплате в рублях с точкой.</returns>
+        public List<string> RequestChargeQuittanceStatus(GISGMPCharge charge)
+        {
+            if (charge == null || string.IsNullOrWhiteSpace(charge.BillSupplierBillID))
+                throw new ApplicationException("У начисления нет УИН.");
+            var billId = charge.BillSupplierBillID;
+            var result = new List<string>();
+            Send(QuittanceStatusKind, Request("ExportQuittances", Attribute("SupplierBillID", billId)), answer =>
+            {
+                var quittance = answer.Element("Quittance");
+                if (quittance == null)
+                    throw new ApplicationException("ГИС ГМП не прислала квитирование начисления " + billId);
+                var stored = StoreQuittance(billId, quittance);
+                charge.QuittanceStatus = stored.QuittanceStatus;
+                charge.DutyResidueSum = stored.DutyResidueSum;
+                result.Add((stored.QuittanceStatus ?? 0).ToString(CultureInfo.InvariantCulture));
+                result.Add((stored.DutyResidueSum ?? 0m).ToString("0.00", CultureInfo.InvariantCulture));
+                return GISGMPQuittanceDAO.Summary(billId, quittance);
+            }, billId);
+            return result;
+        }
+
+        /// <summary>Записывает квитирование начисления с УИН billId из ответа ГИС ГМП; начисление с новым статусом.</summary>
+        private static GISGMPCharge StoreQuittance(string billId, XElement quittance)
+        {
+            using (var unitOfWork = new UnitOfWork())
+            {
+                var charge = new GISGMPChargeDAO(unitOfWork).GetByBillSupplierBillID(billId);
+                if (charge == null)
+                    throw new ApplicationException("Начисление с УИН " + billId + " не найдено.");
+                new GISGMPQuittanceDAO(unitOfWork).StoreAnswer(charge, quittance);
+                unitOfWork.SaveChanges();
+                return charge;
+            }
+        }
+
+        /// <summary>Ответы ГИС ГМП приходят позже (версия 2.1, параметр региона 221).</summary>
+        public static bool IsAnswerLater()
+        {
+            return GISGMPHelper.CheckVersionGisGmpFromVersionSmev(GisGmpVersion(), false, true, false);
+        }
+
+        /// <summary>
+        /// Сохраняет запрос (ещё без ответа) и отправляет его в фоне: сначала выполняется
+        /// beforeAnswer, затем ответ применяется, как в Send, и записывается в запрос; ошибка
+        /// записывается в запрос и передаётся failed. Результат - Id запроса (его ждёт
+        /// WaitForSmevAnswerProgressForm).
+        /// </summary>
+        public long SendLater(string kind, XElement request, Func<XElement, string> apply, string gisGmpId = null,
+            Action beforeAnswer = null, Action<Exception> failed = null)
+        {
+            long questionId = Ask(kind, request, gisGmpId);
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    if (beforeAnswer != null)
+                    {
+                        try
+                        {
+                            beforeAnswer();
+                        }
+                        catch (Exception)
+                        {
+                            // Waiting is a courtesy to the caller; the request is sent anyway.
+                        }
+                    }
+                    Answer(questionId, request, apply);
+                }
+                catch (Exception ex)
+                {
+                    // The error is kept on the question; nobody waits for the thread.
+                    try
+                    {
+                        if (failed != null)
+                            failed(ex);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+            });
+            thread.IsBackground = true;
+            thread.Start();
+            return questionId;
         }
 
         /// <summary>Версия ГИС ГМП региона (параметр региона 221).</summary>

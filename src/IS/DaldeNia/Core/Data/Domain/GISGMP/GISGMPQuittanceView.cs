@@ -24,5 +24,13 @@ namespace IS.DaldeNia.Core.Data.Domain.GISGMP
         public string PaymentIdentifiers { get; set; }
 
         public DateTime? LoadDate { get; set; }
+
+        /// <summary>Квитанция отменена (true) или её отмена запрошена (false); null - действует.</summary>
+        public bool? Annulment { get; set; }
+
+        public long? GISGMPCharge_Id { get; set; }
+
+        /// <summary>Инспекция начисления.</summary>
+        public long? Inspectorate_Id { get; set; }
     }
 }
