@@ -113,7 +113,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
             {
                 _view.SelectPersonDataForm.Execute(
                     DataFormExecuteType.Select
-                    , cc);
+                    , SearchPayment);
             }
         }
         private MyCommand CreateGISGMPServiceCatalogCommand
