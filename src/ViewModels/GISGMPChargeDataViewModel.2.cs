@@ -14,25 +14,16 @@ using IS.DaldeNia.Platform.Common;
 using IS.DaldeNia.Platform.Core.Data;
 using IS.DaldeNia.Platform.Core.Data.Enum;
 using IS.DaldeNia.Platform.DAL.Common;
-using IS.DaldeNia.Platform.DAL.Common.WCFClient;
 using IS.DaldeNia.UI.Common.ViewModels;
-using IS.DaldeNia.UI.Common.Views;
-using IS.DaldeNia.UI.NSI.Views;
 using IS.DaldeNia.DAL.AdministrativeViolation;
 using IS.DaldeNia.DAL.NSI;
 using IS.DaldeNia.UI.GISGMP.Views;
-using IS.DaldeNia.Core.Data.EPGU;
-using IS.DaldeNia.Core.Data.Payment;
 using IS.DaldeNia.BLL.EPGU;
 using IS.DaldeNia.DAL.EPGU;
 using IS.DaldeNia.DAL.Payment;
 using System.Windows.Threading;
 using IS.DaldeNia.Core.Data.Domain.GISGMP;
-using IS.DaldeNia.Platform.Core.Data.IRegion.Person;
-using IS.DaldeNia.Core.Data.AdministrativeViolation;
-using IS.DaldeNia.Core.Data.Payment.PricingWithRates;
 using IS.DaldeNia.DAL.Operation;
-using IS.DaldeNia.DAL.Payment.PricingWithRates;
 using IS.DaldeNia.Platform.BLL;
 
 namespace IS.DaldeNia.UI.GISGMP.ViewModels

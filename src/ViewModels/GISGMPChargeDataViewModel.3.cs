@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Input;
 using DevExpress.Data.Filtering;
 using DevExpress.XtraLayout;
@@ -14,9 +15,6 @@ using IS.DaldeNia.UI.GISGMP.Views;
 using IS.DaldeNia.UI.NSI.ViewModels;
 using System.Windows;
 using System.Windows.Data;
-using IS.DaldeNia.UI.GISGMP.Properties;
-using IS.DaldeNia.Platform.Core.Data.Definitions;
-using IS.DaldeNia.UI.Common.ViewModels.DataFormViewModels;
 using IS.DaldeNia.DAL.SMEV;
 using IS.DaldeNia.BLL.Common;
 
@@ -225,6 +223,31 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
             }
         }
         #endregion
+        /// <summary>
+        /// Создать начисление по операции: карточка начисления для лица операции, заполненная по
+        /// виду платного действия её типа (наименование, КБК, сумма).
+        /// </summary>
+        private void CreateCharge()
+        {
+            var operation = SelectedOperationItem;
+            if (operation == null)
+                return;
+            var paidActionType = operation.OperationType_Id.HasValue
+                ? GetDAO<Platform.DAL.Common.PaidActionTypeDAO>().GetByOperationTypeId(operation.OperationType_Id.Value).FirstOrDefault()
+                : null;
+            var charge = new GISGMPCharge
+            {
+                Person_Id = operation.Person_Id,
+                Inspectorate_Id = Platform.DAL.Common.Current.Inspectorate_Id,
+                Operation_Id = operation.Id,
+                BillBillDate = DateTime.Today,
+                BillBillFor = paidActionType != null ? paidActionType.Name : operation.OperationTypeName,
+                KBK = paidActionType != null ? paidActionType.KBK : operation.KBK,
+                Money = (paidActionType != null ? paidActionType.Sum : operation.Sum) ?? 0
+            };
+            _view.EditForm.Execute(ExecuteType.Create, null, item => RefreshOperationCollection(operation), charge);
+        }
+
         #region Квитирование
         private MyCommand ShowQuittanceCommand
         {

@@ -10,9 +10,7 @@ using IS.DaldeNia.DAL.Payment;
 using IS.DaldeNia.DAL.SMEV;
 using IS.DaldeNia.Platform.Common.Delegates;
 using IS.DaldeNia.Platform.Core.Data;
-using IS.DaldeNia.Platform.Core.Data.Domain.EPGU;
 using IS.DaldeNia.UI.Common;
-using IS.DaldeNia.UI.Common.UserControls;
 using IS.DaldeNia.UI.Common.ViewModels;
 using IS.DaldeNia.UI.GISGMP.Views;
 using IS.DaldeNia.DAL.Operation;
@@ -20,9 +18,6 @@ using IS.DaldeNia.Platform.DAL.Common;
 using IS.DaldeNia.Platform.Common;
 using IS.DaldeNia.BLL.EPGU;
 using IS.DaldeNia.BLL.GISGMP;
-using IS.DaldeNia.Core.Data.Domain.Payment;
-using IS.DaldeNia.Core.Data.Domain.GisGMP;
-using IS.DaldeNia.Core.Data.Domain.SMEV_;
 
 namespace IS.DaldeNia.UI.GISGMP.ViewModels
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows;
 using WinForms = System.Windows.Forms;
 using System.Data;
-using System.Windows.Controls;
 using IS.Core.Data;
 using IS.DaldeNia.BLL.AdministrativeViolation;
 using IS.DaldeNia.BLL.Common;

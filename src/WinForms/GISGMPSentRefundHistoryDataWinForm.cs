@@ -17,7 +17,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
     /// Read-only history grid of sent refunds. Its only edit entry point, EditForm, returns null,
     /// so no edit form is opened from here.
     /// </summary>
-    public class GISGMPSentRefundHistoryDataWinForm : FakeGISGMPSentRefundHistoryDataWinForm, IExecutableDataForm<GISGMPSentRefundView>
+    public class GISGMPSentRefundHistoryDataWinForm : FakeGISGMPSentRefundHistoryDataWinForm, IExecutableDataForm<GISGMPSentRefundView>, IDataView<GISGMPSentRefund>
     {
         private System.ComponentModel.IContainer components;
         private DataBarManager bmData;

@@ -35,6 +35,24 @@ namespace IS.Core.Data
         }
 
         /// <summary>
+        /// Новая схема изменения начислений и возвратов (версии ГИС ГМП 2.0 и 2.1): изменение и
+        /// аннулирование отправляются как изменённое начисление, а каждая отправка хранится в истории.
+        /// </summary>
+        public static bool VersionCheckingForNewChangeScheme(string version)
+        {
+            return version == "2.0" || version == "2.1";
+        }
+
+        /// <summary>
+        /// Можно ли изменять и удалять запись инспекции rowInspectorateId: записи своей инспекции -
+        /// да, записи без инспекции - да, записи других инспекций - только главной инспекции.
+        /// </summary>
+        public static bool CheckCanRights(long? rowInspectorateId, long currentInspectorateId, bool isMain)
+        {
+            return isMain || !rowInspectorateId.HasValue || rowInspectorateId.Value == currentInspectorateId;
+        }
+
+        /// <summary>
         /// Идентификатор физического лица по документу: 1, код документа ГИС ГМП, номер (20 знаков),
         /// код страны. null, если вид документа не используется в ГИС ГМП или номер пуст.
         /// </summary>

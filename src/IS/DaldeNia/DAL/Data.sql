@@ -79,3 +79,22 @@ INSERT INTO PhysicalPerson (Id, IdentityDocumentType_Id, IdentityDocumentNumber,
 INSERT INTO JuridicalPerson (Id, Kpp) VALUES (5, '770101001'), (6, '504701001');
 -- Номера лиц в реестре владельцев: код региона (77), код инспекции (0001) и порядковый номер.
 UPDATE Person SET Number = 770001000000 + Id WHERE Id BETWEEN 1 AND 6;
+-- Суммы платных действий (рубли) и операции владельцев для реестра начислений: регистрация, выдача паспорта,
+-- техосмотр и штраф.
+UPDATE PaidActionType SET Sum = 2000 WHERE Name = 'Регистрация машины';
+UPDATE PaidActionType SET Sum = 500 WHERE Name = 'Выдача паспорта самоходной машины';
+UPDATE PaidActionType SET Sum = 1500 WHERE Name = 'Технический осмотр';
+UPDATE PaidActionType SET Sum = 5000 WHERE Name = 'Административный штраф';
+INSERT INTO Operation (Id, Person_Id, OperationType_Id, Inspectorate_Id, Inspector_Id, OperationDate, Number, Note) VALUES
+    (1, 1, 1, 1, 1, strftime('%Y-%m-%d 10:00:00.000', 'now', '-3 days'), '1', 'Регистрация трактора МТЗ-82'),
+    (2, 2, 2, 1, 1, strftime('%Y-%m-%d 11:00:00.000', 'now', '-2 days'), '2', 'Выдача паспорта самоходной машины'),
+    (3, 5, 3, 1, 1, strftime('%Y-%m-%d 12:00:00.000', 'now', '-1 days'), '3', 'Технический осмотр экскаватора'),
+    (4, 4, 4, 1, 1, strftime('%Y-%m-%d 09:30:00.000', 'now'), '4', 'Штраф за эксплуатацию без регистрации');
+-- Права на списки реестра начислений (записи списков - представления): начисления, возвраты, операции и истории отправок.
+INSERT INTO UserRight (Inspector_Id, Entity, Code)
+SELECT 1, e.Name, c.Code FROM
+    (SELECT 'GISGMPChargeView' AS Name UNION SELECT 'GISGMPRefundView' UNION SELECT 'OperationView'
+     UNION SELECT 'GISGMPSentChargeView' UNION SELECT 'GISGMPSentRefundView' UNION SELECT 'GISGMPPaymentView'
+     UNION SELECT 'GISGMPQuittanceView') e,
+    (SELECT 'IN' AS Code UNION SELECT 'UP' UNION SELECT 'DL' UNION SELECT 'SL') c
+WHERE NOT EXISTS (SELECT 1 FROM UserRight r WHERE r.Inspector_Id = 1 AND r.Entity = e.Name AND r.Code = c.Code);

@@ -85,7 +85,7 @@ CREATE TABLE Bic (Id INTEGER PRIMARY KEY, Code TEXT NOT NULL, Name TEXT);
 -- коды как в GISGMPHelper.GisGmpDocumentCodeByIdentityDocCode, 14 - СНИЛС).
 CREATE VIEW GISGMPPaymentView AS
 SELECT v.*, COALESCE(v.PaymentTypeAmount, 0) / 100.0 AS Money, v.RefundAmount / 100.0 AS RefundMoney
-FROM (SELECT p.Id, p.Person_Id, COALESCE(pe.Fullname, p.PayerName) AS PersonName,
+FROM (SELECT p.Id, p.Person_Id, COALESCE(pe.Fullname, p.PayerName) AS PersonName, pe.Number AS PersonNumber,
         p.PaymentTypePaymentIdentificationDataTypeSystemIdentifier, p.PaymentTypeSupplierBillID, p.PaymentTypeAmount,
         p.PaymentTypePaymentDate, p.PaymentTypeNarrative, p.PaymentTypeNarrative AS PaymentTypeBudgetIndexPurpose,
         p.PaymentTypePayerIdentifier, p.PayeeINN, p.PayeeKPP, p.KBK, p.OKATO,
@@ -114,8 +114,9 @@ FROM (SELECT p.Id, p.Person_Id, COALESCE(pe.Fullname, p.PayerName) AS PersonName
         ORDER BY COALESCE(q2.Annulment, -1), q2.Id DESC LIMIT 1)) v;
 -- Печать документов на оплату: группы платежей, виды платных действий, категории и напечатанные QR-коды.
 CREATE TABLE PaymentGroup (Id INTEGER PRIMARY KEY, Name TEXT);
+-- Sum: сумма платежа за действие в рублях (госпошлина, плата), если она постоянная.
 CREATE TABLE PaidActionType (Id INTEGER PRIMARY KEY, Name TEXT, NameQR TEXT, KBK TEXT, PaymentGroup_Id INTEGER REFERENCES PaymentGroup(Id),
-    OperationType_Id INTEGER REFERENCES OperationType(Id));
+    OperationType_Id INTEGER REFERENCES OperationType(Id), Sum NUMERIC);
 CREATE TABLE QRCodeCategory (Id INTEGER PRIMARY KEY, KBK TEXT, OperationNameBySB TEXT, Category TEXT);
 CREATE TABLE QRCode (Id INTEGER PRIMARY KEY, IsPP INTEGER NOT NULL DEFAULT 0, CreateDate DATETIME, Inspector_Id INTEGER, Code TEXT);
 CREATE VIEW PersonView AS
@@ -130,7 +131,7 @@ CREATE TABLE AdministrationViolationDecision (Id INTEGER PRIMARY KEY, Operation_
     ResolutionNumber TEXT, ResolutionDate DATETIME, MaxPerfomanceDate DATETIME);
 -- Начисления с плательщиком, инспекцией и текстами статусов.
 CREATE VIEW GISGMPChargeView AS
-SELECT c.Id, c.Person_Id, COALESCE(p.Fullname, c.PayerName) AS PersonName, c.Operation_Id, c.Inspector_Id, c.Inspectorate_Id,
+SELECT c.Id, c.Person_Id, COALESCE(p.Fullname, c.PayerName) AS PersonName, p.Number AS PersonNumber, c.Operation_Id, c.Inspector_Id, c.Inspectorate_Id,
     i.Code AS InspectorateCode, i.Name AS InspectorateName, c.BillSupplierBillID, c.BillBillDate, c.BillValidUntil, c.BillBillFor,
     c.BillTotalAmount, COALESCE(c.BillTotalAmount, 0) / 100.0 AS Money, c.BillVersion, c.BillSupplierOrgInfoName,
     c.BillSupplierOrgInfoINN, c.BillSupplierOrgInfoKPP, c.BillSupplierOrgInfoOGRN, c.KBK, c.OKATO, c.SrvCode, c.TreasureBranch,
@@ -147,8 +148,78 @@ SELECT c.Id, c.Person_Id, COALESCE(p.Fullname, c.PayerName) AS PersonName, c.Ope
             AND sq.Kind IN ('ГИС ГМП Квитирование', 'ГИС ГМП Квитирование без платежа', 'ГИС ГМП Отмена квитирования')) THEN 2
         WHEN EXISTS (SELECT 1 FROM GISGMPQuittance q WHERE q.GISGMPCharge_Id = c.Id AND q.Annulment = 0) THEN 1 END
         AS StatusProcessingQuittance,
-    c.DutyResidueSum, c.MultiplierSize, c.DiscountSize, c.DiscountDate
+    c.DutyResidueSum, c.MultiplierSize, c.DiscountSize, c.DiscountDate,
+    -- Статус оплаты: 0 - оплачено (полностью или частично), 1 - не оплачено, NULL - ГИС ГМП начисление не принимала.
+    CASE WHEN c.IsSended = 0 AND COALESCE(c.ChangeStatus, '1') = '1' THEN NULL WHEN c.QuittanceStatus IN (1, 2, 4, 5) THEN 0 ELSE 1 END
+        AS BillStatus
 FROM GISGMPCharge c LEFT JOIN Person p ON p.Id = c.Person_Id LEFT JOIN Inspectorate i ON i.Id = c.Inspectorate_Id
 LEFT JOIN (SELECT 1 AS Code, 'Сквитировано' AS Text UNION ALL SELECT 2, 'Предварительно сквитировано'
     UNION ALL SELECT 3, 'Не сквитировано' UNION ALL SELECT 4, 'Сквитировано с отсутствующим в системе платежом'
     UNION ALL SELECT 5, 'Принудительно сквитировано по инициативе АН/ГАН с платежом') s ON s.Code = c.QuittanceStatus;
+-- Операции с машинами (заполняет модуль операций): лицо, вид операции, инспекция, инспектор и дата.
+CREATE TABLE Operation (Id INTEGER PRIMARY KEY, Person_Id INTEGER REFERENCES Person(Id), OperationType_Id INTEGER REFERENCES OperationType(Id),
+    Inspectorate_Id INTEGER REFERENCES Inspectorate(Id), Inspector_Id INTEGER, OperationDate DATETIME, Number TEXT, Note TEXT);
+-- Операции с лицом, видом, платным действием вида (первым по Id: его КБК, группа и сумма) и отметкой о начислении ГИС ГМП.
+-- IsFine: платёж по операции - штраф (группа платежей 1).
+CREATE VIEW OperationView AS
+SELECT o.Id, o.Person_Id, p.Fullname AS PersonName, p.Number AS PersonNumber, o.OperationType_Id, t.Name AS OperationTypeName,
+    o.Inspectorate_Id, i.Code AS InspectorateCode, i.Name AS InspectorateName, o.Inspector_Id, ins.Name AS InspectorName,
+    o.OperationDate, o.Number, o.Note, pa.Id AS PaidActionType_Id, pa.Name AS PaidActionTypeName, pa.KBK, pa.PaymentGroup_Id, pa.Sum,
+    CASE WHEN pa.PaymentGroup_Id = 1 THEN 1 ELSE 0 END AS IsFine,
+    CASE WHEN EXISTS (SELECT 1 FROM GISGMPCharge c WHERE c.Operation_Id = o.Id) THEN 1 ELSE 0 END AS HasGISGMPCharge
+FROM Operation o LEFT JOIN Person p ON p.Id = o.Person_Id LEFT JOIN OperationType t ON t.Id = o.OperationType_Id
+LEFT JOIN Inspectorate i ON i.Id = o.Inspectorate_Id LEFT JOIN Inspector ins ON ins.Id = o.Inspector_Id
+LEFT JOIN PaidActionType pa ON pa.Id = (SELECT MIN(x.Id) FROM PaidActionType x WHERE x.OperationType_Id = o.OperationType_Id);
+-- Платёжные документы (модуль платежей): платёж лица по КБК и ОКТМО; GISGMPPayment_Id - платёж ГИС ГМП, из которого
+-- документ сделан, GISGMPCharge_Id - начисление, по которому он создан.
+CREATE TABLE KnownPayment (Id INTEGER PRIMARY KEY, Person_Id INTEGER REFERENCES Person(Id), Inspectorate_Id INTEGER, Inspector_Id INTEGER,
+    PaymentGroup_Id INTEGER, PaymentDocumentType_Id INTEGER, PaidActionType_Id INTEGER, GISGMPPayment_Id INTEGER, GISGMPCharge_Id INTEGER,
+    Operation_Id INTEGER, Number TEXT, KBK TEXT, OKATO_Id INTEGER, MoneySum NUMERIC, Purpose TEXT, PresentationDate DATETIME,
+    PaymentDate DATETIME, PayerName TEXT);
+-- Отправленные версии начислений и возвратов: строка на каждую принятую ГИС ГМП отправку (копия строки на момент отправки).
+CREATE TABLE GISGMPSentCharge (Id INTEGER PRIMARY KEY, GISGMPCharge_Id INTEGER REFERENCES GISGMPCharge(Id), SuccessfulSendDate DATETIME,
+    SendInspector_Id INTEGER, Person_Id INTEGER, Operation_Id INTEGER, Inspector_Id INTEGER, Inspectorate_Id INTEGER,
+    BillSupplierBillID TEXT, BillBillDate DATETIME, BillBillFor TEXT, BillTotalAmount INTEGER, BillVersion TEXT,
+    BillSupplierOrgInfoINN TEXT, BillSupplierOrgInfoKPP TEXT, BillSupplierOrgInfoName TEXT, KBK TEXT, OKATO TEXT,
+    UnifiedPayerIdentifier TEXT, PayerName TEXT, PguId TEXT, ChangeStatus TEXT, ChangeStatusText TEXT,
+    IsSended INTEGER NOT NULL DEFAULT 0, PackageDate DATETIME, QuittanceStatus INTEGER, DutyResidueSum NUMERIC,
+    SrvCode TEXT, BillValidUntil DATETIME, BillSupplierOrgInfoOGRN TEXT, BillSupplierOrgInfoAccountBankBIK TEXT,
+    BillSupplierOrgInfoAccountBankName TEXT, BillSupplierOrgInfoAccountAccount TEXT, BillSupplierOrgInfoCorrespondentAccountBank TEXT,
+    TreasureBranch TEXT, BudgetIndexStatus TEXT, BudgetIndexPurpose TEXT, BudgetIndexTaxPeriod TEXT, BudgetIndexTaxDocNumber TEXT,
+    BudgetIndexTaxDocDate TEXT, BudgetIndexPaymentType TEXT, PaymentTypePaymentIdentificationDataTypeSystemIdentifier TEXT,
+    MultiplierSize INTEGER, DiscountSize TEXT, DiscountDate TEXT, PackageId TEXT, ErrorText TEXT);
+CREATE INDEX GISGMPSentCharge_Bill ON GISGMPSentCharge (BillSupplierBillID);
+CREATE TABLE GISGMPSentRefund (Id INTEGER PRIMARY KEY, GISGMPRefund_Id INTEGER REFERENCES GISGMPRefund(Id), SuccessfulSendDate DATETIME,
+    SendInspector_Id INTEGER, Person_Id INTEGER, Inspector_Id INTEGER, Inspectorate_Id INTEGER,
+    RefundId TEXT, RefundDocDate DATETIME, Version TEXT, ChangeStatus TEXT, IsSended INTEGER NOT NULL DEFAULT 0, RefundStatusText TEXT,
+    BudgetLevel TEXT, KBK TEXT, OKATO TEXT, RefundApplicationAppNum TEXT, RefundApplicationAppDate DATETIME,
+    RefundApplicationPaymentIdentificationDataTypeSystemIdentifier TEXT, RefundApplicationСashType TEXT,
+    RefundApplicationPurpose TEXT, RefundApplicationAmount INTEGER,
+    RefundBasisDocKind TEXT, RefundBasisDocNumber TEXT, RefundBasisDocDate DATETIME,
+    RefundPayeePayerName TEXT, RefundPayeePayerIdentifier TEXT, RefundPayeePayerBankBik TEXT, RefundPayeePayerBankName TEXT,
+    RefundPayeePayerBankAccountNumber TEXT, RefundPayeePayerBankCorrespondentBankAccount TEXT, RefundPayeePayerBankPayeeAccount TEXT,
+    RefundPayeePayerKBK TEXT, RefundPayeePayerOKTMO TEXT,
+    RefundPayerName TEXT, RefundPayerINN TEXT, RefundPayerKPP TEXT, RefundPayerOGRN TEXT, RefundPayerUBP TEXT);
+CREATE INDEX GISGMPSentRefund_Person ON GISGMPSentRefund (Person_Id);
+-- Возвраты и их отправленные версии для списков: с инспекцией, инспектором, лицом и суммой платежа.
+CREATE VIEW GISGMPRefundView AS
+SELECT r.*, COALESCE(r.RefundApplicationAmount, 0) / 100.0 AS RefundApplicationAmountMoney, i.Code AS InspectorateCode,
+    i.Name AS InspectorateName, ins.Name AS InspectorName, ins.Name AS InspectorFullName, pe.Fullname AS PersonName,
+    (SELECT p.PaymentTypeAmount FROM GISGMPPayment p
+        WHERE p.PaymentTypePaymentIdentificationDataTypeSystemIdentifier = r.RefundApplicationPaymentIdentificationDataTypeSystemIdentifier
+        ORDER BY p.Id LIMIT 1) AS PaymentTypeAmount
+FROM GISGMPRefund r LEFT JOIN Inspectorate i ON i.Id = r.Inspectorate_Id LEFT JOIN Inspector ins ON ins.Id = r.Inspector_Id
+LEFT JOIN Person pe ON pe.Id = r.Person_Id;
+CREATE VIEW GISGMPSentRefundView AS
+SELECT r.*, COALESCE(r.RefundApplicationAmount, 0) / 100.0 AS RefundApplicationAmountMoney, i.Code AS InspectorateCode,
+    i.Name AS InspectorateName, ins.Name AS InspectorName, ins.Name AS InspectorFullName, pe.Fullname AS PersonName,
+    (SELECT p.PaymentTypeAmount FROM GISGMPPayment p
+        WHERE p.PaymentTypePaymentIdentificationDataTypeSystemIdentifier = r.RefundApplicationPaymentIdentificationDataTypeSystemIdentifier
+        ORDER BY p.Id LIMIT 1) AS PaymentTypeAmount
+FROM GISGMPSentRefund r LEFT JOIN Inspectorate i ON i.Id = r.Inspectorate_Id LEFT JOIN Inspector ins ON ins.Id = r.Inspector_Id
+LEFT JOIN Person pe ON pe.Id = r.Person_Id;
+CREATE VIEW GISGMPSentChargeView AS
+SELECT s.*, COALESCE(p.Fullname, s.PayerName) AS PersonName, i.Code AS InspectorateCode, i.Name AS InspectorateName,
+    COALESCE(s.BillTotalAmount, 0) / 100.0 AS Money, ins.Name AS InspectorName
+FROM GISGMPSentCharge s LEFT JOIN Person p ON p.Id = s.Person_Id LEFT JOIN Inspectorate i ON i.Id = s.Inspectorate_Id
+LEFT JOIN Inspector ins ON ins.Id = s.SendInspector_Id;

@@ -20,8 +20,8 @@ namespace IS.DaldeNia.BLL.EPGU
             return _unitOfWork.Query<EPGUStatementView>("SELECT * FROM EPGUStatementView WHERE PguId = @pguId", new { pguId }).FirstOrDefault();
         }
 
-        /// <summary>Заявление в конечном статусе (исполнено или отказано) или его нет.</summary>
-        public bool CheckEndStatus(EPGUStatementView statement, int regionCode, bool isOnlyExecuted)
+        /// <summary>Заявление в конечном статусе (исполнено или отказано; isOnlyExecuted - только исполнено) или его нет.</summary>
+        public bool CheckEndStatus(EPGUStatementView statement, int regionCode, bool isOnlyExecuted = false)
         {
             return statement == null || statement.Status == 3 || (!isOnlyExecuted && statement.Status == 4);
         }

@@ -14,6 +14,9 @@ namespace IS.DaldeNia.Core.Data
         /// <summary>Плательщик: лицо, к которому привязано начисление, или имя из начисления.</summary>
         public string PersonName { get; set; }
 
+        /// <summary>Номер лица в реестре владельцев.</summary>
+        public long? PersonNumber { get; set; }
+
         public long? Operation_Id { get; set; }
 
         public long? Inspector_Id { get; set; }
@@ -99,6 +102,9 @@ namespace IS.DaldeNia.Core.Data
         /// сквитировано с платежом.
         /// </summary>
         public byte? QuittanceStatus { get; set; }
+
+        /// <summary>Статус оплаты: 0 - оплачено (полностью или частично), 1 - не оплачено, null - ГИС ГМП начисление не принимала.</summary>
+        public int? BillStatus { get; set; }
 
         /// <summary>Текст статуса квитирования.</summary>
         public string QuittanceStatusText { get; set; }

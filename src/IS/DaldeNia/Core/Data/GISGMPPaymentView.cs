@@ -11,6 +11,9 @@ namespace IS.DaldeNia.Core.Data
         /// <summary>Плательщик: лицо, к которому привязан платёж, или имя из платежа.</summary>
         public string PersonName { get; set; }
 
+        /// <summary>Номер лица в реестре владельцев.</summary>
+        public long? PersonNumber { get; set; }
+
         /// <summary>УИП.</summary>
         public string PaymentTypePaymentIdentificationDataTypeSystemIdentifier { get; set; }
 

@@ -3,10 +3,8 @@ using IS.DaldeNia.Platform.Core.Data;
 namespace IS.DaldeNia.Core.Data
 {
     /// <summary>Владелец для списков и документов: имя, адрес, ИНН/КПП и СНИЛС.</summary>
-    public class PersonView : DomainObject
+    public class PersonView : PersonViewPlatform
     {
-        public bool IsPhysical { get; set; }
-
         public string Name { get; set; }
 
         /// <summary>Номер лица в реестре владельцев.</summary>

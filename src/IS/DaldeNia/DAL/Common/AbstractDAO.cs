@@ -29,5 +29,13 @@ namespace IS.DaldeNia.DAL.Common
         {
             UnitOfWork.Execute("DELETE FROM " + typeof(T).Name + " WHERE Id = @Id", new { item.Id });
         }
+
+        /// <summary>Удаляет запись (как Delete) и фиксирует единицу работы.</summary>
+        public void DeleteAndCommit(T item)
+        {
+            Delete(item);
+            UnitOfWork.Detach(item);
+            UnitOfWork.SaveChanges();
+        }
     }
 }

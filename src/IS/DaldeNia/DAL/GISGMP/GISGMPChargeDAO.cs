@@ -100,5 +100,46 @@ namespace IS.DaldeNia.DAL.GISGMP
                 unitOfWork.SaveChanges();
             }
         }
+
+        private GISGMPPersonIdentifiers _identifiers;
+
+        /// <summary>
+        /// Привязывает начисление к лицу person (null - отвязывает) и фиксирует; строка списка
+        /// получает лицо. В ГИС ГМП ничего не отправляется: это связь в базе.
+        /// </summary>
+        public void BindChargeToPerson(GISGMPChargeView chargeView, PersonView person)
+        {
+            long? personId = person == null ? (long?)null : person.Id;
+            UnitOfWork.Execute("UPDATE GISGMPCharge SET Person_Id = @personId WHERE Id = @Id", new { personId, chargeView.Id });
+            UnitOfWork.SaveChanges();
+            chargeView.Person_Id = personId;
+            if (person != null)
+            {
+                chargeView.PersonName = person.Name;
+                chargeView.PersonNumber = person.Number;
+            }
+        }
+
+        /// <summary>
+        /// Привязывает начисление к лицу, у которого есть идентификатор плательщика начисления
+        /// (по данным владельцев), и фиксирует. false, если такого лица нет или начисление уже
+        /// привязано к нему.
+        /// </summary>
+        public bool RebindChargeToPerson(GISGMPChargeView chargeView)
+        {
+            if (_identifiers == null)
+            {
+                _identifiers = new GISGMPPersonIdentifiers(UnitOfWork);
+            }
+            var personId = _identifiers.FindPerson(chargeView.UnifiedPayerIdentifier);
+            if (!personId.HasValue || personId == chargeView.Person_Id)
+            {
+                return false;
+            }
+            UnitOfWork.Execute("UPDATE GISGMPCharge SET Person_Id = @personId WHERE Id = @Id", new { personId, chargeView.Id });
+            UnitOfWork.SaveChanges();
+            chargeView.Person_Id = personId;
+            return true;
+        }
     }
 }

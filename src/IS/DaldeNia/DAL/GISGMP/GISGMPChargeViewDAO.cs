@@ -64,5 +64,44 @@ namespace IS.DaldeNia.DAL.GISGMP
             return UnitOfWork.Query<GISGMPChargeView>("SELECT * FROM GISGMPChargeView WHERE @personId IS NULL OR Person_Id = @personId"
                 + " ORDER BY BillBillDate DESC, Id DESC", new { personId });
         }
+
+        /// <summary>
+        /// Начисления реестра: с датой начисления с from по to (дни включительно) инспекции
+        /// inspectorateId (всех, если она не задана); notSended - только не отправленные в ГИС ГМП,
+        /// notPayed - только не оплаченные (не сквитированные полностью). Если задан номер
+        /// chargeNumber, ищутся начисления, в УИН которых он есть, за любые даты. Новые первыми.
+        /// </summary>
+        public List<GISGMPChargeView> GetAll(DateTime from, DateTime to, long? inspectorateId, bool notSended, bool notPayed, string chargeNumber)
+        {
+            var number = string.IsNullOrWhiteSpace(chargeNumber) ? null : chargeNumber.Trim();
+            return UnitOfWork.Query<GISGMPChargeView>("SELECT * FROM GISGMPChargeView"
+                + " WHERE (@number IS NOT NULL OR (BillBillDate >= @from AND BillBillDate < @to))"
+                + " AND (@number IS NULL OR instr(COALESCE(BillSupplierBillID, ''), @number) > 0)"
+                + " AND (@inspectorateId IS NULL OR Inspectorate_Id = @inspectorateId)"
+                + " AND (@notSended = 0 OR IsSended = 0)"
+                + " AND (@notPayed = 0 OR COALESCE(QuittanceStatus, 3) NOT IN (1, 4, 5))"
+                + " ORDER BY BillBillDate DESC, Id DESC",
+                new { from = from.Date, to = to.Date.AddDays(1), inspectorateId, notSended, notPayed, number });
+        }
+
+        /// <summary>
+        /// Удаляет начисление (строку GISGMPCharge) с его квитанциями и историей отправок; платежи
+        /// начисления остаются, но от него отвязываются. В ГИС ГМП ничего не отправляется:
+        /// принятое ею начисление аннулируют, а не удаляют.
+        /// </summary>
+        public override void Delete(GISGMPChargeView item)
+        {
+            UnitOfWork.Execute("UPDATE GISGMPPayment SET GISGMPCharge_Id = NULL WHERE GISGMPCharge_Id = @Id", new { item.Id });
+            UnitOfWork.Execute("DELETE FROM GISGMPQuittance WHERE GISGMPCharge_Id = @Id", new { item.Id });
+            UnitOfWork.Execute("DELETE FROM GISGMPSentCharge WHERE GISGMPCharge_Id = @Id", new { item.Id });
+            UnitOfWork.Execute("DELETE FROM GISGMPCharge WHERE Id = @Id", new { item.Id });
+        }
+
+        /// <summary>Начисления лица с номером personNumber в реестре владельцев, новые первыми.</summary>
+        public List<GISGMPChargeView> GetByPersonNumber(long? personNumber)
+        {
+            return UnitOfWork.Query<GISGMPChargeView>("SELECT * FROM GISGMPChargeView WHERE PersonNumber = @personNumber"
+                + " ORDER BY BillBillDate DESC, Id DESC", new { personNumber });
+        }
     }
 }

@@ -6,12 +6,17 @@ using System.Xml.Linq;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.Core.Data.Consts;
 using IS.DaldeNia.DAL.Common;
+using IS.DaldeNia.DAL.Payment;
 using IS.DaldeNia.DAL.SMEV;
+using IS.DaldeNia.Platform.Core.Data;
+using IS.DaldeNia.Platform.DAL.Common;
 
 namespace IS.DaldeNia.DAL.GISGMP
 {
     public class GISGMPPaymentDAO : AbstractDAO<GISGMPPayment>
     {
+        private GISGMPPersonIdentifiers _identifiers;
+
         public GISGMPPaymentDAO(UnitOfWork unitOfWork) : base(unitOfWork)
         {
         }
@@ -179,6 +184,137 @@ namespace IS.DaldeNia.DAL.GISGMP
                 return false;
             return Convert.ToInt64(UnitOfWork.Scalar("SELECT COUNT(*) FROM GISGMPPayment WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @uip",
                 new { uip = uip.Trim() })) > 0;
+        }
+
+        /// <summary>Платёж для списков по Id; null, если его нет.</summary>
+        public GISGMPPaymentView GetViewById(long id)
+        {
+            return UnitOfWork.Query<GISGMPPaymentView>("SELECT * FROM GISGMPPaymentView WHERE Id = @id", new { id }).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Платежи с датой платежа с start по end (дни включительно). Если задана инспекция
+        /// inspectorateId - только платежи по её кодам ОКТМО okato или по её начислениям.
+        /// </summary>
+        public List<GISGMPPaymentView> GetAllView(DateTime start, DateTime end, long? inspectorateId, List<OKATO> okato)
+        {
+            var param = new Dictionary<string, object> { { "from", start.Date }, { "to", end.Date.AddDays(1) }, { "inspectorateId", inspectorateId } };
+            var codes = SqlIn.List("okato", (okato ?? new List<OKATO>()).Where(x => x != null && !string.IsNullOrEmpty(x.Code)).Select(x => x.Code), param);
+            return QueryView("PaymentTypePaymentDate >= @from AND PaymentTypePaymentDate < @to"
+                + " AND (@inspectorateId IS NULL OR OKATO IN " + codes
+                + " OR GISGMPCharge_Id IN (SELECT c.Id FROM GISGMPCharge c WHERE c.Inspectorate_Id = @inspectorateId))", false, param);
+        }
+
+        /// <summary>Привязывает платёж к лицу personId (null - отвязывает) и фиксирует; строка списка получает лицо.</summary>
+        public void RebindPaymentBySetPersonId(GISGMPPaymentView paymentView, long? personId)
+        {
+            UnitOfWork.Execute("UPDATE GISGMPPayment SET Person_Id = @personId WHERE Id = @Id", new { personId, paymentView.Id });
+            UnitOfWork.SaveChanges();
+            paymentView.Person_Id = personId;
+            if (personId == null)
+            {
+                paymentView.PersonName = null;
+                paymentView.PersonNumber = null;
+            }
+        }
+
+        /// <summary>
+        /// Привязывает платёж к лицу: к плательщику начисления, с которым он связан, иначе к лицу с
+        /// идентификатором плательщика платежа (по данным владельцев); фиксирует. false, если лицо
+        /// не найдено или платёж уже привязан к нему.
+        /// </summary>
+        public bool RebindPayment(GISGMPPaymentView paymentView)
+        {
+            var personId = (long?)UnitOfWork.Scalar("SELECT c.Person_Id FROM GISGMPPayment p JOIN GISGMPCharge c"
+                + " ON c.Id = p.GISGMPCharge_Id OR (p.GISGMPCharge_Id IS NULL AND c.BillSupplierBillID = p.PaymentTypeSupplierBillID)"
+                + " WHERE p.Id = @Id AND c.Person_Id IS NOT NULL ORDER BY c.Id LIMIT 1", new { paymentView.Id });
+            if (!personId.HasValue)
+            {
+                if (_identifiers == null)
+                {
+                    _identifiers = new GISGMPPersonIdentifiers(UnitOfWork);
+                }
+                personId = _identifiers.FindPerson(paymentView.PaymentTypePayerIdentifier);
+            }
+            if (!personId.HasValue || personId == paymentView.Person_Id)
+            {
+                return false;
+            }
+            RebindPaymentBySetPersonId(paymentView, personId);
+            return true;
+        }
+
+        /// <summary>Идентификаторы плательщика ГИС ГМП лица personId; null, если лица нет.</summary>
+        public GISGMPPersonView GetPersonIdentifier(long personId)
+        {
+            return new GISGMPPersonIdentifiers(UnitOfWork).Get(personId);
+        }
+
+        /// <summary>
+        /// Создаёт по платежу ГИС ГМП платёжный документ (KnownPayment) лица personId: сумма, КБК,
+        /// ОКТМО, назначение и дата - из платежа, группа и платное действие - по КБК; платёж
+        /// привязывается к лицу. Фиксирует. id - Id нового документа. Результат - текст для
+        /// пользователя (и об отказе: документ по платежу уже есть, платежа нет).
+        /// </summary>
+        public string CreatePaymentDocumentByGisGmpPayment(GISGMPPayment payment, bool isPhysical, long personId, long personNumber,
+            ref long id, string comment = null)
+        {
+            if (payment == null)
+            {
+                return "Платёж ГИС ГМП не найден.";
+            }
+            var knownPaymentDAO = new KnownPaymentDAO(UnitOfWork);
+            var existing = knownPaymentDAO.GetByGisGmpPaymentId(payment.Id).FirstOrDefault();
+            if (existing != null)
+            {
+                id = existing.Id;
+                return string.Format("По платежу {0} уже создан платёжный документ № {1}.",
+                    payment.PaymentTypePaymentIdentificationDataTypeSystemIdentifier, existing.Number);
+            }
+            var paidAction = UnitOfWork.Query<PaidActionType>("SELECT * FROM PaidActionType WHERE KBK = @KBK ORDER BY Id LIMIT 1",
+                new { payment.KBK }).FirstOrDefault();
+            var group = new PaymentGroupDAO(UnitOfWork).GetGroupOnKBK(payment.KBK);
+            var document = knownPaymentDAO.Create();
+            document.Person_Id = personId;
+            document.Inspectorate_Id = Current.Inspectorate_Id;
+            document.Inspector_Id = Current.Inspector_Id;
+            document.GISGMPPayment_Id = payment.Id;
+            document.GISGMPCharge_Id = payment.GISGMPCharge_Id;
+            document.KBK = payment.KBK;
+            document.OKATO = new OkatoDAO(UnitOfWork).GetAll().FirstOrDefault(x => x.Code == payment.OKATO);
+            document.MoneySum = (payment.PaymentTypeAmount ?? 0) / 100m;
+            document.PaymentGroup_Id = group != null ? group.Id : (paidAction != null ? paidAction.PaymentGroup_Id : null);
+            document.PaidActionType_Id = paidAction == null ? (long?)null : paidAction.Id;
+            document.PaymentDocumentType_Id = 2;
+            document.Number = DomainObject.GetNumber(Current.RegionCode, Current.InspectorateCode, Current.WorkplaceCode, 1)
+                .ToString(CultureInfo.InvariantCulture);
+            document.Purpose = string.IsNullOrEmpty(comment) ? payment.PaymentTypeNarrative : comment;
+            document.PresentationDate = DateTime.Now;
+            document.PaymentDate = payment.PaymentTypePaymentDate ?? DateTime.Now;
+            document.PayerName = payment.PayerName;
+            if (payment.Person_Id != personId)
+            {
+                UnitOfWork.Execute("UPDATE GISGMPPayment SET Person_Id = @personId WHERE Id = @Id", new { personId, payment.Id });
+                payment.Person_Id = personId;
+            }
+            UnitOfWork.SaveChanges();
+            id = document.Id;
+            return string.Format(CultureInfo.GetCultureInfo("ru-RU"), "Создан платёжный документ № {0} на сумму {1:N2} руб. (лицо № {2}).",
+                document.Number, document.MoneySum, personNumber);
+        }
+
+        /// <summary>Удаляет платёж вместе с его квитанциями (по УИП) и фиксирует.</summary>
+        public override void Delete(GISGMPPayment item)
+        {
+            var uip = (string)UnitOfWork.Scalar("SELECT PaymentTypePaymentIdentificationDataTypeSystemIdentifier FROM GISGMPPayment WHERE Id = @Id",
+                new { item.Id });
+            if (!string.IsNullOrEmpty(uip))
+            {
+                UnitOfWork.Execute("DELETE FROM GISGMPQuittance WHERE PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier = @uip"
+                    + " AND NOT EXISTS (SELECT 1 FROM GISGMPPayment p WHERE p.Id <> @Id"
+                    + " AND p.PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @uip)", new { uip, item.Id });
+            }
+            base.Delete(item);
         }
 
         /// <summary>

@@ -83,14 +83,20 @@ namespace IS.DaldeNia.DAL.SMEV
             {
                 Send(ChargeKind, request, answer =>
                 {
+                    GISGMPCharge stored;
                     using (var unitOfWork = new UnitOfWork())
                     {
-                        var stored = unitOfWork.Query<GISGMPCharge>("SELECT * FROM GISGMPCharge WHERE Id = @Id", new { charge.Id }).FirstOrDefault();
+                        stored = unitOfWork.Query<GISGMPCharge>("SELECT * FROM GISGMPCharge WHERE Id = @Id", new { charge.Id }).FirstOrDefault();
                         foreach (var item in new[] { charge, stored }.Where(x => x != null))
                         {
                             Accepted(item, (string)answer.Attribute("ChargeStatus"));
                         }
                         unitOfWork.SaveChanges();
+                    }
+                    if (stored != null)
+                    {
+                        // The version GIS GMP accepted joins the charge's send history.
+                        GISGMPSentChargeViewDAO.Store(charge.Id, Current.Inspector_Id);
                     }
                     return "Начисление " + charge.BillSupplierBillID + ": " + charge.ChangeStatusText;
                 }, charge.BillSupplierBillID);
@@ -121,6 +127,7 @@ namespace IS.DaldeNia.DAL.SMEV
             string billId = charge.BillSupplierBillID;
             string pguId = charge.PguId;
             long questionId = Ask(ChargeKind, request, billId);
+            long inspectorId = Current.Inspector_Id;
             using (var unitOfWork = new UnitOfWork())
             {
                 unitOfWork.Execute("UPDATE GISGMPCharge SET PackageId = @packageId, PackageDate = @now, ChangeStatusText = 'в обработке',"
@@ -144,6 +151,7 @@ namespace IS.DaldeNia.DAL.SMEV
                             }
                             unitOfWork.SaveChanges();
                         }
+                        GISGMPSentChargeViewDAO.Store(chargeId, inspectorId);
                         return "Начисление " + billId + ": " + status;
                     });
                     if (setStatus != null && !string.IsNullOrWhiteSpace(pguId))
@@ -532,6 +540,7 @@ namespace IS.DaldeNia.DAL.SMEV
                 Attribute("PayerUBP", refund.RefundPayerUBP))),
                 answer =>
                 {
+                    bool isStored;
                     using (var unitOfWork = new UnitOfWork())
                     {
                         var stored = new GISGMPRefundDAO(unitOfWork).GetById(refund.Id);
@@ -544,9 +553,169 @@ namespace IS.DaldeNia.DAL.SMEV
                             }
                         }
                         unitOfWork.SaveChanges();
+                        isStored = stored != null;
+                    }
+                    if (isStored)
+                    {
+                        // The version GIS GMP accepted joins the refund's send history.
+                        GISGMPSentRefundViewDAO.Store(refund.Id, Current.Inspector_Id);
                     }
                     return "Возврат " + refund.RefundId + ": " + refund.RefundStatusText;
                 });
+        }
+
+        /// <summary>Вид запроса каталога услуг из ГИС ГМП.</summary>
+        public const string ServiceCatalogRequestKind = "ГИС ГМП Каталог услуг(Запрос)";
+
+        /// <summary>Вид отправки каталога услуг в ГИС ГМП.</summary>
+        public const string ServiceCatalogKind = "ГИС ГМП Каталог услуг";
+
+        /// <summary>Вид запроса начислений по идентификатору плательщика.</summary>
+        public const string ChargesByPayerKind = "ГИС ГМП Начисления(Плательщик)";
+
+        /// <summary>
+        /// Загружает каталог услуг из ГИС ГМП (ExportCatalog): услуги с известным кодом
+        /// обновляются, новые добавляются; фиксирует. Результат - число загруженных услуг.
+        /// </summary>
+        public int RequestGISGMPServiceCatalog(int regionCode)
+        {
+            int count = 0;
+            Send(ServiceCatalogRequestKind, Request("ExportCatalog", Attribute("RegionCode", regionCode)), answer =>
+            {
+                using (var unitOfWork = new UnitOfWork())
+                {
+                    var dao = new GISGMPServiceCatalogDAO(unitOfWork);
+                    foreach (var element in answer.Elements("Service"))
+                    {
+                        var code = (string)element.Attribute("Code");
+                        if (string.IsNullOrEmpty(code))
+                            continue;
+                        var service = dao.GetByCode(code) ?? dao.Create();
+                        foreach (var property in ServiceProperties())
+                        {
+                            var attribute = element.Attribute(property.Name);
+                            if (attribute != null)
+                                property.SetValue(service, Parse(attribute.Value, property.PropertyType), null);
+                        }
+                        count++;
+                    }
+                    unitOfWork.SaveChanges();
+                }
+                return "Загружено услуг каталога: " + count;
+            });
+            return count;
+        }
+
+        /// <summary>
+        /// Отправляет услуги каталога в ГИС ГМП (ImportCatalog): каждая услуга заменяет у неё
+        /// услугу с тем же кодом. false, если отправлять нечего; отказ - ApplicationException.
+        /// </summary>
+        public bool AddServiceCatalog(List<GISGMPServiceCatalog> services)
+        {
+            var list = (services ?? new List<GISGMPServiceCatalog>()).Where(x => x != null && !string.IsNullOrWhiteSpace(x.Code)).ToList();
+            if (list.Count == 0)
+                return false;
+            Send(ServiceCatalogKind, Request("ImportCatalog", list.Select(x =>
+                new XElement("Service", ServiceProperties().Select(p => Attribute(p.Name, p.GetValue(x, null)))))),
+                answer => "Отправлено услуг каталога: " + ((string)answer.Attribute("Count") ?? list.Count.ToString(CultureInfo.InvariantCulture)));
+            return true;
+        }
+
+        /// <summary>
+        /// Запрашивает в ГИС ГМП начисления плательщиков с идентификаторами payerIds (ExportCharges)
+        /// и сохраняет те, которых нет в базе (отправленными, с квитированием из ответа и лицом по
+        /// идентификатору плательщика). Результат - число новых начислений.
+        /// </summary>
+        public int RequestCharges(List<string> payerIds)
+        {
+            int count = 0;
+            foreach (var payerId in (payerIds ?? new List<string>()).Where(x => !string.IsNullOrWhiteSpace(x)).Select(x => x.Trim()).Distinct())
+            {
+                Send(ChargesByPayerKind, Request("ExportCharges", Attribute("PayerIdentifier", payerId)), answer =>
+                {
+                    int created = 0;
+                    using (var unitOfWork = new UnitOfWork())
+                    {
+                        var chargeDAO = new GISGMPChargeDAO(unitOfWork);
+                        var identifiers = new GISGMPPersonIdentifiers(unitOfWork);
+                        foreach (var element in answer.Elements("Charge"))
+                        {
+                            var uin = (string)element.Attribute("SupplierBillID");
+                            if (string.IsNullOrEmpty(uin))
+                                continue;
+                            var charge = chargeDAO.GetByBillSupplierBillID(uin);
+                            if (charge == null)
+                            {
+                                charge = new GISGMPCharge();
+                                foreach (var pair in ChargeAttributes)
+                                {
+                                    var attribute = element.Attribute(pair.Key);
+                                    var property = typeof(GISGMPCharge).GetProperty(pair.Value);
+                                    if (attribute != null && property != null)
+                                        property.SetValue(charge, Parse(attribute.Value, property.PropertyType), null);
+                                }
+                                if ((string)element.Attribute("Annulled") == "true")
+                                    charge.ChangeStatus = "3";
+                                charge.ChangeStatus = charge.ChangeStatus ?? "1";
+                                charge.IsSended = true;
+                                charge.ChangeStatusText = "Загружено из ГИС ГМП";
+                                charge.PackageDate = DateTime.Now;
+                                charge.Inspector_Id = Current.Inspector_Id;
+                                charge.Inspectorate_Id = Current.Inspectorate_Id;
+                                charge.Person_Id = identifiers.FindPerson(charge.UnifiedPayerIdentifier);
+                                unitOfWork.Add(charge);
+                                created++;
+                            }
+                            foreach (var quittance in element.Elements("Quittance"))
+                            {
+                                new GISGMPQuittanceDAO(unitOfWork).StoreAnswer(charge, quittance);
+                            }
+                        }
+                        unitOfWork.SaveChanges();
+                    }
+                    count += created;
+                    return "Начисления плательщика " + payerId + ": новых " + created;
+                });
+            }
+            return count;
+        }
+
+        /// <summary>Атрибуты начисления в запросе ImportCharge и ответе ExportCharges и свойства GISGMPCharge.</summary>
+        private static readonly Dictionary<string, string> ChargeAttributes = new Dictionary<string, string>
+        {
+            { "SupplierBillID", "BillSupplierBillID" }, { "TotalAmount", "BillTotalAmount" }, { "BillDate", "BillBillDate" },
+            { "ValidUntil", "BillValidUntil" }, { "Purpose", "BillBillFor" }, { "KBK", "KBK" }, { "OKTMO", "OKATO" },
+            { "ServiceCode", "SrvCode" }, { "PayerIdentifier", "UnifiedPayerIdentifier" }, { "PayerName", "PayerName" },
+            { "PayeeINN", "BillSupplierOrgInfoINN" }, { "PayeeKPP", "BillSupplierOrgInfoKPP" }, { "PayeeOGRN", "BillSupplierOrgInfoOGRN" },
+            { "PayeeName", "BillSupplierOrgInfoName" }, { "PayeeBankBIK", "BillSupplierOrgInfoAccountBankBIK" },
+            { "PayeeBankName", "BillSupplierOrgInfoAccountBankName" }, { "PayeeAccount", "BillSupplierOrgInfoAccountAccount" },
+            { "PayeeCorrespondentAccount", "BillSupplierOrgInfoCorrespondentAccountBank" }, { "TreasureBranch", "TreasureBranch" },
+            { "BudgetStatus", "BudgetIndexStatus" }, { "BudgetPurpose", "BudgetIndexPurpose" }, { "BudgetTaxPeriod", "BudgetIndexTaxPeriod" },
+            { "BudgetTaxDocNumber", "BudgetIndexTaxDocNumber" }, { "BudgetTaxDocDate", "BudgetIndexTaxDocDate" },
+            { "BudgetPaymentType", "BudgetIndexPaymentType" }, { "DiscountSize", "DiscountSize" }, { "DiscountDate", "DiscountDate" },
+            { "MultiplierSize", "MultiplierSize" }, { "PaymentId", "PaymentTypePaymentIdentificationDataTypeSystemIdentifier" },
+            { "Version", "BillVersion" }, { "ChangeStatus", "ChangeStatus" }
+        };
+
+        /// <summary>Свойства услуги каталога, которые передаются в ГИС ГМП (все, кроме Id).</summary>
+        private static IEnumerable<System.Reflection.PropertyInfo> ServiceProperties()
+        {
+            return typeof(GISGMPServiceCatalog).GetProperties().Where(x => x.Name != "Id" && x.CanRead && x.CanWrite);
+        }
+
+        /// <summary>Значение атрибута ответа как значение свойства типа type.</summary>
+        private static object Parse(string value, Type type)
+        {
+            var target = Nullable.GetUnderlyingType(type) ?? type;
+            if (string.IsNullOrEmpty(value))
+                return target == type && type.IsValueType ? Activator.CreateInstance(type) : (target == typeof(string) ? value : null);
+            if (target == typeof(string))
+                return value;
+            if (target == typeof(bool))
+                return value == "1" || string.Equals(value, "true", StringComparison.OrdinalIgnoreCase);
+            if (target == typeof(DateTime))
+                return DateTime.Parse(value, CultureInfo.InvariantCulture);
+            return Convert.ChangeType(value, target, CultureInfo.InvariantCulture);
         }
 
         /// <summary>

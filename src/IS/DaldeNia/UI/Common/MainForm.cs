@@ -1,4 +1,6 @@
 using System.Windows.Forms;
+using IS.DaldeNia.Platform.Core.Data.Enum;
+using IS.DaldeNia.UI.GISGMP.WinForms;
 
 namespace IS.DaldeNia.UI.Common
 {
@@ -8,7 +10,10 @@ namespace IS.DaldeNia.UI.Common
         public MainForm()
         {
             var menu = new MenuStrip();
-            menu.Items.Add(new ToolStripMenuItem("ГИС ГМП"));
+            var gisGmp = new ToolStripMenuItem("ГИС ГМП");
+            gisGmp.DropDownItems.Add("Реестр начислений ГИС ГМП", null,
+                (sender, e) => new RegisterGISGMPChargeDataWinForm().Execute(DataFormExecuteType.View, null));
+            menu.Items.Add(gisGmp);
             Controls.Add(menu);
             MainMenuStrip = menu;
             IsMdiContainer = true;

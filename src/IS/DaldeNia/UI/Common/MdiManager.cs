@@ -28,5 +28,16 @@ namespace IS.DaldeNia.UI.Common
         {
             return MessageHandler(text, caption, button, image);
         }
+
+        public static void ShowMessage(string text)
+        {
+            ShowMessage(text, "Внимание", MessageBoxButton.OK, MessageBoxImage.Information);
+        }
+
+        /// <summary>Сообщение об ошибке с полным текстом исключения.</summary>
+        public static void ShowMessage(string text, Exception ex)
+        {
+            ShowMessage(text + Environment.NewLine + IS.DaldeNia.Platform.Common.ExceptionHelper.GetFullMessage(ex), "Ошибка", MessageBoxButton.OK, MessageBoxImage.Error);
+        }
     }
 }

@@ -20,5 +20,8 @@ namespace IS.DaldeNia.Platform.Core.Data
 
         /// <summary>Вид операции, за которую взимается платёж.</summary>
         public long? OperationType_Id { get; set; }
+
+        /// <summary>Сумма платежа за действие в рублях; null, если она не постоянная.</summary>
+        public decimal? Sum { get; set; }
     }
 }

@@ -20,6 +20,24 @@ namespace IS.DaldeNia.Platform.DAL.Common
 
         public static int RegionCode { get; private set; }
 
+        /// <summary>Инспекция пользователя - главная (ей доступны записи всех инспекций).</summary>
+        public static bool IsMain
+        {
+            get { return Inspectorate != null && Inspectorate.IsMain; }
+        }
+
+        /// <summary>Код инспекции пользователя.</summary>
+        public static int? InspectorateCode
+        {
+            get { return Inspectorate == null ? null : Inspectorate.Code; }
+        }
+
+        /// <summary>Код рабочего места (в номерах документов); одно рабочее место - 1.</summary>
+        public static int? WorkplaceCode
+        {
+            get { return 1; }
+        }
+
         /// <summary>Версия ГИС ГМП (параметр региона 221).</summary>
         public static string VersionGISGMP { get; private set; }
 

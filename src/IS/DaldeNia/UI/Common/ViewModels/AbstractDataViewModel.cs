@@ -10,28 +10,17 @@ using IS.DaldeNia.UI.Common.ViewModels.Controls;
 namespace IS.DaldeNia.UI.Common.ViewModels
 {
     /// <summary>
-    /// Базовая модель представления списка записей T, читаемых через TDAO: строки, выбранная
-    /// запись, панели команд и команды Добавить, Изменить, Удалить, Просмотр, Обновить. Панели
-    /// строит CreateToolBar - наследник или форма (InitToolBar), не этот конструктор.
+    /// Общая часть моделей представления списка со строками TRow: строки, выбранная запись, панели
+    /// команд и уведомления формы. Панели строит CreateToolBar - наследник или форма (InitToolBar),
+    /// не конструктор.
     /// </summary>
-    public class AbstractDataViewModel<T, TDAO, TView> : AbstractViewModel, IAbstractDataViewModel<T>
-        where T : DomainObject, new()
-        where TDAO : AbstractDAO<T>
-        where TView : IDataView<T>
+    public abstract class DataViewModelBase<TRow> : AbstractViewModel, IAbstractDataViewModel<TRow>
+        where TRow : DomainObject, new()
     {
-        /// <summary>Представление списка.</summary>
-        protected TView _view;
-
-        private TDAO _client;
-
-        protected AbstractDataViewModel(TView view)
+        protected DataViewModelBase()
         {
-            _view = view;
-            DataCollection = new RangeListCollectionView(new List<T>());
+            DataCollection = new RangeListCollectionView(new List<TRow>());
             Bars = new ObservableCollection<BarModel>();
-            AddCommand = new MyCommand(Add, UserHasRights<T>("IN")) { Caption = "Добавить" };
-            EditCommand = new MyCommand(Edit, UserHasRights<T>("UP")) { Caption = "Изменить" };
-            DeleteCommand = new MyCommand(AskAndDelete, UserHasRights<T>("DL")) { Caption = "Удалить" };
             ShowCommand = new MyCommand(Show) { Caption = "Просмотр" };
             RefreshCommand = new MyCommand(RefreshCollection) { Caption = "Обновить" };
         }
@@ -46,33 +35,21 @@ namespace IS.DaldeNia.UI.Common.ViewModels
         public RangeListCollectionView DataCollection { get; private set; }
 
         /// <summary>Выбранная запись (текущая строка).</summary>
-        public virtual T SelectedItem
+        public virtual TRow SelectedItem
         {
-            get { return DataCollection.CurrentItem as T; }
+            get { return DataCollection.CurrentItem as TRow; }
         }
 
         public ObservableCollection<BarModel> Bars { get; private set; }
-
-        public MyCommand AddCommand { get; private set; }
-
-        public MyCommand EditCommand { get; private set; }
-
-        public MyCommand DeleteCommand { get; private set; }
 
         public MyCommand ShowCommand { get; private set; }
 
         public MyCommand RefreshCommand { get; private set; }
 
-        /// <summary>Единица работы модели (та же, на которой работают GetDAO и Client).</summary>
+        /// <summary>Единица работы модели (та же, на которой работает GetDAO).</summary>
         protected UnitOfWork _context
         {
             get { return UnitOfWork; }
-        }
-
-        /// <summary>DAO записей на единице работы модели.</summary>
-        protected TDAO Client
-        {
-            get { return _client ?? (_client = GetDAO<TDAO>()); }
         }
 
         public void InitToolBar()
@@ -84,13 +61,91 @@ namespace IS.DaldeNia.UI.Common.ViewModels
         }
 
         /// <summary>Перечитывает список, сохраняя выбранную запись.</summary>
-        public void RefreshCollection()
+        public virtual void RefreshCollection()
         {
             RefreshCollection(SelectedItem);
         }
 
-        /// <summary>Двойной щелчок по строке: изменение, если оно разрешено, иначе просмотр.</summary>
+        /// <summary>Двойной щелчок по строке: просмотр.</summary>
         public virtual void DataGridDoubleClick()
+        {
+            if (SelectedItem != null)
+            {
+                Show();
+            }
+        }
+
+        protected abstract void CreateToolBar();
+
+        protected abstract void RefreshCollection(TRow item);
+
+        protected abstract void Show();
+
+        protected void OnToolbarCreated()
+        {
+            var handler = ToolbarCreated;
+            if (handler != null)
+            {
+                handler();
+            }
+        }
+
+        protected void OnCollectionRefreshed()
+        {
+            var handler = CollectionRefreshed;
+            if (handler != null)
+            {
+                handler();
+            }
+        }
+
+        protected void OnRefreshParent()
+        {
+            var handler = RefreshParent;
+            if (handler != null)
+            {
+                handler();
+            }
+        }
+    }
+
+    /// <summary>
+    /// Базовая модель представления списка записей T, читаемых через TDAO: строки, выбранная
+    /// запись, панели команд и команды Добавить, Изменить, Удалить, Просмотр, Обновить. Панели
+    /// строит CreateToolBar - наследник или форма (InitToolBar), не этот конструктор.
+    /// </summary>
+    public class AbstractDataViewModel<T, TDAO, TView> : DataViewModelBase<T>
+        where T : DomainObject, new()
+        where TDAO : AbstractDAO<T>
+        where TView : IDataView<T>
+    {
+        /// <summary>Представление списка.</summary>
+        protected TView _view;
+
+        private TDAO _client;
+
+        protected AbstractDataViewModel(TView view)
+        {
+            _view = view;
+            AddCommand = new MyCommand(Add, UserHasRights<T>("IN")) { Caption = "Добавить" };
+            EditCommand = new MyCommand(Edit, UserHasRights<T>("UP")) { Caption = "Изменить" };
+            DeleteCommand = new MyCommand(AskAndDelete, UserHasRights<T>("DL")) { Caption = "Удалить" };
+        }
+
+        public MyCommand AddCommand { get; private set; }
+
+        public MyCommand EditCommand { get; private set; }
+
+        public MyCommand DeleteCommand { get; private set; }
+
+        /// <summary>DAO записей на единице работы модели.</summary>
+        protected TDAO Client
+        {
+            get { return _client ?? (_client = GetDAO<TDAO>()); }
+        }
+
+        /// <summary>Двойной щелчок по строке: изменение, если оно разрешено, иначе просмотр.</summary>
+        public override void DataGridDoubleClick()
         {
             if (SelectedItem == null)
             {
@@ -107,7 +162,7 @@ namespace IS.DaldeNia.UI.Common.ViewModels
         }
 
         /// <summary>Панель по умолчанию: Добавить, Изменить, Удалить, Просмотр, Обновить.</summary>
-        protected virtual void CreateToolBar()
+        protected override void CreateToolBar()
         {
             Bars.Clear();
             var bar = new BarModel();
@@ -121,7 +176,7 @@ namespace IS.DaldeNia.UI.Common.ViewModels
         }
 
         /// <summary>Читает все записи; текущей остаётся item.</summary>
-        protected virtual void RefreshCollection(T item)
+        protected override void RefreshCollection(T item)
         {
             CollectionHelper.Refresh(DataCollection, Client.GetAll(), item, true);
             OnCollectionRefreshed();
@@ -160,7 +215,7 @@ namespace IS.DaldeNia.UI.Common.ViewModels
             }
         }
 
-        protected virtual void Show()
+        protected override void Show()
         {
             if (SelectedItem != null)
             {
@@ -181,31 +236,62 @@ namespace IS.DaldeNia.UI.Common.ViewModels
             RefreshCollection(null);
             OnRefreshParent();
         }
+    }
 
-        protected void OnToolbarCreated()
+    /// <summary>
+    /// Модель представления списка строк TRow (представлений записей TEntity), открываемого в
+    /// режиме формы списка: RefreshCollection() очищает список и заполняет его заново.
+    /// </summary>
+    public abstract class AbstractDataViewModel<TRow, TEntity, TDAO, TView> : DataViewModelBase<TRow>
+        where TRow : DomainObject, new()
+        where TDAO : AbstractDAO<TRow>
+        where TView : IDataView<TEntity>
+    {
+        /// <summary>Представление списка.</summary>
+        protected TView _view;
+
+        /// <summary>Режим, в котором открыт список.</summary>
+        protected DataFormExecuteType _executeType;
+
+        private TDAO _client;
+
+        protected AbstractDataViewModel(DataFormExecuteType executeType, TView view)
         {
-            var handler = ToolbarCreated;
-            if (handler != null)
-            {
-                handler();
-            }
+            _executeType = executeType;
+            _view = view;
         }
 
-        protected void OnCollectionRefreshed()
+        /// <summary>DAO строк на единице работы модели.</summary>
+        protected TDAO Client
         {
-            var handler = CollectionRefreshed;
-            if (handler != null)
-            {
-                handler();
-            }
+            get { return _client ?? (_client = GetDAO<TDAO>()); }
         }
 
-        protected void OnRefreshParent()
+        public override void RefreshCollection()
         {
-            var handler = RefreshParent;
-            if (handler != null)
+            var current = SelectedItem;
+            DataCollection.Clear();
+            RefreshCollection(current);
+            OnCollectionRefreshed();
+        }
+
+        protected override void CreateToolBar()
+        {
+            Bars.Clear();
+            var bar = new BarModel();
+            bar.Commands.Add(ShowCommand);
+            bar.Commands.Add(RefreshCommand);
+            Bars.Add(bar);
+            OnToolbarCreated();
+        }
+
+        /// <summary>Просмотр записи строки в форме изменения представления, если она есть.</summary>
+        protected override void Show()
+        {
+            var item = SelectedItem as object;
+            if (item is TEntity && _view.EditForm != null)
             {
-                handler();
+                _view.EditForm.Execute(ExecuteType.View, (TEntity)item);
             }
         }
     }

@@ -12,7 +12,7 @@ namespace IS.DaldeNia.UI.Common.ViewModels
         /// Открывает форму; при выборе вызывает afterExecuteAction с выбранной записью (с каждой,
         /// для SelectedList). properties - дополнительные данные для модели представления.
         /// </summary>
-        void Execute(DataFormExecuteType executeType, AfterExecuteAction<T> afterExecuteAction, params object[] properties);
+        void Execute(DataFormExecuteType executeType = DataFormExecuteType.Select, AfterExecuteAction<T> afterExecuteAction = null, params object[] properties);
     }
 
     /// <summary>Представление списка записей T: сообщения и форма редактирования записи.</summary>

@@ -31,7 +31,7 @@ namespace IS.DaldeNia.UI.Common.WinForms
             get { return null; }
         }
 
-        public virtual void Execute(DataFormExecuteType executeType, AfterExecuteAction<T> afterExecuteAction, params object[] properties)
+        public virtual void Execute(DataFormExecuteType executeType = DataFormExecuteType.Select, AfterExecuteAction<T> afterExecuteAction = null, params object[] properties)
         {
             _executeType = executeType;
             _viewModel = CreateDataViewModel(executeType, properties ?? new object[0]);
