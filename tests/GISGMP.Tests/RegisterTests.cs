@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.UI.Common;
+using IS.DaldeNia.UI.Common.ViewModels;
 using IS.DaldeNia.UI.GISGMP.ViewModels;
 using IS.DaldeNia.UI.GISGMP.WinForms;
 using Xunit;
@@ -20,11 +22,17 @@ namespace GISGMP.Tests
             _gisGmp.Messages.Clear();
         }
 
-        [Fact]
-        public void TheRegisterOpensFromTheMainMenuWithTheChargesOfThePeriodAndRefusesAnEmptyDate()
+        /// <summary>A charge of Иванов for today, stored and not yet sent.</summary>
+        private void StoreCharge(string uin)
         {
-            _gisGmp.Sql("INSERT INTO GISGMPCharge (Person_Id, Inspectorate_Id, BillSupplierBillID, BillBillDate, BillBillFor, BillTotalAmount, KBK, OKATO, ChangeStatus)"
-                + " VALUES (1, 1, '77000100000000000901', @today, 'Регистрация машины', 150000, '18610807000000000110', '45000000', '1')", new { today = DateTime.Today });
+            _gisGmp.Sql("INSERT INTO GISGMPCharge (Person_Id, Inspectorate_Id, BillSupplierBillID, BillBillDate, BillBillFor, BillTotalAmount, KBK, OKATO,"
+                + " UnifiedPayerIdentifier, ChangeStatus) VALUES (1, 1, @uin, @today, 'Регистрация машины', 150000, '18610807000000000110', '45000000',"
+                + " '10100000000004512345678643', '1')", new { uin, today = DateTime.Today });
+        }
+
+        /// <summary>Opens the register from the main menu and acts on it.</summary>
+        private static void OnRegister(Action<RegisterGISGMPChargeDataWinForm, GISGMPChargeDataViewModel> action)
+        {
             var main = new MainForm();
             MdiManager.MainForm = main;
             try
@@ -32,19 +40,57 @@ namespace GISGMP.Tests
                 main.Show();
                 ((ToolStripMenuItem)main.MainMenuStrip.Items[0]).DropDownItems[0].PerformClick();
                 var register = Application.OpenForms.OfType<RegisterGISGMPChargeDataWinForm>().Single();
-                var viewModel = (GISGMPChargeDataViewModel)register.DataViewModel;
-
-                Assert.Same(main, register.MdiParent);
-                Assert.Contains("77000100000000000901", viewModel.DataCollection.SourceCollection.Cast<GISGMPChargeView>().Select(x => x.BillSupplierBillID));
-                viewModel.StartDate = null;
-                viewModel.RefreshCommand.Execute(null);
-                Assert.Equal(new[] { register.Text + ": Не заполнена начальная дата!" }, _gisGmp.Messages.ToArray());
+                action(register, (GISGMPChargeDataViewModel)register.DataViewModel);
             }
             finally
             {
                 main.Close();
                 MdiManager.MainForm = null;
             }
+        }
+
+        /// <summary>The command of a bar (or of a group on it) with the caption given.</summary>
+        private static MyCommand Command(IEnumerable<MyCommand> commands, string caption)
+        {
+            foreach (var command in commands)
+            {
+                var group = command as MyGroupCommand;
+                var found = command.Caption == caption ? command : group != null ? Command(group.Commands, caption) : null;
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void TheRegisterOpensFromTheMainMenuWithTheChargesOfThePeriodAndRefusesAnEmptyDate()
+        {
+            StoreCharge("77000100000000000901");
+
+            OnRegister((register, viewModel) =>
+            {
+                Assert.Same(MdiManager.MainForm, register.MdiParent);
+                Assert.Contains("77000100000000000901", viewModel.DataCollection.SourceCollection.Cast<GISGMPChargeView>().Select(x => x.BillSupplierBillID));
+                viewModel.StartDate = null;
+                viewModel.RefreshCommand.Execute(null);
+                Assert.Equal(new[] { register.Text + ": Не заполнена начальная дата!" }, _gisGmp.Messages.ToArray());
+            });
+        }
+
+        [Fact]
+        public void TheRegisterSendsTheSelectedCharge()
+        {
+            StoreCharge("77000100000000000902");
+
+            OnRegister((register, viewModel) =>
+            {
+                viewModel.DataCollection.MoveCurrentTo(viewModel.DataCollection.SourceCollection.Cast<GISGMPChargeView>()
+                    .Single(x => x.BillSupplierBillID == "77000100000000000902"));
+                Command(viewModel.Bars.SelectMany(x => x.Commands), "Отправить начисление").Execute(null);
+            });
+
+            Assert.Equal(1L, _gisGmp.Scalar("SELECT IsSended FROM GISGMPCharge WHERE BillSupplierBillID = '77000100000000000902'"));
+            Assert.Contains("TotalAmount=\"150000\"", _gisGmp.Held("ExportCharges", "SupplierBillID", "77000100000000000902"));
         }
     }
 }
