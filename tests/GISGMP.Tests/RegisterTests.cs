@@ -4,10 +4,13 @@ using System.Linq;
 using System.Windows.Forms;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.UI.Common;
+using DevExpress.XtraEditors;
 using IS.DaldeNia.UI.Common.ViewModels;
+using IS.DaldeNia.UI.Common.WinControls;
 using IS.DaldeNia.UI.GISGMP.ViewModels;
 using IS.DaldeNia.UI.GISGMP.WinForms;
 using Xunit;
+using static GISGMP.Tests.Ui;
 
 namespace GISGMP.Tests
 {
@@ -91,6 +94,31 @@ namespace GISGMP.Tests
 
             Assert.Equal(1L, _gisGmp.Scalar("SELECT IsSended FROM GISGMPCharge WHERE BillSupplierBillID = '77000100000000000902'"));
             Assert.Contains("TotalAmount=\"150000\"", _gisGmp.Held("ExportCharges", "SupplierBillID", "77000100000000000902"));
+        }
+
+        [Fact]
+        public void AChargeIsCreatedForAnOperationOfAPerson()
+        {
+            string kbk = null, money = null;
+
+            OnRegister((register, viewModel) =>
+            {
+                viewModel.RefreshOperationCommand.Execute(null);
+                viewModel.OperationDataCollection.MoveCurrentTo(viewModel.OperationDataCollection.SourceCollection.Cast<OperationView>().Single(x => x.Id == 1));
+                WhenShown<GISGMPChargeEditWinForm>(card =>
+                {
+                    kbk = Find<LookUpEdit>(card, "edKBK").EditValue as string;
+                    money = Find<TextEdit>(card, "edMoney").Text;
+                    var buttons = Find<EditFormButtonsControl>(card, "editFormButtonsControl");
+                    buttons.btnOk.PerformClick();
+                    if (card.Visible)
+                        buttons.btnOk.PerformClick();
+                });
+                Command(viewModel.BarsOperation.SelectMany(x => x.Commands), "Создать начисление по операции").Execute(null);
+            });
+
+            Assert.Equal("18610807000000000110", kbk);
+            Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPCharge WHERE Operation_Id = 1 AND Person_Id = 1 AND BillSupplierBillID IS NOT NULL"));
         }
     }
 }
