@@ -120,5 +120,61 @@ namespace GISGMP.Tests
             Assert.Equal("18610807000000000110", kbk);
             Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPCharge WHERE Operation_Id = 1 AND Person_Id = 1 AND BillSupplierBillID IS NOT NULL"));
         }
+
+        [Fact]
+        public void AChargeIsCreatedForALoadedPaymentWithThePersonPicked()
+        {
+            var uip = _gisGmp.Pay("--uin 18810000000000000951 --amount 90000 --purpose Госпошлина --inn 7701000001");
+            using (var unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork())
+            {
+                List<GISGMPCharge> charges;
+                List<GISGMPQuittance> quittances;
+                List<GISGMPPayment> payments;
+                int count;
+                new IS.DaldeNia.DAL.GISGMP.GISGMPPaymentDAO(unitOfWork).LoadGISGMPPayment(DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1), 1,
+                    out charges, out quittances, out payments, out count, true, false);
+            }
+            decimal? money = null;
+
+            OnRegister((register, viewModel) =>
+            {
+                viewModel.InspectoratePayment = null;
+                viewModel.RefreshPaymentCommand.Execute(null);
+                viewModel.PaymentDataCollection.MoveCurrentTo(viewModel.PaymentDataCollection.SourceCollection.Cast<GISGMPPaymentView>()
+                    .Single(x => x.PaymentTypePaymentIdentificationDataTypeSystemIdentifier == uip));
+                // The payment is first bound to its payer, as the charge is made for a person's payment.
+                _gisGmp.Answer = System.Windows.MessageBoxResult.Yes;
+                WhenShown<IS.DaldeNia.UI.NSI.WinForms.SelectedPersonDataWinForm>(picker =>
+                {
+                    Type(Find<TextEdit>(picker, "teNameFilter"), "Смирнова");
+                    Find<SimpleButton>(picker, "btnSelect").PerformClick();
+                });
+                Command(viewModel.BarsPayment.SelectMany(x => x.Commands), "Выбрать лицо для платежей").Execute(null);
+                _gisGmp.Answer = System.Windows.MessageBoxResult.OK;
+                WhenShown<GISGMPChargeEditWinForm>(card =>
+                {
+                    money = Convert.ToDecimal(Find<TextEdit>(card, "edMoney").EditValue);
+                    WhenShown<IS.DaldeNia.UI.NSI.WinForms.SelectedPersonDataWinForm>(picker =>
+                    {
+                        Type(Find<TextEdit>(picker, "teNameFilter"), "Смирнова");
+                        Find<SimpleButton>(picker, "btnSelect").PerformClick();
+                    });
+                    Find<SimpleButton>(card, "btnSelectPerson").PerformClick();
+                    Type(Find<LookUpEdit>(card, "edKBK"), "18610807000000000110");
+                    var buttons = Find<EditFormButtonsControl>(card, "editFormButtonsControl");
+                    buttons.btnOk.Focus();
+                    buttons.btnOk.PerformClick();
+                    if (card.Visible)
+                        buttons.btnOk.PerformClick();
+                    if (card.Visible)
+                        buttons.btnCancel.PerformClick();
+                });
+                Command(viewModel.BarsPayment.SelectMany(x => x.Commands), "Создать начисление по платежу").Execute(null);
+            });
+
+            Assert.Equal(900m, money);
+            Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPCharge WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @uip"
+                + " AND Person_Id = 2 AND BillTotalAmount = 90000 AND BillSupplierBillID IS NOT NULL", new { uip }));
+        }
     }
 }
