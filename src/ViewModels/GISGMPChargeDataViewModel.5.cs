@@ -423,7 +423,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                         throw new ApplicationException("Ошибка при загрузке каталога услуг", e);
                     }
                 }
-                RefreshServiceCatalogCollection(null);
+                RefreshServiceCatalogCollection();
             }
             finally
             {
@@ -454,7 +454,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                         throw new ApplicationException("Ошибка при отравке каталога услуг", e);
                     }
                 }
-                RefreshServiceCatalogCollection(null);
+                RefreshServiceCatalogCollection();
             }
             finally
             {

@@ -176,5 +176,26 @@ namespace GISGMP.Tests
             Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPCharge WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @uip"
                 + " AND Person_Id = 2 AND BillTotalAmount = 90000 AND BillSupplierBillID IS NOT NULL", new { uip }));
         }
+
+        [Fact]
+        public void TheServiceCatalogHeldByGisGmpIsLoaded()
+        {
+            _gisGmp.Sql("INSERT INTO GISGMPServiceCatalog (Code, Name, Kbk, Okato, IsActive, PayeeInn, PayeeKpp, PayeeName, PayeeAccount, PayeeBankBik)"
+                + " VALUES ('SRV-901', 'Регистрация машины', '18610807000000000110', '45000000', 1, '7701000001', '770101001', 'Инспекция', '40101810045250010041', '044525000')");
+            using (var unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork())
+            {
+                new IS.DaldeNia.DAL.SMEV.SMEVAgent().AddServiceCatalog(new IS.DaldeNia.DAL.GISGMP.GISGMPServiceCatalogDAO(unitOfWork).GetAll());
+            }
+            _gisGmp.Sql("DELETE FROM GISGMPServiceCatalog WHERE Code = 'SRV-901'");
+            List<string> loaded = null;
+
+            OnRegister((register, viewModel) =>
+            {
+                Command(viewModel.BarsServiceCatalog.SelectMany(x => x.Commands), "Загрузить каталог из ГИС ГМП").Execute(null);
+                loaded = viewModel.ServiceCatalogDataCollection.SourceCollection.Cast<GISGMPServiceCatalog>().Select(x => x.Code).ToList();
+            });
+
+            Assert.Contains("SRV-901", loaded);
+        }
     }
 }
