@@ -197,5 +197,31 @@ namespace GISGMP.Tests
 
             Assert.Contains("SRV-901", loaded);
         }
+
+        [Fact]
+        public void ASentChargeIsAnnulledFromTheRegisterAndItsHistoryShowsBothSends()
+        {
+            StoreCharge("77000100000000000903");
+            int historyRows = 0;
+
+            OnRegister((register, viewModel) =>
+            {
+                viewModel.DataCollection.MoveCurrentTo(viewModel.DataCollection.SourceCollection.Cast<GISGMPChargeView>()
+                    .Single(x => x.BillSupplierBillID == "77000100000000000903"));
+                var commands = viewModel.Bars.SelectMany(x => x.Commands).ToList();
+                Command(commands, "Отправить начисление").Execute(null);
+                Command(commands, "Аннулировать").Execute(null);
+                WhenShown<GISGMPSentChargeHistoryDataWinForm>(history =>
+                {
+                    historyRows = Find<DataGridControl>(history, "gcData").VisibleRows.Count;
+                    history.Close();
+                });
+                Command(commands, "История начислений ГИС ГМП").Execute(null);
+            });
+
+            Assert.Equal("3", _gisGmp.Scalar("SELECT ChangeStatus FROM GISGMPCharge WHERE BillSupplierBillID = '77000100000000000903'"));
+            Assert.Contains("ChangeStatus=\"3\"", _gisGmp.Held("ExportCharges", "SupplierBillID", "77000100000000000903"));
+            Assert.Equal(2, historyRows);
+        }
     }
 }
