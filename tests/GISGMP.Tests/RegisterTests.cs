@@ -223,5 +223,28 @@ namespace GISGMP.Tests
             Assert.Contains("ChangeStatus=\"3\"", _gisGmp.Held("ExportCharges", "SupplierBillID", "77000100000000000903"));
             Assert.Equal(2, historyRows);
         }
+
+        [Fact]
+        public void AChargeIsDeletedFromTheRegisterOnlyWhenTheUserSaysYes()
+        {
+            StoreCharge("77000100000000000904");
+            Func<long> stored = () => (long)_gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPCharge WHERE BillSupplierBillID = '77000100000000000904'");
+            long afterNo = -1;
+
+            OnRegister((register, viewModel) =>
+            {
+                viewModel.DataCollection.MoveCurrentTo(viewModel.DataCollection.SourceCollection.Cast<GISGMPChargeView>()
+                    .Single(x => x.BillSupplierBillID == "77000100000000000904"));
+                _gisGmp.Answer = System.Windows.MessageBoxResult.No;
+                viewModel.DeleteCommand.Execute(null);
+                afterNo = stored();
+                _gisGmp.Answer = System.Windows.MessageBoxResult.Yes;
+                viewModel.DeleteCommand.Execute(null);
+                _gisGmp.Answer = System.Windows.MessageBoxResult.OK;
+            });
+
+            Assert.Equal(1L, afterNo);
+            Assert.Equal(0L, stored());
+        }
     }
 }
