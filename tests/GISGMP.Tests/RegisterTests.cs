@@ -33,6 +33,31 @@ namespace GISGMP.Tests
                 + " '10100000000004512345678643', '1')", new { uin, today = DateTime.Today });
         }
 
+        /// <summary>A payment of 900 paid at GIS GMP and loaded as the period load stores it; its УИП.</summary>
+        private string PayAndLoad(string uin)
+        {
+            var uip = _gisGmp.Pay("--uin " + uin + " --amount 90000 --purpose Госпошлина --inn 7701000001");
+            using (var unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork())
+            {
+                List<GISGMPCharge> charges;
+                List<GISGMPQuittance> quittances;
+                List<GISGMPPayment> payments;
+                int count;
+                new IS.DaldeNia.DAL.GISGMP.GISGMPPaymentDAO(unitOfWork).LoadGISGMPPayment(DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1), 1,
+                    out charges, out quittances, out payments, out count, true, false);
+            }
+            return uip;
+        }
+
+        /// <summary>Shows all inspectorates' payments and selects the one with the УИП given.</summary>
+        private static void SelectPayment(GISGMPChargeDataViewModel viewModel, string uip)
+        {
+            viewModel.InspectoratePayment = null;
+            viewModel.RefreshPaymentCommand.Execute(null);
+            viewModel.PaymentDataCollection.MoveCurrentTo(viewModel.PaymentDataCollection.SourceCollection.Cast<GISGMPPaymentView>()
+                .Single(x => x.PaymentTypePaymentIdentificationDataTypeSystemIdentifier == uip));
+        }
+
         /// <summary>Opens the register from the main menu and acts on it.</summary>
         private static void OnRegister(Action<RegisterGISGMPChargeDataWinForm, GISGMPChargeDataViewModel> action)
         {
@@ -124,24 +149,12 @@ namespace GISGMP.Tests
         [Fact]
         public void AChargeIsCreatedForALoadedPaymentWithThePersonPicked()
         {
-            var uip = _gisGmp.Pay("--uin 18810000000000000951 --amount 90000 --purpose Госпошлина --inn 7701000001");
-            using (var unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork())
-            {
-                List<GISGMPCharge> charges;
-                List<GISGMPQuittance> quittances;
-                List<GISGMPPayment> payments;
-                int count;
-                new IS.DaldeNia.DAL.GISGMP.GISGMPPaymentDAO(unitOfWork).LoadGISGMPPayment(DateTime.Today.AddDays(-1), DateTime.Today.AddDays(1), 1,
-                    out charges, out quittances, out payments, out count, true, false);
-            }
+            var uip = PayAndLoad("18810000000000000951");
             decimal? money = null;
 
             OnRegister((register, viewModel) =>
             {
-                viewModel.InspectoratePayment = null;
-                viewModel.RefreshPaymentCommand.Execute(null);
-                viewModel.PaymentDataCollection.MoveCurrentTo(viewModel.PaymentDataCollection.SourceCollection.Cast<GISGMPPaymentView>()
-                    .Single(x => x.PaymentTypePaymentIdentificationDataTypeSystemIdentifier == uip));
+                SelectPayment(viewModel, uip);
                 // The payment is first bound to its payer, as the charge is made for a person's payment.
                 _gisGmp.Answer = System.Windows.MessageBoxResult.Yes;
                 WhenShown<IS.DaldeNia.UI.NSI.WinForms.SelectedPersonDataWinForm>(picker =>
@@ -245,6 +258,31 @@ namespace GISGMP.Tests
 
             Assert.Equal(1L, afterNo);
             Assert.Equal(0L, stored());
+        }
+
+        [Fact]
+        public void APaymentDocumentIsMadeFromAGisGmpPaymentAndThePaymentIsDeleted()
+        {
+            var uip = PayAndLoad("18810000000000000952");
+            var id = (long)_gisGmp.Scalar("SELECT Id FROM GISGMPPayment WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @uip", new { uip });
+
+            OnRegister((register, viewModel) =>
+            {
+                SelectPayment(viewModel, uip);
+                WhenShown<IS.DaldeNia.UI.NSI.WinForms.SelectedPersonDataWinForm>(picker =>
+                {
+                    Type(Find<TextEdit>(picker, "teNameFilter"), "Иванов");
+                    Find<SimpleButton>(picker, "btnSelect").PerformClick();
+                });
+                var commands = viewModel.BarsPayment.SelectMany(x => x.Commands).ToList();
+                Command(commands, "Создать платеж по платежу из ГИС ГМП").Execute(null);
+                Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM KnownPayment WHERE GISGMPPayment_Id = @id AND Person_Id = 1", new { id }));
+                _gisGmp.Answer = System.Windows.MessageBoxResult.Yes;
+                Command(commands, "Удалить платеж").Execute(null);
+                _gisGmp.Answer = System.Windows.MessageBoxResult.OK;
+            });
+
+            Assert.Equal(0L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPPayment WHERE Id = @id", new { id }));
         }
     }
 }
