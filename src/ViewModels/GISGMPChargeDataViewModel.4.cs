@@ -195,7 +195,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                     Current.Inspectorate_Id, Current.IsMain))
                 {
                     GetDAO<GISGMPRefundViewDAO>().DeleteAndCommit(new GISGMPRefundView { Id = SelectedGISGMPRefund.Id });
-                    RefreshCollection();
+                    RefreshRefundCollection();
                 }
                 else
                 {

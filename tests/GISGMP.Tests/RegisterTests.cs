@@ -284,5 +284,29 @@ namespace GISGMP.Tests
 
             Assert.Equal(0L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPPayment WHERE Id = @id", new { id }));
         }
+
+        [Fact]
+        public void ARefundDeletedFromTheRegisterLeavesItsList()
+        {
+            _gisGmp.Sql("INSERT INTO GISGMPRefund (Person_Id, Inspector_Id, Inspectorate_Id, RefundId, RefundDocDate, ChangeStatus, RefundApplicationAmount)"
+                + " VALUES (1, 1, 1, '0770001202612130000000991', @today, '1', 10000)", new { today = DateTime.Today });
+            List<string> before = null, after = null;
+
+            OnRegister((register, viewModel) =>
+            {
+                Func<List<string>> refunds = () => viewModel.RefundDataCollection.SourceCollection.Cast<IS.DaldeNia.Core.Data.Domain.GISGMP.GISGMPRefundView>()
+                    .Select(x => x.RefundId).ToList();
+                viewModel.RefreshRefundCommand.Execute(null);
+                before = refunds();
+                viewModel.RefundDataCollection.MoveCurrentTo(viewModel.RefundDataCollection.SourceCollection.Cast<IS.DaldeNia.Core.Data.Domain.GISGMP.GISGMPRefundView>()
+                    .Single(x => x.RefundId == "0770001202612130000000991"));
+                Command(viewModel.BarsRefund.SelectMany(x => x.Commands), "Удалить возврат").Execute(null);
+                after = refunds();
+            });
+
+            Assert.Contains("0770001202612130000000991", before);
+            Assert.DoesNotContain("0770001202612130000000991", after);
+            Assert.Equal(0L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPRefund WHERE RefundId = '0770001202612130000000991'"));
+        }
     }
 }
