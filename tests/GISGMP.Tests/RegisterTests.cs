@@ -308,5 +308,29 @@ namespace GISGMP.Tests
             Assert.DoesNotContain("0770001202612130000000991", after);
             Assert.Equal(0L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPRefund WHERE RefundId = '0770001202612130000000991'"));
         }
+
+        [Fact]
+        public void AQuittanceOfThePeriodIsShownFromTheRegister()
+        {
+            StoreCharge("77000100000000000905");
+            _gisGmp.Sql("INSERT INTO GISGMPQuittance (GISGMPCharge_Id, SupplierBillID, Status, Residue, LoadDate)"
+                + " SELECT Id, BillSupplierBillID, 'Сквитировано', 0, @now FROM GISGMPCharge WHERE BillSupplierBillID = '77000100000000000905'", new { now = DateTime.Now });
+            string status = null;
+
+            OnRegister((register, viewModel) =>
+            {
+                viewModel.RefreshQuittanceCommand.Execute(null);
+                viewModel.QuittanceDataCollection.MoveCurrentTo(viewModel.QuittanceDataCollection.SourceCollection
+                    .Cast<IS.DaldeNia.Core.Data.Domain.GISGMP.GISGMPQuittanceView>().Single(x => x.SupplierBillID == "77000100000000000905"));
+                WhenShown<GISGMPQuittanceShowEditWinForm>(show =>
+                {
+                    status = Find<TextEdit>(show, "teStatus").Text;
+                    show.Close();
+                });
+                Command(viewModel.BarsQuittance.SelectMany(x => x.Commands), "Просмотр").Execute(null);
+            });
+
+            Assert.Equal("Сквитировано", status);
+        }
     }
 }
