@@ -332,5 +332,31 @@ namespace GISGMP.Tests
 
             Assert.Equal("Сквитировано", status);
         }
+
+        [Fact]
+        public void ASentChargeIsMatchedWithAPaymentOfItsPayerFromTheRegister()
+        {
+            StoreCharge("77000100000000000906");
+            var uip = PayAndLoad("18810000000000000953");
+            _gisGmp.Sql("UPDATE GISGMPPayment SET Person_Id = 1 WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @uip", new { uip });
+
+            OnRegister((register, viewModel) =>
+            {
+                viewModel.DataCollection.MoveCurrentTo(viewModel.DataCollection.SourceCollection.Cast<GISGMPChargeView>()
+                    .Single(x => x.BillSupplierBillID == "77000100000000000906"));
+                var commands = viewModel.Bars.SelectMany(x => x.Commands).ToList();
+                Command(commands, "Отправить начисление").Execute(null);
+                WhenShown<GISGMPQuittanceEditWinForm>(quittance =>
+                {
+                    foreach (GISGMPPaymentView row in Find<DataGridControl>(quittance, "gcData").VisibleRows)
+                        row.IsChecked = row.PaymentTypePaymentIdentificationDataTypeSystemIdentifier == uip;
+                    Find<EditFormButtonsControl>(quittance, "editFormButtonsControl1").btnOk.PerformClick();
+                });
+                Command(commands, "Квитировать").Execute(null);
+            });
+
+            Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPQuittance q JOIN GISGMPCharge c ON c.Id = q.GISGMPCharge_Id"
+                + " WHERE c.BillSupplierBillID = '77000100000000000906' AND q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier = @uip", new { uip }));
+        }
     }
 }
