@@ -358,5 +358,35 @@ namespace GISGMP.Tests
             Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPQuittance q JOIN GISGMPCharge c ON c.Id = q.GISGMPCharge_Id"
                 + " WHERE c.BillSupplierBillID = '77000100000000000906' AND q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier = @uip", new { uip }));
         }
+
+        [Fact]
+        public void AQuittanceWithoutPaymentIsRefusedBeforeTheChargeIsSentAndSentAfter()
+        {
+            StoreCharge("77000100000000000907");
+            string[] status = null, refused = null;
+
+            OnRegister((register, viewModel) =>
+            {
+                Func<GISGMPChargeView> charge = () => viewModel.DataCollection.SourceCollection.Cast<GISGMPChargeView>()
+                    .Single(x => x.BillSupplierBillID == "77000100000000000907");
+                viewModel.DataCollection.MoveCurrentTo(charge());
+                var commands = viewModel.Bars.SelectMany(x => x.Commands).ToList();
+                Command(commands, "Принудительное квитирование без платежей").Execute(null);
+                refused = _gisGmp.Messages.ToArray();
+                Command(commands, "Отправить начисление").Execute(null);
+                viewModel.DataCollection.MoveCurrentTo(charge());
+                _gisGmp.Messages.Clear();
+                _gisGmp.Answer = System.Windows.MessageBoxResult.Yes;
+                Command(commands, "Принудительное квитирование без платежей").Execute(null);
+                _gisGmp.Answer = System.Windows.MessageBoxResult.OK;
+                using (var unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork())
+                {
+                    status = new IS.DaldeNia.DAL.SMEV.SMEVAgent().RequestChargeQuittanceStatus(new IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO(unitOfWork).GetById(charge().Id)).ToArray();
+                }
+            });
+
+            Assert.Equal(new[] { "Реестр начислений ГИС ГМП: Отсутствует УИН или начисление не отправлено в ГИС ГМП." }, refused);
+            Assert.Equal("0.00", status[1]);
+        }
     }
 }
