@@ -388,5 +388,24 @@ namespace GISGMP.Tests
             Assert.Equal(new[] { "Реестр начислений ГИС ГМП: Отсутствует УИН или начисление не отправлено в ГИС ГМП." }, refused);
             Assert.Equal("0.00", status[1]);
         }
+
+        [Fact]
+        public void PaymentsOfASentChargeAreLoadedByItsUin()
+        {
+            StoreCharge("77000100000000000908");
+
+            OnRegister((register, viewModel) =>
+            {
+                viewModel.DataCollection.MoveCurrentTo(viewModel.DataCollection.SourceCollection.Cast<GISGMPChargeView>()
+                    .Single(x => x.BillSupplierBillID == "77000100000000000908"));
+                var commands = viewModel.Bars.SelectMany(x => x.Commands).ToList();
+                Command(commands, "Отправить начисление").Execute(null);
+                _gisGmp.Pay("--uin 77000100000000000908 --amount 150000");
+                Command(commands, "Загрузить платежи и квитирования по начислению").Execute(null);
+            });
+
+            Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPPayment p JOIN GISGMPCharge c ON c.Id = p.GISGMPCharge_Id"
+                + " WHERE c.BillSupplierBillID = '77000100000000000908' AND p.PaymentTypeAmount = 150000"));
+        }
     }
 }
