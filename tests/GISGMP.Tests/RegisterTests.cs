@@ -407,5 +407,30 @@ namespace GISGMP.Tests
             Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPPayment p JOIN GISGMPCharge c ON c.Id = p.GISGMPCharge_Id"
                 + " WHERE c.BillSupplierBillID = '77000100000000000908' AND p.PaymentTypeAmount = 150000"));
         }
+
+        [Fact]
+        public void ASentChargeIsSentAgainOnlyWhenTheUserSaysYes()
+        {
+            StoreCharge("77000100000000000909");
+            Func<long> sends = () => (long)_gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPSentCharge WHERE BillSupplierBillID = '77000100000000000909'");
+            long afterNo = -1;
+
+            OnRegister((register, viewModel) =>
+            {
+                viewModel.DataCollection.MoveCurrentTo(viewModel.DataCollection.SourceCollection.Cast<GISGMPChargeView>()
+                    .Single(x => x.BillSupplierBillID == "77000100000000000909"));
+                var commands = viewModel.Bars.SelectMany(x => x.Commands).ToList();
+                Command(commands, "Отправить начисление").Execute(null);
+                _gisGmp.Answer = System.Windows.MessageBoxResult.No;
+                Command(commands, "Переотправить начисление").Execute(null);
+                afterNo = sends();
+                _gisGmp.Answer = System.Windows.MessageBoxResult.Yes;
+                Command(commands, "Переотправить начисление").Execute(null);
+                _gisGmp.Answer = System.Windows.MessageBoxResult.OK;
+            });
+
+            Assert.Equal(1L, afterNo);
+            Assert.Equal(2L, sends());
+        }
     }
 }
