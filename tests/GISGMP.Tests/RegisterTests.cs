@@ -432,5 +432,30 @@ namespace GISGMP.Tests
             Assert.Equal(1L, afterNo);
             Assert.Equal(2L, sends());
         }
+
+        [Fact]
+        public void APortalChargeIsUnboundFromItsPersonAndBoundAgainByItsPayerIdentifier()
+        {
+            StoreCharge("77000100000000000910");
+            // Charges are bound to persons only when they come from portal statements.
+            _gisGmp.Sql("UPDATE GISGMPCharge SET PguId = '910' WHERE BillSupplierBillID = '77000100000000000910'");
+            Func<object> person = () => _gisGmp.Scalar("SELECT Person_Id FROM GISGMPCharge WHERE BillSupplierBillID = '77000100000000000910'");
+            object unbound = 0;
+
+            OnRegister((register, viewModel) =>
+            {
+                viewModel.DataCollection.MoveCurrentTo(viewModel.DataCollection.SourceCollection.Cast<GISGMPChargeView>()
+                    .Single(x => x.BillSupplierBillID == "77000100000000000910"));
+                var commands = viewModel.Bars.SelectMany(x => x.Commands).ToList();
+                _gisGmp.Answer = System.Windows.MessageBoxResult.Yes;
+                Command(commands, "Отвязать начисления").Execute(null);
+                unbound = person();
+                Command(commands, "Перепривязать начисления").Execute(null);
+                _gisGmp.Answer = System.Windows.MessageBoxResult.OK;
+            });
+
+            Assert.Null(unbound);
+            Assert.Equal(1L, person());
+        }
     }
 }
