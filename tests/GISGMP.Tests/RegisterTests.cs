@@ -34,9 +34,9 @@ namespace GISGMP.Tests
         }
 
         /// <summary>A payment of 900 paid at GIS GMP and loaded as the period load stores it; its УИП.</summary>
-        private string PayAndLoad(string uin)
+        private string PayAndLoad(string uin, string payer = "")
         {
-            var uip = _gisGmp.Pay("--uin " + uin + " --amount 90000 --purpose Госпошлина --inn 7701000001");
+            var uip = _gisGmp.Pay("--uin " + uin + " --amount 90000 --purpose Госпошлина --inn 7701000001" + (payer == "" ? "" : " --payer " + payer));
             using (var unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork())
             {
                 List<GISGMPCharge> charges;
@@ -451,6 +451,29 @@ namespace GISGMP.Tests
                 Command(commands, "Отвязать начисления").Execute(null);
                 unbound = person();
                 Command(commands, "Перепривязать начисления").Execute(null);
+                _gisGmp.Answer = System.Windows.MessageBoxResult.OK;
+            });
+
+            Assert.Null(unbound);
+            Assert.Equal(1L, person());
+        }
+
+        [Fact]
+        public void APaymentIsUnboundFromItsPersonAndBoundAgainByItsPayerIdentifier()
+        {
+            var uip = PayAndLoad("18810000000000000954", "10100000000004512345678643");
+            _gisGmp.Sql("UPDATE GISGMPPayment SET Person_Id = 1 WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @uip", new { uip });
+            Func<object> person = () => _gisGmp.Scalar("SELECT Person_Id FROM GISGMPPayment WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @uip", new { uip });
+            object unbound = 0;
+
+            OnRegister((register, viewModel) =>
+            {
+                SelectPayment(viewModel, uip);
+                var commands = viewModel.BarsPayment.SelectMany(x => x.Commands).ToList();
+                _gisGmp.Answer = System.Windows.MessageBoxResult.Yes;
+                Command(commands, "Отвязать платежи от лица").Execute(null);
+                unbound = person();
+                Command(commands, "Перепривязать платежи к лицам").Execute(null);
                 _gisGmp.Answer = System.Windows.MessageBoxResult.OK;
             });
 
