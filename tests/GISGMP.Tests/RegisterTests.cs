@@ -480,5 +480,35 @@ namespace GISGMP.Tests
             Assert.Null(unbound);
             Assert.Equal(1L, person());
         }
+
+        [Fact]
+        public void ARefundSentToGisGmpIsInTheRefundHistoryOfItsPerson()
+        {
+            var uip = PayAndLoad("18810000000000000955");
+            _gisGmp.Sql("INSERT INTO GISGMPRefund (Person_Id, Inspector_Id, Inspectorate_Id, RefundId, RefundDocDate, ChangeStatus, RefundApplicationAmount,"
+                + " RefundApplicationPaymentIdentificationDataTypeSystemIdentifier) VALUES (1, 1, 1, '0770001202612130000000992', @today, '1', 10000, @uip)",
+                new { today = DateTime.Today, uip });
+            using (var unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork())
+            {
+                new IS.DaldeNia.DAL.SMEV.SMEVAgent().AddRefund(new IS.DaldeNia.DAL.GISGMP.GISGMPRefundDAO(unitOfWork).GetAll()
+                    .Single(x => x.RefundId == "0770001202612130000000992"));
+            }
+            List<string> history = null;
+
+            OnRegister((register, viewModel) =>
+            {
+                viewModel.RefreshRefundCommand.Execute(null);
+                viewModel.RefundDataCollection.MoveCurrentTo(viewModel.RefundDataCollection.SourceCollection.Cast<IS.DaldeNia.Core.Data.Domain.GISGMP.GISGMPRefundView>()
+                    .Single(x => x.RefundId == "0770001202612130000000992"));
+                WhenShown<GISGMPSentRefundHistoryDataWinForm>(form =>
+                {
+                    history = Find<DataGridControl>(form, "gcData").VisibleRows.Cast<IS.DaldeNia.Core.Data.Domain.GISGMP.GISGMPRefundView>().Select(x => x.RefundId).ToList();
+                    form.Close();
+                });
+                Command(viewModel.Bars.SelectMany(x => x.Commands).Concat(viewModel.BarsRefund.SelectMany(x => x.Commands)), "История возвратов ГИС ГМП").Execute(null);
+            });
+
+            Assert.Contains("0770001202612130000000992", history);
+        }
     }
 }
