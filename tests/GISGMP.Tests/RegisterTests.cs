@@ -510,5 +510,27 @@ namespace GISGMP.Tests
 
             Assert.Contains("0770001202612130000000992", history);
         }
+
+        [Fact]
+        public void TheOwnerOfAnOperationIsHandedToTheProgramToShow()
+        {
+            PersonView shown = null;
+            ShowPersonCallback.CallbackEventHandler = (person, page) => shown = person;
+            try
+            {
+                OnRegister((register, viewModel) =>
+                {
+                    viewModel.RefreshOperationCommand.Execute(null);
+                    viewModel.OperationDataCollection.MoveCurrentTo(viewModel.OperationDataCollection.SourceCollection.Cast<OperationView>().Single(x => x.Id == 2));
+                    Command(viewModel.BarsOperation.SelectMany(x => x.Commands), "Показать данные о владельце").Execute(null);
+                });
+            }
+            finally
+            {
+                ShowPersonCallback.CallbackEventHandler = null;
+            }
+
+            Assert.Equal("Смирнова Анна Сергеевна", shown.Name);
+        }
     }
 }
