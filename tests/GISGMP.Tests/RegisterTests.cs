@@ -532,5 +532,29 @@ namespace GISGMP.Tests
 
             Assert.Equal("Смирнова Анна Сергеевна", shown.Name);
         }
+
+        [Fact]
+        public void APaymentIsLoadedByItsUipFromThePaymentsBarAndListed()
+        {
+            var uip = _gisGmp.Pay("--uin 18810000000000000956 --amount 90000");
+            List<string> listed = null;
+
+            OnRegister((register, viewModel) =>
+            {
+                viewModel.InspectoratePayment = null;
+                WhenShown<LoadGISGMPPaymentOnPaymentForm>(load =>
+                {
+                    Type(Find<TextEdit>(load, "tePaymentID"), uip);
+                    var buttons = Find<EditFormButtonsControl>(load, "editFormButtonsControl");
+                    buttons.btnOk.Focus();
+                    buttons.btnOk.PerformClick();
+                });
+                Command(viewModel.BarsPayment.SelectMany(x => x.Commands), "Загрузить платёж по УИП").Execute(null);
+                listed = viewModel.PaymentDataCollection.SourceCollection.Cast<GISGMPPaymentView>()
+                    .Select(x => x.PaymentTypePaymentIdentificationDataTypeSystemIdentifier).ToList();
+            });
+
+            Assert.Contains(uip, listed);
+        }
     }
 }
