@@ -556,5 +556,28 @@ namespace GISGMP.Tests
 
             Assert.Contains(uip, listed);
         }
+
+        [Fact]
+        public void APortalChargeIsBoundToAPickedPerson()
+        {
+            StoreCharge("77000100000000000911");
+            _gisGmp.Sql("UPDATE GISGMPCharge SET PguId = '911', Person_Id = NULL WHERE BillSupplierBillID = '77000100000000000911'");
+
+            OnRegister((register, viewModel) =>
+            {
+                viewModel.DataCollection.MoveCurrentTo(viewModel.DataCollection.SourceCollection.Cast<GISGMPChargeView>()
+                    .Single(x => x.BillSupplierBillID == "77000100000000000911"));
+                WhenShown<IS.DaldeNia.UI.NSI.WinForms.SelectedPersonDataWinForm>(picker =>
+                {
+                    Type(Find<TextEdit>(picker, "teNameFilter"), "Соколов");
+                    Find<SimpleButton>(picker, "btnSelect").PerformClick();
+                });
+                _gisGmp.Answer = System.Windows.MessageBoxResult.Yes;
+                Command(viewModel.Bars.SelectMany(x => x.Commands), "Выбрать лицо для начислений").Execute(null);
+                _gisGmp.Answer = System.Windows.MessageBoxResult.OK;
+            });
+
+            Assert.Equal(4L, _gisGmp.Scalar("SELECT Person_Id FROM GISGMPCharge WHERE BillSupplierBillID = '77000100000000000911'"));
+        }
     }
 }
