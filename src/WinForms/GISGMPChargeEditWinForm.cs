@@ -122,23 +122,11 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
         /// <summary>Поле начисления или модели представления, одна строка раскладки.</summary>
         private LayoutControlItem AddField(string caption, BaseEdit edit, BindingSource source, string member, int row, bool readOnly = false)
         {
-            edit.DataBindings.Add(new Binding("EditValue", source, member, true));
-            edit.Name = "ed" + member;
-            edit.StyleController = layoutControl;
             if (readOnly)
                 edit.Properties.ReadOnly = true;
             else
                 editors.Add(edit);
-            layoutControl.Controls.Add(edit);
-            return new LayoutControlItem
-            {
-                Control = edit,
-                Location = new Point(0, row * 24),
-                Name = "lc" + member,
-                Size = new Size(584, 24),
-                Text = caption,
-                TextSize = new Size(170, 13)
-            };
+            return layoutControl.AddField(caption, edit, "ed", source, member, row, 584, 170);
         }
 
         private static LookUpEdit LookUp(string displayMember, string valueMember)

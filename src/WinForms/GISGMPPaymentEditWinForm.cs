@@ -54,21 +54,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
         /// <summary>Поле платежа только для чтения, одна строка раскладки.</summary>
         private LayoutControlItem AddField(string caption, string member, int row)
         {
-            var edit = new TextEdit();
-            edit.DataBindings.Add(new Binding("EditValue", paymentBindingSource, member, true));
-            edit.Name = "te" + member;
-            edit.Properties.ReadOnly = true;
-            edit.StyleController = layoutControl;
-            layoutControl.Controls.Add(edit);
-            return new LayoutControlItem
-            {
-                Control = edit,
-                Location = new Point(0, row * 24),
-                Name = "lc" + member,
-                Size = new Size(544, 24),
-                Text = caption,
-                TextSize = new Size(180, 13)
-            };
+            return layoutControl.AddField(caption, new TextEdit { Properties = { ReadOnly = true } }, "te", paymentBindingSource, member, row, 544, 180);
         }
 
         private void InitializeComponent()

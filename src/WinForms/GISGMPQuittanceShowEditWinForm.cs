@@ -44,21 +44,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
         /// <summary>Read-only field of the quittance, one layout row each.</summary>
         private LayoutControlItem AddField(string caption, string member, int row)
         {
-            var edit = new TextEdit();
-            edit.DataBindings.Add(new Binding("EditValue", modelBindingSource, member, true));
-            edit.Name = "te" + member;
-            edit.Properties.ReadOnly = true;
-            edit.StyleController = layoutControl;
-            layoutControl.Controls.Add(edit);
-            return new LayoutControlItem
-            {
-                Control = edit,
-                Location = new Point(0, row * 24),
-                Name = "lc" + member,
-                Size = new Size(464, 24),
-                Text = caption,
-                TextSize = new Size(120, 13)
-            };
+            return layoutControl.AddField(caption, new TextEdit { Properties = { ReadOnly = true } }, "te", modelBindingSource, member, row, 464, 120);
         }
 
         private void InitializeComponent()

@@ -74,19 +74,7 @@ namespace IS.DaldeNia.UI.NSI.WinForms
         /// <summary>Поле модели представления, одна строка раскладки.</summary>
         private LayoutControlItem AddField(string caption, BaseEdit edit, string member, int row)
         {
-            edit.DataBindings.Add(new Binding("EditValue", viewModelBindingSource, member, true));
-            edit.Name = "ed" + member;
-            edit.StyleController = layoutControl;
-            layoutControl.Controls.Add(edit);
-            return new LayoutControlItem
-            {
-                Control = edit,
-                Location = new Point(0, row * 24),
-                Name = "lc" + member,
-                Size = new Size(544, 24),
-                Text = caption,
-                TextSize = new Size(180, 13)
-            };
+            return layoutControl.AddField(caption, edit, "ed", viewModelBindingSource, member, row, 544, 180);
         }
 
         private static LookUpEdit LookUp(string displayMember)
