@@ -18,6 +18,7 @@ namespace IS.DaldeNia.UI.Common.WinForms
     {
         private IAbstractDataViewModel<T> _viewModel;
         private DataFormExecuteType _executeType;
+        private readonly List<DataGridControl> _grids = new List<DataGridControl>();
 
         /// <summary>Модель представления, с которой открыта форма.</summary>
         public IAbstractDataViewModel<T> DataViewModel
@@ -105,8 +106,12 @@ namespace IS.DaldeNia.UI.Common.WinForms
                     var bars = value as DataBarManager;
                     if (bindingSource != null && bindingSource.DataSource is Type && ((Type)bindingSource.DataSource).IsInstanceOfType(viewModel))
                         bindingSource.DataSource = viewModel;
-                    else if (grid != null && grid.ViewModel == null)
-                        grid.ViewModel = viewModel;
+                    else if (grid != null)
+                    {
+                        _grids.Add(grid);
+                        if (grid.ViewModel == null)
+                            grid.ViewModel = viewModel;
+                    }
                     else if (bars != null && bars.ViewModel == null)
                         bars.ViewModel = viewModel;
                 }
@@ -127,12 +132,8 @@ namespace IS.DaldeNia.UI.Common.WinForms
             Controls.Add(panel);
             AcceptButton = select;
             CancelButton = cancel;
-            foreach (var field in GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public))
-            {
-                var grid = field.GetValue(this) as DataGridControl;
-                if (grid != null)
-                    grid.RowDoubleClick += (sender, e) => { DialogResult = DialogResult.OK; };
-            }
+            foreach (var grid in _grids)
+                grid.RowDoubleClick += (sender, e) => { DialogResult = DialogResult.OK; };
         }
     }
 }
