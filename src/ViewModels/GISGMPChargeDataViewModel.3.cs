@@ -243,7 +243,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                 BillBillDate = DateTime.Today,
                 BillBillFor = paidActionType != null ? paidActionType.Name : operation.OperationTypeName,
                 KBK = paidActionType != null ? paidActionType.KBK : operation.KBK,
-                Money = (paidActionType != null ? paidActionType.Sum : operation.Sum) ?? 0
+                Money = (paidActionType != null ? paidActionType.Price : operation.Sum) ?? 0
             };
             _view.EditForm.Execute(ExecuteType.Create, null, item => RefreshOperationCollection(operation), charge);
         }

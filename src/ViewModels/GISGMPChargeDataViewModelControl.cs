@@ -18,18 +18,14 @@ using IS.DaldeNia.Core.Data.Domain.GISGMP;
 using IS.DaldeNia.Platform.Common;
 using IS.DaldeNia.BLL.GISGMP;
 using IS.DaldeNia.Platform.Core.Data;
-using IS.DaldeNia.Platform.DAL.Common.DataFilter;
 using IS.DaldeNia.DAL.Payment;
 using IS.DaldeNia.DAL.Common;
 using System.Drawing;
 using IS.DaldeNia.DAL.Operation;
 using IS.DaldeNia.BLL.EPGU;
 using IS.DaldeNia.Core.Data.Domain.EPGU;
-using IS.DaldeNia.Core.Data.Report;
 using IS.Core.Data;
-using IS.DaldeNia.Platform.DAL.Common.Security;
 using IS.DaldeNia.BLL.NSI;
-using IS.DaldeNia.UI.Common.Interface.View;
 
 namespace IS.DaldeNia.UI.GISGMP.ViewModels
 {
@@ -287,7 +283,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 					knownPayment.MoneySum = new decimal?(gISGMPCharge.DutyResidueSum.HasValue ? (gISGMPCharge.Money - gISGMPCharge.DutyResidueSum.Value) : gISGMPCharge.Money);
 					if (!string.IsNullOrWhiteSpace(gISGMPCharge.OKATO))
 					{
-						knownPayment.OKATO = new IS.DaldeNia.DAL.Payment.OkatoDAO(unitOfWork).GetAll().Where((IS.DaldeNia.Platform.Core.Data.OKATO x) => x.Code == gISGMPCharge.OKATO).FirstOrDefault<IS.DaldeNia.Platform.Core.Data.OKATO>();
+						knownPayment.OKATO = new IS.DaldeNia.Platform.DAL.Common.OkatoDAO(unitOfWork).GetAll().Where((IS.DaldeNia.Platform.Core.Data.OKATO x) => x.Code == gISGMPCharge.OKATO).FirstOrDefault<IS.DaldeNia.Platform.Core.Data.OKATO>();
 					}
                     // The payment group id 3 matches the group used to filter penalty KBKs and
                     // checkup action types in ChargeForOperation.

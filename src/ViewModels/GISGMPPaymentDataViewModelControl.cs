@@ -7,8 +7,6 @@ using IS.DaldeNia.DAL.SMEV;
 using IS.DaldeNia.Platform.Core.Data;
 using IS.DaldeNia.UI.Common.ViewModels;
 using IS.DaldeNia.UI.Common.ViewModels.Controls;
-using IS.DaldeNia.UI.Common.Views;
-using IS.DaldeNia.UI.GISGMP.Forms;
 using IS.DaldeNia.UI.GISGMP.Views;
 using IS.DaldeNia.UI.NSI.ViewModels;
 using IS.DaldeNia.DAL.Common;
@@ -16,7 +14,6 @@ using IS.DaldeNia.Platform.DAL.Common;
 using System.Drawing;
 using IS.DaldeNia.BLL.GISGMP;
 using IS.DaldeNia.Platform.Core.Data.Enum;
-using IS.DaldeNia.Core.Data.PaymentDocument;
 
 namespace IS.DaldeNia.UI.GISGMP.ViewModels
 {

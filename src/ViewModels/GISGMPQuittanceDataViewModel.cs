@@ -4,8 +4,6 @@ using System.Linq;
 using System.Windows;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.Core.Data.Domain.GISGMP;
-using IS.DaldeNia.Core.Data.Domain.Person;
-using IS.DaldeNia.Core.Data.PaymentDocument;
 using IS.DaldeNia.DAL.Common;
 using IS.DaldeNia.DAL.GISGMP;
 using IS.DaldeNia.DAL.NSI;
@@ -16,7 +14,6 @@ using IS.DaldeNia.Platform.DAL.Common;
 using IS.DaldeNia.UI.Common;
 using IS.DaldeNia.UI.Common.ViewModels;
 using IS.DaldeNia.UI.Common.ViewModels.Controls;
-using IS.DaldeNia.UI.Common.Views;
 
 namespace IS.DaldeNia.UI.GISGMP.ViewModels
 {

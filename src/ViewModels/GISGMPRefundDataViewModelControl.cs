@@ -8,14 +8,12 @@ using IS.DaldeNia.DAL.Common;
 using IS.DaldeNia.DAL.GISGMP;
 using IS.DaldeNia.DAL.Payment;
 using IS.DaldeNia.Platform.Common;
-using IS.DaldeNia.Platform.Core.Data.GISGMP;
 using IS.DaldeNia.Platform.DAL.Common;
 using IS.DaldeNia.Platform.Core.Data.Enum;
 using IS.DaldeNia.UI.Common.ViewModels;
 using IS.DaldeNia.UI.Common.ViewModels.Controls;
 using IS.DaldeNia.UI.GISGMP.Helpers;
 using IS.DaldeNia.UI.GISGMP.Views;
-using IS.DaldeNia.UI.GISGMP.Views.GISGMPRefund;
 
 namespace IS.DaldeNia.UI.GISGMP.ViewModels
 {

@@ -512,25 +512,18 @@ namespace GISGMP.Tests
         }
 
         [Fact]
-        public void TheOwnerOfAnOperationIsHandedToTheProgramToShow()
+        public void TheOwnerOfAnOperationIsShownInHisGisGmpPaymentsWindow()
         {
-            PersonView shown = null;
-            ShowPersonCallback.CallbackEventHandler = (person, page) => shown = person;
-            try
+            string shown = null;
+            OnRegister((register, viewModel) =>
             {
-                OnRegister((register, viewModel) =>
-                {
-                    viewModel.RefreshOperationCommand.Execute(null);
-                    viewModel.OperationDataCollection.MoveCurrentTo(viewModel.OperationDataCollection.SourceCollection.Cast<OperationView>().Single(x => x.Id == 2));
-                    Command(viewModel.BarsOperation.SelectMany(x => x.Commands), "Показать данные о владельце").Execute(null);
-                });
-            }
-            finally
-            {
-                ShowPersonCallback.CallbackEventHandler = null;
-            }
+                viewModel.RefreshOperationCommand.Execute(null);
+                viewModel.OperationDataCollection.MoveCurrentTo(viewModel.OperationDataCollection.SourceCollection.Cast<OperationView>().Single(x => x.Id == 2));
+                Command(viewModel.BarsOperation.SelectMany(x => x.Commands), "Показать данные о владельце").Execute(null);
+                shown = string.Join(", ", MdiManager.MainForm.MdiChildren.Select(x => x.Text));
+            });
 
-            Assert.Equal("Смирнова Анна Сергеевна", shown.Name);
+            Assert.Contains("Платежи ГИС ГМП: Смирнова Анна Сергеевна", shown);
         }
 
         [Fact]

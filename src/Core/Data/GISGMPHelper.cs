@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using IS.DaldeNia.Core.Data;
 
 namespace IS.Core.Data
 {
@@ -68,6 +69,38 @@ namespace IS.Core.Data
                 return null;
             }
             return GetPhysicalIdentifier(gisGmpCode, number, countryCode);
+        }
+
+        /// <summary>
+        /// Идентификаторы лица как плательщика: физического - ИНН (12 цифр) и по документу
+        /// (identityDocumentType, если он дан, иначе вид документа лица) или водительскому
+        /// удостоверению; юридического - по ИНН и КПП.
+        /// </summary>
+        public static List<string> GetPersonIdentity(Person person, IdentityDocumentType identityDocumentType, int countryCode, string version)
+        {
+            var result = new List<string>();
+            var physical = person as PhysicalPerson;
+            if (physical != null)
+            {
+                var inn = (person.Inn ?? "").Trim();
+                if (inn.Length == 12)
+                    result.Add(inn);
+                var documentType = identityDocumentType ?? physical.IdentityDocumentType;
+                string document = null;
+                if (documentType != null && documentType.Code.HasValue && !string.IsNullOrWhiteSpace(physical.IdentityDocumentNumber))
+                    document = GetPhysicalIdentifierDocument(physical.IdentityDocumentNumber, documentType.Code.Value, countryCode, version);
+                if (document == null && !string.IsNullOrWhiteSpace(physical.DriverLicense))
+                    document = GetPhysicalIdentifierDriverLicense(physical.DriverLicense, countryCode, version);
+                if (document != null)
+                    result.Add(document);
+            }
+            else if (person is JuridicalPerson)
+            {
+                var identifier = GetJuridicalIdentifier(person.Inn, ((JuridicalPerson)person).Kpp, version);
+                if (identifier != null)
+                    result.Add(identifier);
+            }
+            return result;
         }
 
         /// <summary>Идентификатор физического лица по водительскому удостоверению (код документа 22).</summary>

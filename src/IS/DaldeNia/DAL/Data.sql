@@ -52,12 +52,16 @@ INSERT INTO RegionOption (Id, Name, ValueData) VALUES
     (244, 'Срок оплаты начисления ГИС ГМП, дней', '5');
 INSERT INTO Country (Id, Name, CountryCode) VALUES (1, 'Россия', 643), (2, 'Беларусь', 112), (3, 'Казахстан', 398);
 INSERT INTO OperationType (Id, Name) VALUES
-    (1, 'Регистрация машины'),
+    (8, 'Регистрация машины'),
     (2, 'Выдача паспорта самоходной машины'),
     (3, 'Технический осмотр'),
-    (4, 'Административный штраф');
+    (4, 'Административный штраф'),
+    (9, 'Снятие машины с учета'),
+    (10, 'Снятие машины с учета (списание)'),
+    (17, 'Выдача удостоверения тракториста-машиниста'),
+    (19, 'Замена удостоверения тракториста-машиниста');
 INSERT INTO KBK (Code, Note, PaymentGroup_Id) VALUES ('18611301990000000130', 'Плата за оказание услуг', 2);
-UPDATE PaidActionType SET OperationType_Id = 1 WHERE Name = 'Регистрация машины';
+UPDATE PaidActionType SET OperationType_Id = 8 WHERE Name = 'Регистрация машины';
 UPDATE PaidActionType SET OperationType_Id = 4 WHERE Name = 'Административный штраф';
 INSERT INTO PaidActionType (Name, NameQR, KBK, PaymentGroup_Id, OperationType_Id) VALUES
     ('Выдача паспорта самоходной машины', 'Госпошлина за выдачу паспорта самоходной машины', '18610807000000000110', 3, 2),
@@ -81,12 +85,19 @@ INSERT INTO JuridicalPerson (Id, Kpp) VALUES (5, '770101001'), (6, '504701001');
 UPDATE Person SET Number = 770001000000 + Id WHERE Id BETWEEN 1 AND 6;
 -- Суммы платных действий (рубли) и операции владельцев для реестра начислений: регистрация, выдача паспорта,
 -- техосмотр и штраф.
-UPDATE PaidActionType SET Sum = 2000 WHERE Name = 'Регистрация машины';
-UPDATE PaidActionType SET Sum = 500 WHERE Name = 'Выдача паспорта самоходной машины';
-UPDATE PaidActionType SET Sum = 1500 WHERE Name = 'Технический осмотр';
-UPDATE PaidActionType SET Sum = 5000 WHERE Name = 'Административный штраф';
+-- Госпошлины за удостоверение тракториста-машиниста и за талон техосмотра (действие «выдача талона», 1);
+-- КБК штрафов - по умолчанию среди штрафов.
+INSERT INTO PaidActionType (Name, NameQR, KBK, PaymentGroup_Id, OperationType_Id, Price, ActionType_Id) VALUES
+    ('Выдача удостоверения тракториста-машиниста', 'Госпошлина за выдачу удостоверения', '18610807000000000110', 3, 17, 2000, NULL),
+    ('Замена удостоверения тракториста-машиниста', 'Госпошлина за замену удостоверения', '18610807000000000110', 3, 19, 800, NULL),
+    ('Выдача талона о прохождении техосмотра', 'Госпошлина за выдачу талона техосмотра', '18610807000000000110', 3, NULL, 300, 1);
+UPDATE KBK SET IsDefault = 1 WHERE Code = '18611601000000000140';
+UPDATE PaidActionType SET Price = 2000 WHERE Name = 'Регистрация машины';
+UPDATE PaidActionType SET Price = 500 WHERE Name = 'Выдача паспорта самоходной машины';
+UPDATE PaidActionType SET Price = 1500 WHERE Name = 'Технический осмотр';
+UPDATE PaidActionType SET Price = 5000 WHERE Name = 'Административный штраф';
 INSERT INTO Operation (Id, Person_Id, OperationType_Id, Inspectorate_Id, Inspector_Id, OperationDate, Number, Note) VALUES
-    (1, 1, 1, 1, 1, strftime('%Y-%m-%d 10:00:00.000', 'now', '-3 days'), '1', 'Регистрация трактора МТЗ-82'),
+    (1, 1, 8, 1, 1, strftime('%Y-%m-%d 10:00:00.000', 'now', '-3 days'), '1', 'Регистрация трактора МТЗ-82'),
     (2, 2, 2, 1, 1, strftime('%Y-%m-%d 11:00:00.000', 'now', '-2 days'), '2', 'Выдача паспорта самоходной машины'),
     (3, 5, 3, 1, 1, strftime('%Y-%m-%d 12:00:00.000', 'now', '-1 days'), '3', 'Технический осмотр экскаватора'),
     (4, 4, 4, 1, 1, strftime('%Y-%m-%d 09:30:00.000', 'now'), '4', 'Штраф за эксплуатацию без регистрации');

@@ -42,7 +42,7 @@ CREATE TABLE IdentityDocumentType (Id INTEGER PRIMARY KEY, Name TEXT, Code INTEG
 -- Заявления ЕПГУ (заполняет модуль ЕПГУ): заявитель (FullName, IsPhysical) и код услуги ЕПГУ.
 CREATE TABLE EPGUStatement (Id INTEGER PRIMARY KEY, PguId TEXT, Status INTEGER, FullName TEXT, IsPhysical INTEGER, ServiceCode TEXT);
 CREATE VIEW EPGUStatementView AS SELECT Id, PguId, Status, FullName, IsPhysical, ServiceCode FROM EPGUStatement;
-CREATE TABLE KBK (Id INTEGER PRIMARY KEY, Code TEXT, Note TEXT, PaymentGroup_Id INTEGER);
+CREATE TABLE KBK (Id INTEGER PRIMARY KEY, Code TEXT, Note TEXT, PaymentGroup_Id INTEGER, IsDefault INTEGER NOT NULL DEFAULT 0);
 CREATE TABLE OKATO (Id INTEGER PRIMARY KEY, Inspectorate_Id INTEGER REFERENCES Inspectorate(Id), Code TEXT, Note TEXT,
     IsDefault INTEGER NOT NULL DEFAULT 0, IsActive INTEGER NOT NULL DEFAULT 1);
 CREATE TABLE Option (Id INTEGER PRIMARY KEY, Inspectorate_Id INTEGER REFERENCES Inspectorate(Id), Option_Id INTEGER, ValueData TEXT);
@@ -116,7 +116,7 @@ FROM (SELECT p.Id, p.Person_Id, COALESCE(pe.Fullname, p.PayerName) AS PersonName
 CREATE TABLE PaymentGroup (Id INTEGER PRIMARY KEY, Name TEXT);
 -- Sum: сумма платежа за действие в рублях (госпошлина, плата), если она постоянная.
 CREATE TABLE PaidActionType (Id INTEGER PRIMARY KEY, Name TEXT, NameQR TEXT, KBK TEXT, PaymentGroup_Id INTEGER REFERENCES PaymentGroup(Id),
-    OperationType_Id INTEGER REFERENCES OperationType(Id), Sum NUMERIC);
+    OperationType_Id INTEGER REFERENCES OperationType(Id), Price NUMERIC, ActionType_Id INTEGER);
 CREATE TABLE QRCodeCategory (Id INTEGER PRIMARY KEY, KBK TEXT, OperationNameBySB TEXT, Category TEXT);
 CREATE TABLE QRCode (Id INTEGER PRIMARY KEY, IsPP INTEGER NOT NULL DEFAULT 0, CreateDate DATETIME, Inspector_Id INTEGER, Code TEXT);
 CREATE VIEW PersonView AS
@@ -151,8 +151,10 @@ SELECT c.Id, c.Person_Id, COALESCE(p.Fullname, c.PayerName) AS PersonName, p.Num
     c.DutyResidueSum, c.MultiplierSize, c.DiscountSize, c.DiscountDate,
     -- Статус оплаты: 0 - оплачено (полностью или частично), 1 - не оплачено, NULL - ГИС ГМП начисление не принимала.
     CASE WHEN c.IsSended = 0 AND COALESCE(c.ChangeStatus, '1') = '1' THEN NULL WHEN c.QuittanceStatus IN (1, 2, 4, 5) THEN 0 ELSE 1 END
-        AS BillStatus
-FROM GISGMPCharge c LEFT JOIN Person p ON p.Id = c.Person_Id LEFT JOIN Inspectorate i ON i.Id = c.Inspectorate_Id
+        AS BillStatus,
+    u.UsedAmount, u.UsedAmount / 100.0 AS UsedMoney
+FROM GISGMPCharge c JOIN (SELECT c2.Id, (SELECT COALESCE(SUM(p.PaymentTypeAmount), 0) FROM GISGMPPayment p WHERE p.GISGMPCharge_Id = c2.Id)
+    AS UsedAmount FROM GISGMPCharge c2) u ON u.Id = c.Id LEFT JOIN Person p ON p.Id = c.Person_Id LEFT JOIN Inspectorate i ON i.Id = c.Inspectorate_Id
 LEFT JOIN (SELECT 1 AS Code, 'Сквитировано' AS Text UNION ALL SELECT 2, 'Предварительно сквитировано'
     UNION ALL SELECT 3, 'Не сквитировано' UNION ALL SELECT 4, 'Сквитировано с отсутствующим в системе платежом'
     UNION ALL SELECT 5, 'Принудительно сквитировано по инициативе АН/ГАН с платежом') s ON s.Code = c.QuittanceStatus;
@@ -164,7 +166,7 @@ CREATE TABLE Operation (Id INTEGER PRIMARY KEY, Person_Id INTEGER REFERENCES Per
 CREATE VIEW OperationView AS
 SELECT o.Id, o.Person_Id, p.Fullname AS PersonName, p.Number AS PersonNumber, o.OperationType_Id, t.Name AS OperationTypeName,
     o.Inspectorate_Id, i.Code AS InspectorateCode, i.Name AS InspectorateName, o.Inspector_Id, ins.Name AS InspectorName,
-    o.OperationDate, o.Number, o.Note, pa.Id AS PaidActionType_Id, pa.Name AS PaidActionTypeName, pa.KBK, pa.PaymentGroup_Id, pa.Sum,
+    o.OperationDate, o.Number, o.Note, pa.Id AS PaidActionType_Id, pa.Name AS PaidActionTypeName, pa.KBK, pa.PaymentGroup_Id, pa.Price AS Sum,
     CASE WHEN pa.PaymentGroup_Id = 1 THEN 1 ELSE 0 END AS IsFine,
     CASE WHEN EXISTS (SELECT 1 FROM GISGMPCharge c WHERE c.Operation_Id = o.Id) THEN 1 ELSE 0 END AS HasGISGMPCharge
 FROM Operation o LEFT JOIN Person p ON p.Id = o.Person_Id LEFT JOIN OperationType t ON t.Id = o.OperationType_Id

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Xml.Linq;
 using IS.Core.Data;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.DAL.Common;
@@ -86,6 +87,36 @@ namespace IS.DaldeNia.BLL.GISGMP
             dao.LoadFromGisGmp(Kind, request, null, loadQuittances != false, out charges, out quittances, out payments, out countNewPayments);
             MarkEpguPaid(dao, charges, comment, isEndStatus);
         }
+
+        /// <summary>
+        /// Запрашивает в ГИС ГМП платежи плательщика с каждым из идентификаторов payerIdentifiers и
+        /// сохраняет их, как при загрузке за период; по версии 2.1 ответы записываются позже.
+        /// Результат - Id запросов (их ждёт WaitForSmevAnswerProgressForm).
+        /// </summary>
+        public List<long> LoadGISGMPPaymentByPayer(IEnumerable<string> payerIdentifiers)
+        {
+            var ids = new List<long>();
+            foreach (var payerIdentifier in payerIdentifiers.Distinct())
+            {
+                var request = SMEVAgent.Request("ExportPayments", SMEVAgent.Attribute("PayerIdentifier", payerIdentifier));
+                Func<XElement, string> store = answer =>
+                {
+                    using (var unitOfWork = new UnitOfWork())
+                    {
+                        List<GISGMPCharge> charges;
+                        List<GISGMPQuittance> quittances;
+                        List<GISGMPPayment> payments;
+                        int countNew;
+                        return new GISGMPPaymentDAO(unitOfWork).Store(answer, null, true, out charges, out quittances, out payments, out countNew);
+                    }
+                };
+                ids.Add(SMEVAgent.IsAnswerLater() ? new SMEVAgent().SendLater(PayerKind, request, store) : new SMEVAgent().Send(PayerKind, request, store).Id);
+            }
+            return ids;
+        }
+
+        /// <summary>Вид запроса платежей плательщика.</summary>
+        private const string PayerKind = "ГИС ГМП Платежи(Плательщик)";
 
         /// <summary>Вид запроса платежей по начислению.</summary>
         private const string Kind = "ГИС ГМП Платежи(УИН)";

@@ -129,5 +129,10 @@ namespace IS.DaldeNia.Core.Data
 
         /// <summary>Отмечено в списке (не хранится).</summary>
         public bool IsChecked { get; set; }
+
+        /// <summary>Сумма платежей, привязанных к начислению, в копейках и в рублях.</summary>
+        public long UsedAmount { get; set; }
+
+        public decimal UsedMoney { get; set; }
     }
 }

@@ -151,6 +151,16 @@ namespace IS.DaldeNia.DAL.GISGMP
         }
 
         /// <summary>
+        /// Запрашивает в ГИС ГМП статус (квитирование и остаток) начисления с УИН billId и
+        /// записывает его; результат - число загруженных статусов.
+        /// </summary>
+        public int LoadGISGMPChargeStatus(string billId)
+        {
+            var charge = new GISGMPChargeDAO(UnitOfWork).GetByBillSupplierBillID(billId);
+            return charge == null ? 0 : new SMEVAgent().RequestChargeQuittanceStatus(charge).Count > 0 ? 1 : 0;
+        }
+
+        /// <summary>
         /// Платежи лица с номером personNumber: привязанные к нему и внесённые с идентификатором
         /// плательщика из его начислений; onlyNotQuittance - только не сквитированные.
         /// </summary>

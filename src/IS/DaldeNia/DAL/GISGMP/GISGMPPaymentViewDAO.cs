@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.DAL.Common;
@@ -16,6 +17,12 @@ namespace IS.DaldeNia.DAL.GISGMP
             return UnitOfWork.Query<GISGMPPaymentView>("SELECT * FROM GISGMPPaymentView"
                 + " WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @systemIdentifier ORDER BY Id",
                 new { systemIdentifier }).FirstOrDefault();
+        }
+
+        /// <summary>Платежи лица с номером personNumber (GISGMPPaymentDAO.GetAllByPersonNumberView).</summary>
+        public List<GISGMPPaymentView> GetAllPaymentViewByPersonNumber(long personNumber)
+        {
+            return new GISGMPPaymentDAO(UnitOfWork).GetAllByPersonNumberView(personNumber, false);
         }
     }
 }

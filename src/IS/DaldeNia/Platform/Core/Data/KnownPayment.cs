@@ -48,14 +48,14 @@ namespace IS.DaldeNia.Platform.Core.Data
         }
 
         /// <summary>Сумма в рублях.</summary>
-        public decimal MoneySum { get; set; }
+        public decimal? MoneySum { get; set; }
 
         /// <summary>Назначение платежа.</summary>
         public string Purpose { get; set; }
 
-        public DateTime PresentationDate { get; set; }
+        public DateTime? PresentationDate { get; set; }
 
-        public DateTime PaymentDate { get; set; }
+        public DateTime? PaymentDate { get; set; }
 
         public string PayerName { get; set; }
     }

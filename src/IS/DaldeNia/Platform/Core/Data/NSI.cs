@@ -9,6 +9,9 @@ namespace IS.DaldeNia.Platform.Core.Data
 
         public long? PaymentGroup_Id { get; set; }
 
+        /// <summary>КБК, выбираемый по умолчанию среди КБК своей группы.</summary>
+        public bool IsDefault { get; set; }
+
         /// <summary>Группа платежей КБК (заполняет KbkDAO).</summary>
         public PaymentGroup PaymentGroup { get; set; }
     }

@@ -21,7 +21,10 @@ namespace IS.DaldeNia.Platform.Core.Data
         /// <summary>Вид операции, за которую взимается платёж.</summary>
         public long? OperationType_Id { get; set; }
 
+        /// <summary>Действие (PlatformActionTypeConsts), если вид платежа за него.</summary>
+        public long? ActionType_Id { get; set; }
+
         /// <summary>Сумма платежа за действие в рублях; null, если она не постоянная.</summary>
-        public decimal? Sum { get; set; }
+        public decimal? Price { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using IS.DaldeNia.Core.Data.Consts;
 using IS.DaldeNia.DAL.Common;
 using IS.DaldeNia.Platform.Core.Data;
 
@@ -15,6 +16,11 @@ namespace IS.DaldeNia.Platform.DAL.Common
         public new List<KBK> GetAll()
         {
             return WithGroups(base.GetAll());
+        }
+
+        public KBK GetKBKOnCode(string code)
+        {
+            return UnitOfWork.Query<KBK>("SELECT * FROM KBK WHERE Code = @code", new { code }).FirstOrDefault();
         }
 
         public List<KBK> GetAllByGroup(long paymentGroupId)
@@ -85,6 +91,28 @@ namespace IS.DaldeNia.Platform.DAL.Common
         {
             return UnitOfWork.Query<PaidActionType>("SELECT * FROM PaidActionType WHERE OperationType_Id = @operationTypeId ORDER BY Id",
                 new { operationTypeId });
+        }
+
+        /// <summary>Виды платежей за штрафы (группа 1).</summary>
+        public List<PaidActionType> GetForPenalty()
+        {
+            return UnitOfWork.Query<PaidActionType>("SELECT * FROM PaidActionType WHERE PaymentGroup_Id = 1 ORDER BY Id", null);
+        }
+
+        public List<PaidActionType> GetForCarRegistration()
+        {
+            return GetByOperationTypeId(PlatformOperationTypeConsts.Registration);
+        }
+
+        public List<PaidActionType> GetForIssueOrReplaceUTM()
+        {
+            return UnitOfWork.Query<PaidActionType>("SELECT * FROM PaidActionType WHERE OperationType_Id IN (@issue, @change) ORDER BY Id",
+                new { issue = PlatformOperationTypeConsts.IssueUTM, change = PlatformOperationTypeConsts.ChangeUTM });
+        }
+
+        public List<PaidActionType> GetAllByActionTypeId(long actionTypeId)
+        {
+            return UnitOfWork.Query<PaidActionType>("SELECT * FROM PaidActionType WHERE ActionType_Id = @actionTypeId ORDER BY Id", new { actionTypeId });
         }
     }
 

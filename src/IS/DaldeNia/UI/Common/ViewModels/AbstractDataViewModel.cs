@@ -132,6 +132,12 @@ namespace IS.DaldeNia.UI.Common.ViewModels
             DeleteCommand = new MyCommand(AskAndDelete, UserHasRights<T>("DL")) { Caption = "Удалить" };
         }
 
+        /// <summary>Список записей, относящихся к parameter (например, к лицу); его хранит наследник.</summary>
+        protected AbstractDataViewModel(TView view, object parameter)
+            : this(view)
+        {
+        }
+
         public MyCommand AddCommand { get; private set; }
 
         public MyCommand EditCommand { get; private set; }

@@ -76,7 +76,7 @@ namespace IS.DaldeNia.UI.Common.ViewModels
         /// <summary>Запись открыта только для просмотра.</summary>
         public bool IsReadOnly
         {
-            get { return _executeType == ExecuteType.View; }
+            get { return _executeType == ExecuteType.View || _executeType == ExecuteType.Show; }
         }
 
         /// <summary>Разрешена ли печать.</summary>
@@ -219,7 +219,7 @@ namespace IS.DaldeNia.UI.Common.ViewModels
         /// </summary>
         private static bool IsReloadMode(ExecuteType executeType, TModel item)
         {
-            if (executeType == ExecuteType.View || executeType == ExecuteType.Update)
+            if (executeType == ExecuteType.View || executeType == ExecuteType.Show || executeType == ExecuteType.Update)
             {
                 return true;
             }

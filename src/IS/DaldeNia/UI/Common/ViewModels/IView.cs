@@ -8,5 +8,7 @@ namespace IS.DaldeNia.UI.Common.ViewModels
         MessageBoxResult ShowMessage(string text, MessageBoxButton button, MessageBoxImage image);
 
         MessageBoxResult ShowMessage(string text, string caption, MessageBoxButton button, MessageBoxImage image);
+
+        void ShowMessage(string text);
     }
 }

@@ -15,5 +15,10 @@ namespace IS.DaldeNia.UI.Common.WinForms
         {
             return MdiManager.ShowMessage(text, caption, button, image);
         }
+
+        public void ShowMessage(string text)
+        {
+            ShowMessage(text, MessageBoxButton.OK, MessageBoxImage.Information);
+        }
     }
 }

@@ -24,6 +24,11 @@ namespace IS.DaldeNia.Core.Data.Domain.GISGMP
 
         public long? Inspectorate_Id { get; set; }
 
+        /// <summary>Пакет и ошибка отправки; возврат их не хранит, отказ ГИС ГМП показывает его форма.</summary>
+        public string PackageId { get; set; }
+
+        public string ErrorText { get; set; }
+
         public int? InspectorateCode { get; set; }
 
         public string InspectorateName { get; set; }

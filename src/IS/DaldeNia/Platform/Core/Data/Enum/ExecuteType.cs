@@ -4,6 +4,8 @@ namespace IS.DaldeNia.Platform.Core.Data.Enum
     public enum ExecuteType
     {
         View,
+        /// <summary>Просмотр, как View.</summary>
+        Show,
         Create,
         Update,
         Add,
