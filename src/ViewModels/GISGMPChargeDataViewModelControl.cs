@@ -1200,11 +1200,11 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 
 		private void ChargeHistory()
 		{
-			// History is opened for the person of this screen rather than the selected charge, and
+			// History is opened for the selected charge (the history list looks it up by its UIN), and
 			// the list is reloaded when the form closes.
 			base._view.GISGMPSentChargeHistoryDataWinForm.Execute(IS.DaldeNia.Platform.Core.Data.Enum.DataFormExecuteType.View, new IS.DaldeNia.UI.Common.ViewModels.AfterExecuteAction<IS.DaldeNia.Core.Data.GISGMPSentChargeView>(AfterChargeHistory), new object[]
 			{
-				this._person.Id
+				this.SelectedItem?.BillSupplierBillID
 			});
 		}
 

@@ -162,7 +162,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                     // opens the form, while 500 and 500 is refused.
                     if (payment.Money != payment.RefundMoney)
                     {
-                        _view.GISGMPRefundEditForm.Execute(ExecuteType.Create, null, null, payment);
+                        _view.GISGMPRefundEditForm.Execute(ExecuteType.Add, null, null, payment);
                     }
                     else
                         _view.ShowMessage("Платеж уже имеет возврат!", MessageBoxButton.OK, MessageBoxImage.Stop);

@@ -93,19 +93,236 @@ namespace GISGMP.Tests
             return viewModel.DataCollection.SourceCollection.Cast<T>().ToList();
         }
 
-        [Fact]
-        public void ThePanelOpensFromTheMainMenuForThePickedPersonWithHisChargesAndPayments()
+        private static void Select<T>(IAbstractDataViewModel<T> viewModel, Func<T, bool> row)
         {
-            _gisGmp.Sql("INSERT INTO GISGMPCharge (Person_Id, Inspectorate_Id, BillSupplierBillID, BillBillDate, BillBillFor, BillTotalAmount, KBK, ChangeStatus)"
-                + " VALUES (2, 1, '77000100000000001101', @today, 'Регистрация машины', 150000, '18610807000000000110', '1'),"
-                + " (1, 1, '77000100000000001102', @today, 'Регистрация машины', 150000, '18610807000000000110', '1')", new { today = DateTime.Today });
+            viewModel.DataCollection.MoveCurrentTo(Rows(viewModel).Single(row));
+        }
+
+        /// <summary>A charge of Смирнова for today, stored and not yet sent.</summary>
+        private void StoreCharge(string uin)
+        {
+            _gisGmp.Sql("INSERT INTO GISGMPCharge (Person_Id, Inspectorate_Id, BillSupplierBillID, BillBillDate, BillBillFor, BillTotalAmount, KBK, OKATO,"
+                + " UnifiedPayerIdentifier, ChangeStatus, BillVersion) VALUES (2, 1, @uin, @today, 'Регистрация машины', 150000, '18610807000000000110', '45000000',"
+                + " '10100000000004603112233643', '1', '2.0')", new { uin, today = DateTime.Today });
+        }
+
+        /// <summary>A payment of Смирнова of 900 paid at GIS GMP for the UIN given, stored bound to her; its УИП.</summary>
+        private string StorePayment(string uin)
+        {
+            var uip = _gisGmp.Pay("--uin " + uin + " --amount 90000 --payer 10100000000004603112233643");
+            _gisGmp.Sql("INSERT INTO GISGMPPayment (Person_Id, PaymentTypePaymentIdentificationDataTypeSystemIdentifier, PaymentTypeSupplierBillID,"
+                + " PaymentTypeAmount, PaymentTypePaymentDate, PaymentTypeNarrative, PaymentTypePayerIdentifier, KBK, OKATO)"
+                + " VALUES (2, @uip, @uin, 90000, @today, 'Госпошлина', '10100000000004603112233643', '18610807000000000110', '45000000')",
+                new { uip, uin, today = DateTime.Today });
+            return uip;
+        }
+
+        [Fact]
+        public void ThePanelOpensFromTheMainMenuForThePickedPersonWithHisChargesPaymentsAndRefunds()
+        {
+            StoreCharge("77000100000000001101");
+            _gisGmp.Sql("INSERT INTO GISGMPCharge (Person_Id, Inspectorate_Id, BillSupplierBillID, BillBillDate, ChangeStatus)"
+                + " VALUES (1, 1, '77000100000000001102', @today, '1')", new { today = DateTime.Today });
+            var uip = StorePayment("77000100000000001101");
+            _gisGmp.Sql("INSERT INTO GISGMPRefund (Person_Id, Inspector_Id, Inspectorate_Id, RefundId, RefundDocDate, ChangeStatus, RefundApplicationAmount)"
+                + " VALUES (2, 1, 1, '0770001202612130000001101', @today, '1', 10000)", new { today = DateTime.Today });
 
             OnPanel("Смирнова", panel =>
             {
                 Assert.Equal("Платежи ГИС ГМП: Смирнова Анна Сергеевна", panel.Window.Text);
-                Assert.Equal(new[] { "77000100000000001101" }, Rows(panel.Charges).Select(x => x.BillSupplierBillID));
-                Assert.NotNull(Command(panel.Charges.Bars, "Отправить начисление"));
+                Assert.Contains("77000100000000001101", Rows(panel.Charges).Select(x => x.BillSupplierBillID));
+                Assert.DoesNotContain("77000100000000001102", Rows(panel.Charges).Select(x => x.BillSupplierBillID));
+                Assert.Contains(uip, Rows(panel.Payments).Select(x => x.PaymentTypePaymentIdentificationDataTypeSystemIdentifier));
+                Assert.Contains("0770001202612130000001101", Rows(panel.Refunds).Select(x => x.RefundId));
             });
+        }
+
+        [Fact]
+        public void ChargesAreAddedFilledByTheKindOfOperation()
+        {
+            var filled = new List<string>();
+            OnPanel("Смирнова", panel =>
+            {
+                foreach (var caption in new[] { "Добавить начисление по регистрации", "Добавить начисление по выдаче УТМ", "Добавить начисление по ТО",
+                    "Добавить начисление по оплате штрафа", "Добавить начисление по снятию с учета" })
+                {
+                    WhenShown<GISGMPChargeEditWinForm>(card =>
+                    {
+                        filled.Add(Find<TextEdit>(card, "edMoney").Text + " " + Find<LookUpEdit>(card, "edKBK").EditValue
+                            + " " + ((System.Collections.IList)Find<LookUpEdit>(card, "edKBK").Properties.DataSource).Count);
+                        Find<EditFormButtonsControl>(card, "editFormButtonsControl").btnCancel.PerformClick();
+                    });
+                    Command(panel.Charges.Bars, caption).Execute(null);
+                }
+            });
+
+            Assert.Equal(new[] { "2000 18610807000000000110 3", "2000 18610807000000000110 3", "300 18610807000000000110 3",
+                "5000 18611601000000000140 1", "0 18610807000000000110 3" }, filled);
+        }
+        [Fact]
+        public void ASentChargeIsAnnulledFromThePanelAndItsHistoryShowsBothSends()
+        {
+            StoreCharge("77000100000000001103");
+            int historyRows = 0;
+
+            OnPanel("Смирнова", panel =>
+            {
+                Select(panel.Charges, x => x.BillSupplierBillID == "77000100000000001103");
+                Command(panel.Charges.Bars, "Отправить начисление").Execute(null);
+                Select(panel.Charges, x => x.BillSupplierBillID == "77000100000000001103");
+                Command(panel.Charges.Bars, "Аннулировать").Execute(null);
+                Select(panel.Charges, x => x.BillSupplierBillID == "77000100000000001103");
+                Command(panel.Charges.Bars, "История начислений ГИС ГМП").Execute(null);
+                var history = Application.OpenForms.OfType<GISGMPSentChargeHistoryDataWinForm>().Single();
+                historyRows = Find<DataGridControl>(history, "gcData").VisibleRows.Count;
+                history.Close();
+            });
+
+            Assert.Equal("3", _gisGmp.Scalar("SELECT ChangeStatus FROM GISGMPCharge WHERE BillSupplierBillID = '77000100000000001103'"));
+            Assert.Contains("ChangeStatus=\"3\"", _gisGmp.Held("ExportCharges", "SupplierBillID", "77000100000000001103"));
+            Assert.Equal(2, historyRows);
+        }
+
+        [Fact]
+        public void ChargesAreTickedAllUnpaidOrNone()
+        {
+            StoreCharge("77000100000000001104");
+            StoreCharge("77000100000000001105");
+            StorePayment("77000100000000001105");
+            _gisGmp.Sql("UPDATE GISGMPPayment SET GISGMPCharge_Id = (SELECT Id FROM GISGMPCharge WHERE BillSupplierBillID = '77000100000000001105')"
+                + " WHERE PaymentTypeSupplierBillID = '77000100000000001105'");
+            var ticked = new List<string>();
+
+            OnPanel("Смирнова", panel =>
+            {
+                Func<string> tickedNow = () => string.Join(",", Rows(panel.Charges).Where(x => x.IsChecked && x.BillSupplierBillID.StartsWith("770001000000000011"))
+                    .Select(x => x.BillSupplierBillID.Substring(17)).Where(x => x == "104" || x == "105").OrderBy(x => x));
+                foreach (var caption in new[] { "Отметить все начисления", "Снять отметки со всех начислений", "Отметить неоплаченные начисления" })
+                {
+                    Command(panel.Charges.Bars, caption).Execute(null);
+                    ticked.Add(tickedNow());
+                }
+            });
+
+            Assert.Equal(new[] { "104,105", "", "104" }, ticked);
+        }
+
+        [Fact]
+        public void ASentChargeIsMatchedWithAPaymentOfItsPersonFromThePanel()
+        {
+            StoreCharge("77000100000000001106");
+            var uip = StorePayment("18810000000000001106");
+
+            OnPanel("Смирнова", panel =>
+            {
+                Select(panel.Charges, x => x.BillSupplierBillID == "77000100000000001106");
+                Command(panel.Charges.Bars, "Отправить начисление").Execute(null);
+                Select(panel.Charges, x => x.BillSupplierBillID == "77000100000000001106");
+                WhenShown<GISGMPQuittanceEditWinForm>(quittance =>
+                {
+                    foreach (GISGMPPaymentView row in Find<DataGridControl>(quittance, "gcData").VisibleRows)
+                        row.IsChecked = row.PaymentTypePaymentIdentificationDataTypeSystemIdentifier == uip;
+                    Find<EditFormButtonsControl>(quittance, "editFormButtonsControl1").btnOk.PerformClick();
+                });
+                Command(panel.Charges.Bars, "Квитировать").Execute(null);
+            });
+
+            Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPQuittance q JOIN GISGMPCharge c ON c.Id = q.GISGMPCharge_Id"
+                + " WHERE c.BillSupplierBillID = '77000100000000001106' AND q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier = @uip", new { uip }));
+        }
+
+        [Fact]
+        public void APaidChargeGetsItsPaymentsLoadedAndAPaymentDocumentMade()
+        {
+            StoreCharge("77000100000000001107");
+            string[] refused = null;
+
+            OnPanel("Смирнова", panel =>
+            {
+                Select(panel.Charges, x => x.BillSupplierBillID == "77000100000000001107");
+                Command(panel.Charges.Bars, "Отправить начисление").Execute(null);
+                Select(panel.Charges, x => x.BillSupplierBillID == "77000100000000001107");
+                Command(panel.Charges.Bars, "Создать платеж по начислению").Execute(null);
+                refused = _gisGmp.Messages.ToArray();
+                _gisGmp.Pay("--uin 77000100000000001107 --amount 150000");
+                Command(panel.Charges.Bars, "Загрузить платежи и квитанции по выбранному начислению").Execute(null);
+                Select(panel.Charges, x => x.BillSupplierBillID == "77000100000000001107");
+                Command(panel.Charges.Bars, "Создать платеж по начислению").Execute(null);
+            });
+
+            Assert.Single(refused);
+            Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPPayment p JOIN GISGMPCharge c ON c.Id = p.GISGMPCharge_Id"
+                + " WHERE c.BillSupplierBillID = '77000100000000001107' AND p.PaymentTypeAmount = 150000"));
+            Assert.Equal(1500m, Convert.ToDecimal(_gisGmp.Scalar("SELECT MoneySum FROM KnownPayment WHERE Person_Id = 2 AND KBK = '18610807000000000110'")));
+        }
+
+        [Fact]
+        public void AQuittanceWithoutPaymentIsSentAndTheChargeIsSentAgainOnlyWhenTheUserSaysYes()
+        {
+            StoreCharge("77000100000000001108");
+            Func<long> sends = () => (long)_gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPSentCharge WHERE BillSupplierBillID = '77000100000000001108'");
+            long afterNo = -1;
+            string[] status = null;
+
+            OnPanel("Смирнова", panel =>
+            {
+                Select(panel.Charges, x => x.BillSupplierBillID == "77000100000000001108");
+                Command(panel.Charges.Bars, "Отправить начисление").Execute(null);
+                Select(panel.Charges, x => x.BillSupplierBillID == "77000100000000001108");
+                _gisGmp.Answer = System.Windows.MessageBoxResult.No;
+                Command(panel.Charges.Bars, "Переотправить начисление").Execute(null);
+                afterNo = sends();
+                _gisGmp.Answer = System.Windows.MessageBoxResult.Yes;
+                Command(panel.Charges.Bars, "Переотправить начисление").Execute(null);
+                Command(panel.Charges.Bars, "Принудительное квитирование без платежей").Execute(null);
+                _gisGmp.Answer = System.Windows.MessageBoxResult.OK;
+                using (var unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork())
+                {
+                    status = new IS.DaldeNia.DAL.SMEV.SMEVAgent().RequestChargeQuittanceStatus(new IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO(unitOfWork)
+                        .GetByBillSupplierBillID("77000100000000001108")).ToArray();
+                }
+            });
+
+            Assert.Equal(1L, afterNo);
+            Assert.Equal(2L, sends());
+            Assert.Equal("0.00", status[1]);
+        }
+
+        [Fact]
+        public void AChargeOfAnotherInspectorateOrAnOldVersionIsNotEditedAndOneOfOursIsDeletedWhenTheUserSaysYes()
+        {
+            StoreCharge("77000100000000001109");
+            StoreCharge("77000100000000001110");
+            _gisGmp.Sql("UPDATE GISGMPCharge SET Inspectorate_Id = 2 WHERE BillSupplierBillID = '77000100000000001109'");
+            _gisGmp.Sql("UPDATE GISGMPCharge SET BillVersion = '1.16' WHERE BillSupplierBillID = '77000100000000001110'");
+
+            OnPanel("Смирнова", panel =>
+            {
+                // The inspectorate signed in is, for a while, not the main one.
+                _gisGmp.Sql("UPDATE Inspectorate SET IsMain = 0 WHERE Id = 1");
+                IS.DaldeNia.Platform.DAL.Common.Current.Fill(1);
+                try
+                {
+                    Select(panel.Charges, x => x.BillSupplierBillID == "77000100000000001109");
+                    panel.Charges.EditCommand.Execute(null);
+                    panel.Charges.DeleteCommand.Execute(null);
+                }
+                finally
+                {
+                    _gisGmp.Sql("UPDATE Inspectorate SET IsMain = 1 WHERE Id = 1");
+                    IS.DaldeNia.Platform.DAL.Common.Current.Fill(1);
+                }
+                Select(panel.Charges, x => x.BillSupplierBillID == "77000100000000001110");
+                panel.Charges.EditCommand.Execute(null);
+                _gisGmp.Answer = System.Windows.MessageBoxResult.Yes;
+                panel.Charges.DeleteCommand.Execute(null);
+                _gisGmp.Answer = System.Windows.MessageBoxResult.OK;
+            });
+
+            Assert.Equal(new[] { "Редактирование и удаление записей других инспекций запрещено.", "Редактирование и удаление записей других инспекций запрещено.",
+                "Нельзя редактировать начисления созданные в старой версии ГИС ГМП.", "Удалить выбранную запись?" },
+                _gisGmp.Messages.Select(x => x.Substring(x.IndexOf(": ") + 2)));
+            Assert.Equal("77000100000000001109", _gisGmp.Scalar("SELECT group_concat(BillSupplierBillID) FROM GISGMPCharge WHERE BillSupplierBillID IN ('77000100000000001109', '77000100000000001110')"));
         }
     }
 }
