@@ -173,7 +173,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                 if (GISGMPHelper.CheckCanRights(SelectedGISGMPRefund.Inspectorate_Id,
                     Current.Inspectorate_Id, Current.IsMain))
                 {
-                    _view.GISGMPRefundEditForm.Execute(ExecuteType.Update,
+                    _view.GISGMPRefundEditForm.Execute(ExecuteType.Edit,
                                                        GetDAO<GISGMPRefundDAO>().GetById(SelectedGISGMPRefund.Id),
                                                        RefreshRefundCollection);
                 }

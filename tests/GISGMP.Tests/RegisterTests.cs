@@ -579,5 +579,55 @@ namespace GISGMP.Tests
 
             Assert.Equal(4L, _gisGmp.Scalar("SELECT Person_Id FROM GISGMPCharge WHERE BillSupplierBillID = '77000100000000000911'"));
         }
+
+        [Fact]
+        public void ARefundIsViewedReadOnlyAndItsChangeIsSentFromTheRegister()
+        {
+            var uip = PayAndLoad("18810000000000000961");
+            _gisGmp.Sql("INSERT INTO GISGMPRefund (Person_Id, Inspector_Id, Inspectorate_Id, RefundId, RefundDocDate, ChangeStatus, RefundApplicationAmount,"
+                + " RefundApplicationPaymentIdentificationDataTypeSystemIdentifier, RefundPayeePayerIdentifier) VALUES (1, 1, 1, '0770001202612130000000993', @today, '1', 10000,"
+                + " @uip, '10100000000004512345678643')", new { today = DateTime.Today, uip });
+            using (var unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork())
+            {
+                new IS.DaldeNia.DAL.SMEV.SMEVAgent().AddRefund(new IS.DaldeNia.DAL.GISGMP.GISGMPRefundDAO(unitOfWork).GetAll()
+                    .Single(x => x.RefundId == "0770001202612130000000993"));
+            }
+            object viewed = null;
+            bool canSave = true;
+
+            OnRegister((register, viewModel) =>
+            {
+                viewModel.RefreshRefundCommand.Execute(null);
+                viewModel.RefundDataCollection.MoveCurrentTo(viewModel.RefundDataCollection.SourceCollection.Cast<IS.DaldeNia.Core.Data.Domain.GISGMP.GISGMPRefundView>()
+                    .Single(x => x.RefundId == "0770001202612130000000993"));
+                var commands = viewModel.BarsRefund.SelectMany(x => x.Commands).ToList();
+                WhenShown<GISGMPRefundEditWinForm>(form =>
+                {
+                    viewed = Find<TextEdit>(form, "teMoney").EditValue;
+                    canSave = Find<EditFormButtonsControl>(form, "edButton").btnOk.Enabled;
+                    form.Close();
+                });
+                Command(commands, "Просмотр").Execute(null);
+                WhenShown<GISGMPRefundEditWinForm>(form =>
+                {
+                    Type(Find<LookUpEdit>(form, "cbBudgetLevel"), 1);
+                    Type(Find<LookUpEdit>(form, "dtRefundApplicationСashType"), 1);
+                    Type(Find<TextEdit>(form, "teMoney"), 200m);
+                    Type(Find<CheckEdit>(form, "cbSend"), true);
+                    var buttons = Find<EditFormButtonsControl>(form, "edButton");
+                    buttons.btnOk.Focus();
+                    buttons.btnOk.PerformClick();
+                    if (form.Visible)
+                        buttons.btnCancel.PerformClick();
+                });
+                Command(commands, "Редактирование возврата").Execute(null);
+            });
+
+            Assert.Equal(100m, viewed);
+            Assert.False(canSave);
+            var held = _gisGmp.Held("ExportRefunds", "RefundId", "0770001202612130000000993");
+            Assert.Contains("Amount=\"20000\"", held);
+            Assert.Contains("ChangeStatus=\"2\"", held);
+        }
     }
 }
