@@ -4,7 +4,10 @@ using System.Linq;
 using System.Windows.Forms;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.UI.Common;
+using DevExpress.Data.Filtering;
 using DevExpress.XtraEditors;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Grid;
 using IS.DaldeNia.UI.Common.ViewModels;
 using IS.DaldeNia.UI.Common.WinControls;
 using IS.DaldeNia.UI.GISGMP.ViewModels;
@@ -88,6 +91,49 @@ namespace GISGMP.Tests
                     return found;
             }
             return null;
+        }
+
+        /// <summary>A stored charge sent to GIS GMP and paid there with the amount given (kopecks).</summary>
+        private void SendAndPay(string uin, long amount)
+        {
+            StoreCharge(uin);
+            using (var unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork())
+            {
+                new IS.DaldeNia.DAL.SMEV.SMEVAgent().AddCharge(new IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO(unitOfWork).GetByBillSupplierBillID(uin), null);
+            }
+            _gisGmp.Pay("--uin " + uin + " --amount " + amount);
+        }
+
+        private static void SelectCharge(GISGMPChargeDataViewModel viewModel, string uin)
+        {
+            viewModel.DataCollection.MoveCurrentTo(viewModel.DataCollection.SourceCollection.Cast<GISGMPChargeView>().Single(x => x.BillSupplierBillID == uin));
+        }
+
+        /// <summary>Acts as the signed-in user with the region data the SQL given sets, which is restored after.</summary>
+        private void WithRegion(string set, string restore, Action action)
+        {
+            _gisGmp.Sql(set);
+            IS.DaldeNia.Platform.DAL.Common.Current.Fill(1);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                _gisGmp.Sql(restore);
+                IS.DaldeNia.Platform.DAL.Common.Current.Fill(1);
+            }
+        }
+
+        /// <summary>Filters a grid to the row whose field has the value given and runs the tick commands; the ticked rows after each.</summary>
+        private static int[] Ticks(DataGridControl grid, string field, string value, IEnumerable<MyCommand> commands, Func<int> ticked, params string[] captions)
+        {
+            ((GridView)grid.MainView).Columns[field].FilterInfo = new ColumnFilterInfo(CriteriaOperator.Parse("[" + field + "] = ?", value));
+            return captions.Select(caption =>
+            {
+                Command(commands, caption).Execute(null);
+                return ticked();
+            }).ToArray();
         }
 
         [Fact]
@@ -628,6 +674,171 @@ namespace GISGMP.Tests
             var held = _gisGmp.Held("ExportRefunds", "RefundId", "0770001202612130000000993");
             Assert.Contains("Amount=\"20000\"", held);
             Assert.Contains("ChangeStatus=\"2\"", held);
+        }
+
+        [Fact]
+        public void PaymentsAreLoadedForAPeriodAndByThePayersDocumentFromThePaymentsBarAndListed()
+        {
+            // Days back, so the period holds no payment of the other tests.
+            var paid = DateTime.Now.AddDays(-5);
+            var byPeriod = _gisGmp.Pay("--uin 18810000000000000962 --amount 90000 --date " + paid.ToString("yyyy-MM-ddTHH:mm:ss"));
+            var byDocument = _gisGmp.Pay("--uin 18810000000000000963 --amount 90000 --payer 10100000000004510123456643");
+            List<string> afterPeriod = null, afterDocument = null;
+
+            OnRegister((register, viewModel) =>
+            {
+                viewModel.InspectoratePayment = null;
+                Func<List<string>> listed = () => viewModel.PaymentDataCollection.SourceCollection.Cast<GISGMPPaymentView>()
+                    .Select(x => x.PaymentTypePaymentIdentificationDataTypeSystemIdentifier).ToList();
+                var commands = viewModel.BarsPayment.SelectMany(x => x.Commands).ToList();
+                WhenShown<LoadPaymentOnPeriodForm>(load =>
+                {
+                    Find<CurrentDateWithTimeEdit>(load, "dtBeginDate").EditValueWithTime = paid.AddHours(-1);
+                    Find<CurrentDateWithTimeEdit>(load, "dtEndDate").EditValueWithTime = paid.AddHours(1);
+                    Find<SimpleButton>(load, "btnOk").PerformClick();
+                });
+                Command(commands, "Загрузить платежи за период").Execute(null);
+                afterPeriod = listed();
+                WhenShown<LoadPaymentOnIdentityDocumentWinFrom>(load =>
+                {
+                    Type(Find<TextEdit>(load, "teIdentityDocumentNumber"), "4510 123456");
+                    var buttons = Find<EditFormButtonsControl>(load, "editFormButtonsControl");
+                    buttons.btnOk.Focus();
+                    buttons.btnOk.PerformClick();
+                });
+                Command(commands, "Загрузить платёж по документу, удостоверяющему личность").Execute(null);
+                afterDocument = listed();
+            });
+
+            Assert.Contains(byPeriod, afterPeriod);
+            Assert.DoesNotContain(byDocument, afterPeriod);
+            Assert.Contains(byDocument, afterDocument);
+        }
+
+        [Fact]
+        public void TheVisibleChargesAndPaymentsAreTickedThenAllThenNone()
+        {
+            StoreCharge("77000100000000000914");
+            StoreCharge("77000100000000000915");
+            PayAndLoad("18810000000000000964");
+            var uip = PayAndLoad("18810000000000000965");
+            int[] charges = null, payments = null;
+            int chargeRows = 0, paymentRows = 0;
+
+            OnRegister((register, viewModel) =>
+            {
+                SelectPayment(viewModel, uip);
+                var chargeList = viewModel.DataCollection.SourceCollection.Cast<GISGMPChargeView>().ToList();
+                var paymentList = viewModel.PaymentDataCollection.SourceCollection.Cast<GISGMPPaymentView>().ToList();
+                chargeRows = chargeList.Count;
+                paymentRows = paymentList.Count;
+                charges = Ticks(Find<DataGridControl>(register, "gcData"), "BillSupplierBillID", "77000100000000000914", viewModel.Bars.SelectMany(x => x.Commands),
+                    () => chargeList.Count(x => x.IsChecked), "Отметить видимые начисления", "Отметить все начисления", "Снять отметки со всех начислений");
+                payments = Ticks(Find<DataGridControl>(register, "gcPayment"), "PaymentTypePaymentIdentificationDataTypeSystemIdentifier", uip,
+                    viewModel.BarsPayment.SelectMany(x => x.Commands), () => paymentList.Count(x => x.IsChecked),
+                    "Отметить видимые платежи", "Отметить все платежи", "Снять отметки со всех платежей");
+            });
+
+            Assert.True(chargeRows > 1 && paymentRows > 1);
+            Assert.Equal(new[] { 1, chargeRows, 0 }, charges);
+            Assert.Equal(new[] { 1, paymentRows, 0 }, payments);
+        }
+
+        [Fact]
+        public void TheQuittanceOfAPaidChargeIsCancelledFromTheRegisterForGisGmp21()
+        {
+            SendAndPay("77000100000000000916", 150000);
+            using (var unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork())
+            {
+                new IS.DaldeNia.DAL.SMEV.SMEVAgent().RequestChargeQuittanceStatus(new IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO(unitOfWork)
+                    .GetByBillSupplierBillID("77000100000000000916"));
+            }
+            Func<object> answered = () => _gisGmp.Scalar("SELECT COUNT(*) FROM SMEVQuestion WHERE Kind = 'ГИС ГМП Отмена квитирования' AND IsGotResult = 1");
+
+            WithRegion("UPDATE RegionOption SET ValueData = '2.1' WHERE Id = 221", "UPDATE RegionOption SET ValueData = '2.0' WHERE Id = 221", () =>
+            {
+                OnRegister((register, viewModel) =>
+                {
+                    SelectCharge(viewModel, "77000100000000000916");
+                    _gisGmp.Answer = System.Windows.MessageBoxResult.Yes;
+                    Command(viewModel.Bars.SelectMany(x => x.Commands), "Отмена квитирования").Execute(null);
+                    _gisGmp.Answer = System.Windows.MessageBoxResult.OK;
+                });
+                // Version 2.1 answers later.
+                for (int i = 0; i < 100 && (long)answered() == 0; i++)
+                    System.Threading.Thread.Sleep(100);
+            });
+
+            Assert.Contains("Status=\"Не сквитировано\"", _gisGmp.Held("ExportQuittances", "SupplierBillID", "77000100000000000916"));
+            Assert.Equal(1500.0, Convert.ToDouble(_gisGmp.Scalar("SELECT DutyResidueSum FROM GISGMPCharge WHERE BillSupplierBillID = '77000100000000000916'")));
+        }
+
+        [Fact]
+        public void TheQuittanceStatusOfAPartlyPaidChargeIsLoadedInRegion50()
+        {
+            SendAndPay("77000100000000000917", 50000);
+            decimal? residue = null;
+
+            WithRegion("UPDATE Region SET Code = 50 WHERE Id = 1", "UPDATE Region SET Code = 77 WHERE Id = 1", () => OnRegister((register, viewModel) =>
+            {
+                SelectCharge(viewModel, "77000100000000000917");
+                Command(viewModel.Bars.SelectMany(x => x.Commands), "Загрузить статус квитирования").Execute(null);
+                residue = viewModel.DataCollection.SourceCollection.Cast<GISGMPChargeView>().Single(x => x.BillSupplierBillID == "77000100000000000917").DutyResidueSum;
+            }));
+
+            Assert.Equal(1000m, residue);
+        }
+
+        [Fact]
+        public void AChargeOfAnotherInspectorateIsNotOpenedForEditingByAnInspectorateThatIsNotMain()
+        {
+            StoreCharge("77000100000000000918");
+            _gisGmp.Sql("INSERT INTO Inspectorate (Id, Region_Id, Code, Name, IsMain) VALUES (2, 1, 2, 'Инспекция района', 0)");
+            _gisGmp.Sql("INSERT INTO Inspector (Id, Inspectorate_Id, Name) VALUES (2, 2, 'Петров П. П.')");
+            _gisGmp.Sql("INSERT INTO UserRight (Inspector_Id, Entity, Code) SELECT 2, Entity, Code FROM UserRight WHERE Inspector_Id = 1");
+            IS.DaldeNia.Platform.DAL.Common.Current.Fill(2);
+            try
+            {
+                OnRegister((register, viewModel) =>
+                {
+                    viewModel.AllInspectorateCommand.Execute(null);
+                    SelectCharge(viewModel, "77000100000000000918");
+                    viewModel.DataGridDoubleClick();
+                });
+            }
+            finally
+            {
+                IS.DaldeNia.Platform.DAL.Common.Current.Fill(1);
+                _gisGmp.Sql("DELETE FROM UserRight WHERE Inspector_Id = 2");
+                _gisGmp.Sql("DELETE FROM Inspector WHERE Id = 2");
+                _gisGmp.Sql("DELETE FROM Inspectorate WHERE Id = 2");
+            }
+
+            Assert.Equal(new[] { "Реестр начислений ГИС ГМП: Редактирование и удаление записей других инспекций запрещено." }, _gisGmp.Messages.ToArray());
+        }
+
+        [Fact]
+        public void TheRegisterShowsTheOpenPaymentAndQuittanceRequestsOfItsInspector()
+        {
+            _gisGmp.Sql("INSERT INTO SMEVQuestion (Kind, Inspector_Id, IsGotResult) VALUES ('ГИС ГМП Платежи(Период)', 1, 0), ('ГИС ГМП Платежи(УИП)', 1, 0),"
+                + " ('ГИС ГМП Платежи(Период)', 1, 1), ('ГИС ГМП Отмена квитирования', 1, 0), ('ГИС ГМП Платежи(Период)', 2, 0)");
+            string[] labels = null;
+            try
+            {
+                OnRegister((register, viewModel) =>
+                {
+                    Application.DoEvents();
+                    labels = new[] { "labelQueryPaymentGisGmpCharge", "labelQueryPaymentGisGmp", "labelQueryQuittanceGisGmp" }
+                        .Select(x => Find<LabelControl>(register, x).Text).ToArray();
+                });
+            }
+            finally
+            {
+                _gisGmp.Sql("DELETE FROM SMEVQuestion WHERE QuestionText IS NULL");
+            }
+
+            Assert.Equal(new[] { "Количество запросов платежей в обработке: 2", "Количество запросов платежей в обработке: 2",
+                "Количество запросов квитанций в обработке: 1" }, labels);
         }
     }
 }
