@@ -324,5 +324,267 @@ namespace GISGMP.Tests
                 _gisGmp.Messages.Select(x => x.Substring(x.IndexOf(": ") + 2)));
             Assert.Equal("77000100000000001109", _gisGmp.Scalar("SELECT group_concat(BillSupplierBillID) FROM GISGMPCharge WHERE BillSupplierBillID IN ('77000100000000001109', '77000100000000001110')"));
         }
+        /// <summary>Acts as the signed-in user with the region data the SQL given sets, which is restored after.</summary>
+        private void WithRegion(string set, string restore, Action action)
+        {
+            _gisGmp.Sql(set);
+            IS.DaldeNia.Platform.DAL.Common.Current.Fill(1);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                _gisGmp.Sql(restore);
+                IS.DaldeNia.Platform.DAL.Common.Current.Fill(1);
+            }
+        }
+
+        /// <summary>Sends the charge to GIS GMP as the panel does and pays it there.</summary>
+        private void SendAndPay(string uin, long amount)
+        {
+            StoreCharge(uin);
+            using (var unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork())
+            {
+                new IS.DaldeNia.DAL.SMEV.SMEVAgent().AddCharge(new IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO(unitOfWork).GetByBillSupplierBillID(uin), null);
+            }
+            _gisGmp.Pay("--uin " + uin + " --amount " + amount + " --payer 10100000000004603112233643");
+        }
+
+        [Fact]
+        public void TheQuittanceOfAPaidChargeIsCancelledForGisGmp21AndItsStatusLoadedInRegion50()
+        {
+            SendAndPay("77000100000000001111", 150000);
+            SendAndPay("77000100000000001112", 50000);
+            using (var unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork())
+            {
+                new IS.DaldeNia.DAL.SMEV.SMEVAgent().RequestChargeQuittanceStatus(new IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO(unitOfWork)
+                    .GetByBillSupplierBillID("77000100000000001111"));
+            }
+            Func<object> answered = () => _gisGmp.Scalar("SELECT COUNT(*) FROM SMEVQuestion WHERE Kind = 'ГИС ГМП Отмена квитирования' AND IsGotResult = 1");
+
+            WithRegion("UPDATE RegionOption SET ValueData = '2.1' WHERE Id = 221", "UPDATE RegionOption SET ValueData = '2.0' WHERE Id = 221", () =>
+            {
+                OnPanel("Смирнова", panel =>
+                {
+                    Select(panel.Charges, x => x.BillSupplierBillID == "77000100000000001111");
+                    _gisGmp.Answer = System.Windows.MessageBoxResult.Yes;
+                    Command(panel.Charges.Bars, "Отмена квитирования").Execute(null);
+                    _gisGmp.Answer = System.Windows.MessageBoxResult.OK;
+                });
+                for (int i = 0; i < 100 && (long)answered() == 0; i++)
+                    System.Threading.Thread.Sleep(100);
+            });
+            decimal? residue = null;
+            WithRegion("UPDATE Region SET Code = 50", "UPDATE Region SET Code = 77", () => OnPanel("Смирнова", panel =>
+            {
+                Select(panel.Charges, x => x.BillSupplierBillID == "77000100000000001112");
+                Command(panel.Charges.Bars, "Загрузить статус квитирования").Execute(null);
+                residue = Rows(panel.Charges).Single(x => x.BillSupplierBillID == "77000100000000001112").DutyResidueSum;
+            }));
+
+            Assert.Contains("Не сквитировано", _gisGmp.Held("ExportQuittances", "SupplierBillID", "77000100000000001111"));
+            Assert.Equal(1000m, residue);
+        }
+
+        [Fact]
+        public void PaymentsOfThePersonAreLoadedFromGisGmpByHisPayerIdentifiers()
+        {
+            var uip = _gisGmp.Pay("--uin 18810000000000001113 --amount 70000 --payer 10100000000004603112233643");
+            List<string> listed = null;
+
+            OnPanel("Смирнова", panel =>
+            {
+                Command(panel.Payments.Bars, "Загрузить платежи из ГИС ГМП").Execute(null);
+                listed = Rows(panel.Payments).Select(x => x.PaymentTypePaymentIdentificationDataTypeSystemIdentifier).ToList();
+            });
+
+            Assert.Contains(uip, listed);
+            Assert.Contains(_gisGmp.Messages, x => x.StartsWith("Получен ответ от СМЭВ3: "));
+        }
+
+        [Fact]
+        public void AChargeIsCreatedForAPaymentOnceAndAPaymentDocumentIsMadeFromIt()
+        {
+            var uip = StorePayment("18810000000000001114");
+            var id = (long)_gisGmp.Scalar("SELECT Id FROM GISGMPPayment WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @uip", new { uip });
+            string money = null;
+            bool? existing = null;
+
+            OnPanel("Смирнова", panel =>
+            {
+                Select(panel.Payments, x => x.Id == id);
+                WhenShown<GISGMPChargeEditWinForm>(card =>
+                {
+                    money = Find<TextEdit>(card, "edMoney").Text;
+                    Find<EditFormButtonsControl>(card, "editFormButtonsControl").btnCancel.PerformClick();
+                });
+                Command(panel.Payments.Bars, "Создать начисление по платежу").Execute(null);
+                _gisGmp.Sql("INSERT INTO GISGMPCharge (Person_Id, Inspectorate_Id, BillBillDate, ChangeStatus, PaymentTypePaymentIdentificationDataTypeSystemIdentifier)"
+                    + " VALUES (2, 1, @today, '1', @uip)", new { today = DateTime.Today, uip });
+                panel.Payments.RefreshCommand.Execute(null);
+                Select(panel.Payments, x => x.Id == id);
+                existing = panel.Payments.SelectedItem.IsExistingChargeByThisPayment;
+                Command(panel.Payments.Bars, "Создать начисление по платежу").Execute(null);
+                Command(panel.Payments.Bars, "Создать платеж по платежу из ГИС ГМП").Execute(null);
+            });
+
+            Assert.Equal("900", money);
+            Assert.True(existing);
+            Assert.Equal("Внимание: По данному платежу уже создано начисление!", _gisGmp.Messages[0]);
+            Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM KnownPayment WHERE GISGMPPayment_Id = @id AND Person_Id = 2", new { id }));
+        }
+
+        [Fact]
+        public void APaymentIsViewedEditedAndDeletedFromThePanel()
+        {
+            var uip = StorePayment("18810000000000001115");
+            var id = (long)_gisGmp.Scalar("SELECT Id FROM GISGMPPayment WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @uip", new { uip });
+            var readOnly = new List<bool>();
+
+            OnPanel("Смирнова", panel =>
+            {
+                foreach (var command in new[] { panel.Payments.ShowCommand, panel.Payments.EditCommand })
+                {
+                    Select(panel.Payments, x => x.Id == id);
+                    WhenShown<GISGMPPaymentEditWinForm>(card =>
+                    {
+                        readOnly.Add(!Find<EditFormButtonsControl>(card, "editFormButtonsControl").btnOk.Enabled);
+                        card.Close();
+                    });
+                    command.Execute(null);
+                }
+                Select(panel.Payments, x => x.Id == id);
+                _gisGmp.Answer = System.Windows.MessageBoxResult.Yes;
+                panel.Payments.DeleteCommand.Execute(null);
+                _gisGmp.Answer = System.Windows.MessageBoxResult.OK;
+            });
+
+            Assert.Equal(new[] { true, false }, readOnly);
+            Assert.Equal(0L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPPayment WHERE Id = @id", new { id }));
+        }
+
+        [Fact]
+        public void APaymentIsMatchedWithAChargeOnlyWhenBoundToThePerson()
+        {
+            StoreCharge("77000100000000001116");
+            var uip = StorePayment("18810000000000001116");
+            var id = (long)_gisGmp.Scalar("SELECT Id FROM GISGMPPayment WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @uip", new { uip });
+            var charge = (long)_gisGmp.Scalar("SELECT Id FROM GISGMPCharge WHERE BillSupplierBillID = '77000100000000001116'");
+            string[] refused = null;
+
+            OnPanel("Смирнова", panel =>
+            {
+                Select(panel.Charges, x => x.Id == charge);
+                Command(panel.Charges.Bars, "Отправить начисление").Execute(null);
+                _gisGmp.Sql("UPDATE GISGMPPayment SET Person_Id = NULL WHERE Id = @id", new { id });
+                panel.Payments.RefreshCommand.Execute(null);
+                Select(panel.Payments, x => x.Id == id);
+                Command(panel.Payments.Bars, "Квитировать").Execute(null);
+                Command(panel.Payments.Bars, "Создать возврат").Execute(null);
+                refused = _gisGmp.Messages.ToArray();
+                _gisGmp.Sql("UPDATE GISGMPPayment SET Person_Id = 2 WHERE Id = @id", new { id });
+                panel.Payments.RefreshCommand.Execute(null);
+                Select(panel.Payments, x => x.Id == id);
+                WhenShown<GISGMPQuittancePaymentEditWinForm>(form =>
+                {
+                    Find<CheckEdit>(form, "chkOnlyNotQuittance").Checked = false;
+                    var grid = Find<DataGridControl>(form, "gcCharge");
+                    ((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).FocusedRowHandle = grid.VisibleRows.FindIndex(x => ((GISGMPChargeView)x).Id == charge);
+                    var buttons = Find<EditFormButtonsControl>(form, "editFormButtonsControl");
+                    buttons.btnOk.PerformClick();
+                    if (form.Visible)
+                        buttons.btnCancel.PerformClick();
+                });
+                Command(panel.Payments.Bars, "Квитировать").Execute(null);
+            });
+
+            Assert.Equal(new[] { "Платежи ГИС ГМП: Платеж не привязан к лицу!", "Платежи ГИС ГМП: Перед возвратом необходимо привязать платеж к лицу!" }, refused);
+            Assert.Equal(charge, _gisGmp.Scalar("SELECT GISGMPCharge_Id FROM GISGMPPayment WHERE Id = @id", new { id }));
+        }
+
+        [Fact]
+        public void AWholePaymentIsRefundedOnceAndTheRefundIsEditedViewedAndDeleted()
+        {
+            var uip = StorePayment("18810000000000001117");
+            var id = (long)_gisGmp.Scalar("SELECT Id FROM GISGMPPayment WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @uip", new { uip });
+            object viewed = null;
+            string[] refused = null;
+            List<string> history = null, after = null;
+
+            OnPanel("Смирнова", panel =>
+            {
+                Select(panel.Payments, x => x.Id == id);
+                WhenShown<GISGMPRefundEditWinForm>(form =>
+                {
+                    Type(Find<LookUpEdit>(form, "cbBudgetLevel"), 1);
+                    Type(Find<LookUpEdit>(form, "dtRefundApplicationСashType"), 1);
+                    Type(Find<CheckEdit>(form, "cbSend"), true);
+                    var buttons = Find<EditFormButtonsControl>(form, "edButton");
+                    buttons.btnOk.Focus();
+                    buttons.btnOk.PerformClick();
+                    if (form.Visible)
+                        buttons.btnCancel.PerformClick();
+                });
+                Command(panel.Payments.Bars, "Создать возврат").Execute(null);
+                _gisGmp.Messages.Clear();
+                Command(panel.Payments.Bars, "Создать возврат").Execute(null);
+                refused = _gisGmp.Messages.ToArray();
+                panel.Refunds.RefreshCommand.Execute(null);
+                Select(panel.Refunds, x => x.RefundApplicationPaymentIdentificationDataTypeSystemIdentifier == uip);
+                WhenShown<GISGMPRefundEditWinForm>(form =>
+                {
+                    Type(Find<TextEdit>(form, "teMoney"), 500m);
+                    Type(Find<CheckEdit>(form, "cbSend"), true);
+                    var buttons = Find<EditFormButtonsControl>(form, "edButton");
+                    buttons.btnOk.Focus();
+                    buttons.btnOk.PerformClick();
+                    if (form.Visible)
+                        buttons.btnCancel.PerformClick();
+                });
+                Command(panel.Refunds.Bars, "Редактирование возврата").Execute(null);
+                Select(panel.Refunds, x => x.RefundApplicationPaymentIdentificationDataTypeSystemIdentifier == uip);
+                WhenShown<GISGMPRefundEditWinForm>(form =>
+                {
+                    viewed = Find<TextEdit>(form, "teMoney").EditValue;
+                    form.Close();
+                });
+                Command(panel.Refunds.Bars, "Просмотр").Execute(null);
+                Command(panel.Refunds.Bars, "История возвратов ГИС ГМП").Execute(null);
+                var historyForm = Application.OpenForms.OfType<GISGMPSentRefundHistoryDataWinForm>().Single();
+                history = Find<DataGridControl>(historyForm, "gcData").VisibleRows.Cast<GISGMPRefundView>().Select(x => x.RefundApplicationAmountMoney.ToString()).ToList();
+                historyForm.Close();
+                Select(panel.Refunds, x => x.RefundApplicationPaymentIdentificationDataTypeSystemIdentifier == uip);
+                Command(panel.Refunds.Bars, "Удалить возврат").Execute(null);
+                after = Rows(panel.Refunds).Select(x => x.RefundApplicationPaymentIdentificationDataTypeSystemIdentifier).ToList();
+            });
+
+            Assert.Equal(new[] { "Платежи ГИС ГМП: Платеж уже имеет возврат!" }, refused);
+            Assert.Contains("Amount=\"50000\"", _gisGmp.Held("ExportRefunds", "PaymentId", uip));
+            Assert.Equal(500m, Convert.ToDecimal(viewed));
+            Assert.Equal(new[] { "500", "900" }, history.Select(x => decimal.Parse(x).ToString("0")).OrderBy(x => x));
+            Assert.DoesNotContain(uip, after);
+        }
+
+        [Fact]
+        public void TheQuittancesOfThePersonAreLoadedByHisPayerIdentifiersAndShown()
+        {
+            SendAndPay("77000100000000001118", 150000);
+            string status = null;
+
+            OnPanel("Смирнова", panel =>
+            {
+                Command(panel.Quittances.Bars, "Загрузить квитирования").Execute(null);
+                Select(panel.Quittances, x => x.SupplierBillID == "77000100000000001118");
+                WhenShown<GISGMPQuittanceShowEditWinForm>(show =>
+                {
+                    status = Find<TextEdit>(show, "teStatus").Text;
+                    show.Close();
+                });
+                panel.Quittances.ShowCommand.Execute(null);
+            });
+
+            Assert.Equal("Сквитировано", status);
+        }
     }
 }
