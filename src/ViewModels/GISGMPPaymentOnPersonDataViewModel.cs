@@ -14,11 +14,8 @@ using System.Data;
 using System.Diagnostics;
 using System.Linq.Expressions;
 using System.Windows;
-using System.Windows.Controls;
 using System.Windows.Data;
 using System.Windows.Input;
-using IS.DaldeNia.Platform.DAL.Common.Extension;
-using IS.DaldeNia.UI.Common.Views;
 
 
 namespace IS.DaldeNia.UI.GISGMP.ViewModels

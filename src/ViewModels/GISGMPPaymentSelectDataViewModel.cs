@@ -1,6 +1,5 @@
 namespace IS.DaldeNia.UI.GISGMP.ViewModels
 {
-    using IS.DaldeNia.Attributes;
     using IS.DaldeNia.Core.Data;
     using IS.DaldeNia.Core.Data.Enum;
     using IS.DaldeNia.DAL.AdministrativeViolation;
@@ -13,7 +12,6 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
     using IS.DaldeNia.Platform.DAL.Common;
     using IS.DaldeNia.UI.Common.ViewModels;
     using IS.DaldeNia.UI.Common.ViewModels.Controls;
-    using IS.DaldeNia.UI.Common.Views.Dialogs;
     using IS.DaldeNia.UI.GISGMP.Views;
     using System;
     using System.Collections.Generic;

@@ -1,13 +1,10 @@
-using DevExpress.Utils.ViewInfo;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using IS.DaldeNia.BLL.AdministrativeViolation;
 using IS.DaldeNia.BLL.EPGU;
 using IS.DaldeNia.BLL.GISGMP;
 using IS.DaldeNia.BLL.NSI;
 using IS.DaldeNia.Core.Data;
-using IS.DaldeNia.Core.ViewModel;
 using IS.DaldeNia.DAL.EPGU;
 using IS.DaldeNia.Platform.BLL;
 using IS.DaldeNia.Platform.Common;

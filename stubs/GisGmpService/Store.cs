@@ -178,14 +178,20 @@ namespace GisGmpService
             return Ok(new XAttribute("PaymentId", id));
         }
 
-        // Payments by UIP, payer or period; by a charge's UIN, the payments matched with that
-        // charge (by the UIN or by hand) and then the charge's own quittance, when it is held.
+        // Payments by UIP, payer (or payers: Payer elements with an Identifier) or period; by a
+        // charge's UIN, the payments matched with that charge (by the UIN or by hand) and then the
+        // charge's own quittance, when it is held.
         private XElement ExportPayments(XElement request)
         {
             DateTime? from = Date(request, "From");
             DateTime? to = Date(request, "To");
             string uin = (string)request.Attribute("SupplierBillID");
             IEnumerable<XElement> payments = Match(Payments, request, "PaymentId", "PayerIdentifier");
+            var payers = new HashSet<string>(request.Elements("Payer").Select(e => (string)e.Attribute("Identifier")));
+            if (payers.Count > 0)
+            {
+                payments = payments.Where(p => payers.Contains((string)p.Attribute("PayerIdentifier")));
+            }
             if (!string.IsNullOrEmpty(uin))
             {
                 var matched = new HashSet<XElement>(Matched(uin));

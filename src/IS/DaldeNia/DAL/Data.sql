@@ -98,3 +98,10 @@ SELECT 1, e.Name, c.Code FROM
      UNION SELECT 'GISGMPQuittanceView') e,
     (SELECT 'IN' AS Code UNION SELECT 'UP' UNION SELECT 'DL' UNION SELECT 'SL') c
 WHERE NOT EXISTS (SELECT 1 FROM UserRight r WHERE r.Inspector_Id = 1 AND r.Entity = e.Name AND r.Code = c.Code);
+-- Штрафы для связи с начислениями: операция 4 (Соколов) и ещё два штрафа - Иванова и ООО "Агротехника".
+INSERT INTO Operation (Id, Person_Id, OperationType_Id, Inspectorate_Id, Inspector_Id, OperationDate, Number, Note) VALUES
+    (5, 1, 4, 1, 1, strftime('%Y-%m-%d 14:00:00.000', 'now', '-5 days'), '5', 'Штраф за нарушение правил эксплуатации'),
+    (6, 5, 4, 1, 1, strftime('%Y-%m-%d 15:00:00.000', 'now', '-4 days'), '6', 'Штраф за непрохождение техосмотра');
+INSERT INTO AdministrativeViolation (Id, FineSum) VALUES (4, 5000), (5, 3000), (6, 10000);
+INSERT INTO PaidAction (Operation_Id, PaidActionType_Id, KBK)
+SELECT o.Id, t.Id, t.KBK FROM Operation o JOIN PaidActionType t ON t.Name = 'Административный штраф' WHERE o.Id IN (4, 5, 6);

@@ -223,3 +223,13 @@ SELECT s.*, COALESCE(p.Fullname, s.PayerName) AS PersonName, i.Code AS Inspector
     COALESCE(s.BillTotalAmount, 0) / 100.0 AS Money, ins.Name AS InspectorName
 FROM GISGMPSentCharge s LEFT JOIN Person p ON p.Id = s.Person_Id LEFT JOIN Inspectorate i ON i.Id = s.Inspectorate_Id
 LEFT JOIN Inspector ins ON ins.Id = s.SendInspector_Id;
+-- Штрафы по правонарушениям (заполняет модуль правонарушений): строка на операцию штрафа (Id - её Id), сумма в рублях.
+CREATE TABLE AdministrativeViolation (Id INTEGER PRIMARY KEY REFERENCES Operation(Id), FineSum NUMERIC);
+-- Платные действия операций (заполняет модуль операций): вид действия и его КБК.
+CREATE TABLE PaidAction (Id INTEGER PRIMARY KEY, Operation_Id INTEGER REFERENCES Operation(Id),
+    PaidActionType_Id INTEGER REFERENCES PaidActionType(Id), KBK TEXT);
+-- Штрафы с лицом операции и отметкой о начислении ГИС ГМП, связанном с операцией штрафа.
+CREATE VIEW AdministrativeViolationView AS
+SELECT v.Id, o.Person_Id, p.Fullname AS PersonName, o.OperationDate, v.FineSum,
+    CASE WHEN EXISTS (SELECT 1 FROM GISGMPCharge c WHERE c.Operation_Id = v.Id) THEN 1 ELSE 0 END AS IsExistGISGMPCharge
+FROM AdministrativeViolation v JOIN Operation o ON o.Id = v.Id LEFT JOIN Person p ON p.Id = o.Person_Id;

@@ -66,6 +66,20 @@ namespace IS.DaldeNia.DAL.GISGMP
         }
 
         /// <summary>
+        /// Начисления лица personId с датой начисления с from по to (дни включительно); notSended и
+        /// notPayed - как в GetAll. Новые первыми.
+        /// </summary>
+        public List<GISGMPChargeView> GetByPersonId(DateTime from, DateTime to, long? personId, bool notSended, bool notPayed)
+        {
+            return UnitOfWork.Query<GISGMPChargeView>("SELECT * FROM GISGMPChargeView"
+                + " WHERE Person_Id = @personId AND BillBillDate >= @from AND BillBillDate < @to"
+                + " AND (@notSended = 0 OR IsSended = 0)"
+                + " AND (@notPayed = 0 OR COALESCE(QuittanceStatus, 3) NOT IN (1, 4, 5))"
+                + " ORDER BY BillBillDate DESC, Id DESC",
+                new { from = from.Date, to = to.Date.AddDays(1), personId, notSended, notPayed });
+        }
+
+        /// <summary>
         /// Начисления реестра: с датой начисления с from по to (дни включительно) инспекции
         /// inspectorateId (всех, если она не задана); notSended - только не отправленные в ГИС ГМП,
         /// notPayed - только не оплаченные (не сквитированные полностью). Если задан номер

@@ -36,6 +36,39 @@ namespace IS.DaldeNia.DAL.GISGMP
                 out charges, out quittances, out payments, out countNewPayments);
         }
 
+        /// <summary>Вид запроса платежей владельца.</summary>
+        public const string PersonKind = "ГИС ГМП Платежи(Владелец)";
+
+        /// <summary>
+        /// Запрашивает в ГИС ГМП платежи лица personId (по его идентификаторам плательщика) с датой
+        /// с beginDate по endDate (дни включительно) и сохраняет их, как LoadFromGisGmp; платежи без лица привязываются
+        /// к нему. По версии 2.1 ответ записывается позже. Результат - Id запроса SMEVQuestion.
+        /// </summary>
+        public long LoadGISGMPPaymentByPerson(DateTime? beginDate, DateTime? endDate, long personId)
+        {
+            var identifiers = GISGMPPersonIdentifiers.All(GetPersonIdentifier(personId)).ToList();
+            if (identifiers.Count == 0)
+                throw new ApplicationException("У владельца нет идентификаторов плательщика ГИС ГМП.");
+            var request = SMEVAgent.Request("ExportPayments", SMEVAgent.Attribute("From", beginDate), SMEVAgent.Attribute("To", endDate.HasValue ? endDate.Value.Date.AddDays(1) : endDate),
+                identifiers.Select(x => new XElement("Payer", new XAttribute("Identifier", x))));
+            Func<XElement, string> apply = answer =>
+            {
+                using (var unitOfWork = new UnitOfWork())
+                {
+                    List<GISGMPCharge> charges;
+                    List<GISGMPQuittance> quittances;
+                    List<GISGMPPayment> payments;
+                    int countNew;
+                    var note = new GISGMPPaymentDAO(unitOfWork).Store(answer, null, true, out charges, out quittances, out payments, out countNew);
+                    foreach (var payment in payments.Where(x => x.Person_Id == null))
+                        payment.Person_Id = personId;
+                    unitOfWork.SaveChanges();
+                    return note;
+                }
+            };
+            return SMEVAgent.IsAnswerLater() ? new SMEVAgent().SendLater(PersonKind, request, apply) : new SMEVAgent().Send(PersonKind, request, apply).Id;
+        }
+
         /// <summary>
         /// Отправляет запрос платежей и сохраняет ответ: новые платежи, их связь с начислениями
         /// по УИН и (если loadQuittances) квитанции со статусом и остатком начисления.
@@ -156,10 +189,45 @@ namespace IS.DaldeNia.DAL.GISGMP
         /// </summary>
         public List<GISGMPPaymentView> GetAllByPersonNumberView(long personNumber, bool onlyNotQuittance)
         {
-            return QueryView("(Person_Id IN (SELECT Id FROM Person WHERE Number = @personNumber)"
-                + " OR PaymentTypePayerIdentifier IN (SELECT c.UnifiedPayerIdentifier FROM GISGMPCharge c JOIN Person p ON p.Id = c.Person_Id"
-                + " WHERE p.Number = @personNumber AND COALESCE(c.UnifiedPayerIdentifier, '') <> ''))",
-                onlyNotQuittance, new Dictionary<string, object> { { "personNumber", personNumber } });
+            return QueryView(OfPersonNumber, onlyNotQuittance, new Dictionary<string, object> { { "personNumber", personNumber } });
+        }
+
+        /// <summary>Условие на платежи лица с номером @personNumber (см. GetAllByPersonNumberView).</summary>
+        private const string OfPersonNumber = "(Person_Id IN (SELECT Id FROM Person WHERE Number = @personNumber)"
+            + " OR PaymentTypePayerIdentifier IN (SELECT c.UnifiedPayerIdentifier FROM GISGMPCharge c JOIN Person p ON p.Id = c.Person_Id"
+            + " WHERE p.Number = @personNumber AND COALESCE(c.UnifiedPayerIdentifier, '') <> ''))";
+
+        /// <summary>
+        /// Условие на платежи с датой платежа с @from по @to инспекции @inspectorateId (всех, если
+        /// она не задана): по её кодам ОКТМО или по её начислениям.
+        /// </summary>
+        private const string OfPeriodAndInspectorate = "PaymentTypePaymentDate >= @from AND PaymentTypePaymentDate < @to"
+            + " AND (@inspectorateId IS NULL OR OKATO IN (SELECT o.Code FROM OKATO o WHERE o.Inspectorate_Id = @inspectorateId)"
+            + " OR GISGMPCharge_Id IN (SELECT c.Id FROM GISGMPCharge c WHERE c.Inspectorate_Id = @inspectorateId))";
+
+        /// <summary>
+        /// Платежи владельца с номером personNumber (как в GetAllByPersonNumberView) с датой платежа
+        /// с start по end (дни включительно) инспекции inspectorateId (всех, если не задана), с
+        /// отметкой о платёжном документе; новые первыми.
+        /// </summary>
+        public IList<GISGMPPaymentShortView> GetAllViewOnPerson(DateTime start, DateTime end, long? inspectorateId, long? personNumber)
+        {
+            return UnitOfWork.Query<GISGMPPaymentShortView>("SELECT v.*, EXISTS (SELECT 1 FROM KnownPayment k WHERE k.GISGMPPayment_Id = v.Id)"
+                + " AS HasKnownPayment FROM GISGMPPaymentView v WHERE " + OfPeriodAndInspectorate + " AND " + OfPersonNumber
+                + " ORDER BY PaymentTypePaymentDate DESC, Id DESC",
+                new { from = start.Date, to = end.Date.AddDays(1), inspectorateId, personNumber });
+        }
+
+        /// <summary>
+        /// Платежи для подбора лицу с номером personNumber: его и ни к кому не привязанные, с датой
+        /// платежа с start по end (дни включительно) инспекции inspectorateId (всех, если не
+        /// задана); новые первыми.
+        /// </summary>
+        public IList<GISGMPPaymentView> GetAllViewOnPersonOrNullReference(DateTime start, DateTime end, long? inspectorateId, long? personNumber)
+        {
+            return UnitOfWork.Query<GISGMPPaymentView>("SELECT * FROM GISGMPPaymentView WHERE " + OfPeriodAndInspectorate
+                + " AND (Person_Id IS NULL OR " + OfPersonNumber + ") ORDER BY PaymentTypePaymentDate DESC, Id DESC",
+                new { from = start.Date, to = end.Date.AddDays(1), inspectorateId, personNumber });
         }
 
         /// <summary>Платежи плательщика с идентификатором payerIdentifier; пусто, если он не задан.</summary>
@@ -301,6 +369,16 @@ namespace IS.DaldeNia.DAL.GISGMP
             id = document.Id;
             return string.Format(CultureInfo.GetCultureInfo("ru-RU"), "Создан платёжный документ № {0} на сумму {1:N2} руб. (лицо № {2}).",
                 document.Number, document.MoneySum, personNumber);
+        }
+
+        /// <summary>
+        /// Платёжные документы лица personId по платежам списка (каждый - как
+        /// CreatePaymentDocumentByGisGmpPayment); результат - их тексты, по строке на платёж.
+        /// </summary>
+        public string CreatePaymentDocumentsByGisGmpPaymentList(List<GISGMPPayment> payments, bool isPhysical, long personId, long personNumber)
+        {
+            long id = 0;
+            return string.Join(Environment.NewLine, payments.Select(x => CreatePaymentDocumentByGisGmpPayment(x, isPhysical, personId, personNumber, ref id)));
         }
 
         /// <summary>Удаляет платёж вместе с его квитанциями (по УИП) и фиксирует.</summary>

@@ -11,7 +11,7 @@ namespace IS.DaldeNia.UI.Common.ViewModels
         /// Заменяет содержимое списка на items; текущей остаётся запись с тем же Id, что у current.
         /// Если такой нет, при moveToFirst текущей становится первая запись.
         /// </summary>
-        public static void Refresh(RangeListCollectionView collection, IEnumerable items, object current = null, bool moveToFirst = false)
+        public static void Refresh(this RangeListCollectionView collection, IEnumerable items, object current = null, bool moveToFirst = false)
         {
             collection.Reset(items);
             var kept = current as DomainObject;
@@ -27,7 +27,7 @@ namespace IS.DaldeNia.UI.Common.ViewModels
         }
 
         /// <summary>Заменяет в списке запись с тем же Id (или добавляет новую) и делает её текущей.</summary>
-        public static void RefreshItem(RangeListCollectionView collection, DomainObject item)
+        public static void RefreshItem(this RangeListCollectionView collection, DomainObject item)
         {
             var list = (IList)collection.SourceCollection;
             var old = list.OfType<DomainObject>().FirstOrDefault(x => x.Id == item.Id);
