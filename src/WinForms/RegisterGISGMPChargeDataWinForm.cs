@@ -304,7 +304,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
         /// Цвет строки начисления: отправлено - цвет настроек; изменение отправлено - светло-серый;
         /// изменено или аннулировано и не отправлено - жёлтый; ошибка отправки - красный.
         /// </summary>
-        private static void ChargeRowStyle(GridView view, RowStyleEventArgs e)
+        internal static void ChargeRowStyle(GridView view, RowStyleEventArgs e)
         {
             if (e.RowHandle < 0)
                 return;

@@ -78,7 +78,7 @@ namespace GISGMP.Tests
         }
 
         /// <summary>The command of a bar (or of a group on it) with the caption given.</summary>
-        private static MyCommand Command(IEnumerable<MyCommand> commands, string caption)
+        internal static MyCommand Command(IEnumerable<MyCommand> commands, string caption)
         {
             foreach (var command in commands)
             {
