@@ -182,8 +182,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             // 
             // pnlButtons
             // 
-            btnAttach.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            btnAttach.Location = new Point(788, 6);
+            btnAttach.Location = new Point(8, 6);
             btnAttach.Name = "btnAttach";
             btnAttach.Size = new Size(100, 22);
             btnAttach.Text = "Привязать";

@@ -224,8 +224,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             // 
             // pnlButtons
             // 
-            btnCreatePayments.Anchor = AnchorStyles.Top | AnchorStyles.Right;
-            btnCreatePayments.Location = new Point(718, 6);
+            btnCreatePayments.Location = new Point(8, 6);
             btnCreatePayments.Name = "btnCreatePayments";
             btnCreatePayments.Size = new Size(170, 22);
             btnCreatePayments.Text = "Создать платежи Эксперта";
