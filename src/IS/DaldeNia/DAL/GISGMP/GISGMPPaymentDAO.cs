@@ -41,15 +41,17 @@ namespace IS.DaldeNia.DAL.GISGMP
 
         /// <summary>
         /// Запрашивает в ГИС ГМП платежи лица personId (по его идентификаторам плательщика) с датой
-        /// с beginDate по endDate (дни включительно) и сохраняет их, как LoadFromGisGmp; платежи без лица привязываются
-        /// к нему. По версии 2.1 ответ записывается позже. Результат - Id запроса SMEVQuestion.
+        /// с beginDate по endDate (дни включительно) и сохраняет их, как LoadFromGisGmp; платежи
+        /// без лица привязываются к нему. По версии 2.1 ответ записывается позже. Результат - Id
+        /// запроса SMEVQuestion.
         /// </summary>
         public long LoadGISGMPPaymentByPerson(DateTime? beginDate, DateTime? endDate, long personId)
         {
             var identifiers = GISGMPPersonIdentifiers.All(GetPersonIdentifier(personId)).ToList();
             if (identifiers.Count == 0)
                 throw new ApplicationException("У владельца нет идентификаторов плательщика ГИС ГМП.");
-            var request = SMEVAgent.Request("ExportPayments", SMEVAgent.Attribute("From", beginDate), SMEVAgent.Attribute("To", endDate.HasValue ? endDate.Value.Date.AddDays(1) : endDate),
+            var request = SMEVAgent.Request("ExportPayments", SMEVAgent.Attribute("From", beginDate),
+                SMEVAgent.Attribute("To", endDate.HasValue ? endDate.Value.Date.AddDays(1) : endDate),
                 identifiers.Select(x => new XElement("Payer", new XAttribute("Identifier", x))));
             Func<XElement, string> apply = answer =>
             {
@@ -66,7 +68,9 @@ namespace IS.DaldeNia.DAL.GISGMP
                     return note;
                 }
             };
-            return SMEVAgent.IsAnswerLater() ? new SMEVAgent().SendLater(PersonKind, request, apply) : new SMEVAgent().Send(PersonKind, request, apply).Id;
+            return SMEVAgent.IsAnswerLater()
+                ? new SMEVAgent().SendLater(PersonKind, request, apply)
+                : new SMEVAgent().Send(PersonKind, request, apply).Id;
         }
 
         /// <summary>
