@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
@@ -52,6 +53,20 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             label.Location = new Point(8, 35);
             panel.Controls.AddRange(new Control[] { all, refresh, label });
             return panel;
+        }
+
+        /// <summary>
+        /// Показывает в lookUp инспекцию модели представления, когда её меняет модель («Все
+        /// инспекции»): источник привязки на Mono не передаёт это изменение (и прочёл бы null
+        /// как DBNull).
+        /// </summary>
+        public static void FollowInspectorate(INotifyPropertyChanged viewModel, DataLookUpEdit lookUp, Func<object> inspectorate)
+        {
+            viewModel.PropertyChanged += (sender, e) =>
+            {
+                if (e.PropertyName == "InspectoratePayment")
+                    lookUp.EditValue = inspectorate();
+            };
         }
 
         private static GridColumn Column(string caption, string fieldName, int index, int width)

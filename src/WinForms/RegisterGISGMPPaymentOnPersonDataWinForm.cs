@@ -50,6 +50,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             gcPayment.ViewModel = viewModel;
             bmData.ViewModel = viewModel;
             viewModelBindingSource.DataSource = viewModel;
+            GISGMPPaymentListLayout.FollowInspectorate(viewModel, lueInspectoratePayment, () => viewModel.InspectoratePayment);
             Text = "Платежи ГИС ГМП владельца: " + person.Name;
             return viewModel;
         }

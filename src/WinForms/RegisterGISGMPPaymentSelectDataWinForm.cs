@@ -53,6 +53,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             gcPayment.ViewModel = viewModel;
             bmData.ViewModel = viewModel;
             viewModelBindingSource.DataSource = viewModel;
+            GISGMPPaymentListLayout.FollowInspectorate(viewModel, lueInspectoratePayment, () => viewModel.InspectoratePayment);
             lblPerson.Text = "Лицо: " + person.Name;
             return viewModel;
         }

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.UI.Common;
+using IS.DaldeNia.UI.Common.WinControls;
 using IS.DaldeNia.UI.GISGMP.ViewModels;
 using IS.DaldeNia.UI.GISGMP.WinForms;
 using IS.DaldeNia.UI.NSI.WinForms;
@@ -86,7 +87,9 @@ namespace GISGMP.Tests
                 Run(viewModel, "Загрузить платежи по владельцу");
                 // The payment has no ОКТМО of the user's inspectorate.
                 Assert.DoesNotContain(uip, Uips(viewModel.PaymentDataCollection));
+                Assert.NotNull(Find<DataLookUpEdit>(form, "edInspectoratePayment").EditValue);
                 Find<SimpleButton>(form, "btnAllInspectoratePayment").PerformClick();
+                Assert.Null(Find<DataLookUpEdit>(form, "edInspectoratePayment").EditValue);
                 Assert.Contains(uip, Uips(viewModel.PaymentDataCollection));
                 Assert.StartsWith("Загружено 1 платежей", Find<LabelControl>(form, "lblQueryResult").Text);
             });
