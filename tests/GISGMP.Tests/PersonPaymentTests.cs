@@ -13,7 +13,7 @@ using static GISGMP.Tests.Ui;
 
 namespace GISGMP.Tests
 {
-    /// <summary>The owner payments, payment selection and fine charge screens, opened from the main menu.</summary>
+    /// <summary>The owner payments and payment selection screens, opened from the main menu for a picked person.</summary>
     public class PersonPaymentTests : IClassFixture<GisGmp>
     {
         /// <summary>Иванов's payer identifier (his passport).</summary>
