@@ -19,6 +19,12 @@ namespace IS.DaldeNia.DAL.GISGMP
                 new { systemIdentifier }).FirstOrDefault();
         }
 
+        /// <summary>Удаляет платёж (строку GISGMPPayment), как GISGMPPaymentDAO.</summary>
+        public override void Delete(GISGMPPaymentView item)
+        {
+            new GISGMPPaymentDAO(UnitOfWork).Delete(new GISGMPPayment { Id = item.Id });
+        }
+
         /// <summary>Платежи лица с номером personNumber (GISGMPPaymentDAO.GetAllByPersonNumberView).</summary>
         public List<GISGMPPaymentView> GetAllPaymentViewByPersonNumber(long personNumber)
         {

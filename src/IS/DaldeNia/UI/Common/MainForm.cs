@@ -20,6 +20,16 @@ namespace IS.DaldeNia.UI.Common
                 (sender, e) => new RegisterGISGMPChargeDataWinForm().Execute(DataFormExecuteType.View, null));
             gisGmp.DropDownItems.Add("Платежи ГИС ГМП лица…", null,
                 (sender, e) => new SelectedPersonDataWinForm().Execute(afterExecuteAction: person => ShowPersonPayments(person)));
+            gisGmp.DropDownItems.Add("Платежи владельца ГИС ГМП…", null, (sender, e) => new SelectedPersonDataWinForm().Execute(DataFormExecuteType.Select,
+                person => new RegisterGISGMPPaymentOnPersonDataWinForm().Execute(DataFormExecuteType.View, null, person)));
+            gisGmp.DropDownItems.Add("Подбор платежей ГИС ГМП…", null, (sender, e) => new SelectedPersonDataWinForm().Execute(DataFormExecuteType.Select,
+                person => new RegisterGISGMPPaymentSelectDataWinForm().Execute(DataFormExecuteType.View, null, person)));
+            gisGmp.DropDownItems.Add("Начисление по штрафу…", null, (sender, e) =>
+            {
+                var fine = AdministrativeViolationListForm.Pick();
+                if (fine != null)
+                    new GISGMPChargeOnAdministrativeViolationDataWinForm().Execute(DataFormExecuteType.View, null, fine);
+            });
             menu.Items.Add(gisGmp);
             Controls.Add(menu);
             MainMenuStrip = menu;
