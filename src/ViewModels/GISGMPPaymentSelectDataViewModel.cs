@@ -1,7 +1,7 @@
 namespace IS.DaldeNia.UI.GISGMP.ViewModels
 {
     using IS.DaldeNia.Core.Data;
-    using IS.DaldeNia.Core.Data.Enum;
+    using IS.DaldeNia.Platform.Core.Data.Enum;
     using IS.DaldeNia.DAL.AdministrativeViolation;
     using IS.DaldeNia.DAL.GISGMP;
     using IS.DaldeNia.DAL.Operation;
