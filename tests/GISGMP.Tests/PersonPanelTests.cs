@@ -184,7 +184,7 @@ namespace GISGMP.Tests
         }
 
         [Fact]
-        public void ChargesAreTickedAllUnpaidOrNone()
+        public void ChargesAreTickedAllVisibleUnpaidOrNone()
         {
             StoreCharge("77000100000000001104");
             StoreCharge("77000100000000001105");
@@ -197,14 +197,18 @@ namespace GISGMP.Tests
             {
                 Func<string> tickedNow = () => string.Join(",", Rows(panel.Charges).Where(x => x.IsChecked && x.BillSupplierBillID.StartsWith("770001000000000011"))
                     .Select(x => x.BillSupplierBillID.Substring(17)).Where(x => x == "104" || x == "105").OrderBy(x => x));
-                foreach (var caption in new[] { "Отметить все начисления", "Снять отметки со всех начислений", "Отметить неоплаченные начисления" })
+                foreach (var caption in new[] { "Отметить все начисления", "Снять отметки со всех начислений", "Отметить неоплаченные начисления",
+                    "Снять отметки со всех начислений", "Отметить видимые начисления" })
                 {
+                    if (caption == "Отметить видимые начисления")
+                        ((DevExpress.XtraGrid.Views.Grid.GridView)Find<DataGridControl>(panel.Window, "gcGISGMP").MainView).Columns["BillSupplierBillID"].FilterInfo =
+                            new DevExpress.XtraGrid.Columns.ColumnFilterInfo(DevExpress.Data.Filtering.CriteriaOperator.Parse("[BillSupplierBillID] = ?", "77000100000000001105"));
                     Command(panel.Charges.Bars, caption).Execute(null);
                     ticked.Add(tickedNow());
                 }
             });
 
-            Assert.Equal(new[] { "104,105", "", "104" }, ticked);
+            Assert.Equal(new[] { "104,105", "", "104", "", "105" }, ticked);
         }
 
         [Fact]
