@@ -195,8 +195,9 @@ namespace GISGMP.Tests
 
             OnPanel("Смирнова", panel =>
             {
-                Func<string> tickedNow = () => string.Join(",", Rows(panel.Charges).Where(x => x.IsChecked && x.BillSupplierBillID.StartsWith("770001000000000011"))
-                    .Select(x => x.BillSupplierBillID.Substring(17)).Where(x => x == "104" || x == "105").OrderBy(x => x));
+                Func<string> tickedNow = () => string.Join(",", Rows(panel.Charges)
+                    .Where(x => x.IsChecked && (x.BillSupplierBillID == "77000100000000001104" || x.BillSupplierBillID == "77000100000000001105"))
+                    .Select(x => x.BillSupplierBillID.Substring(17)).OrderBy(x => x));
                 foreach (var caption in new[] { "Отметить все начисления", "Снять отметки со всех начислений", "Отметить неоплаченные начисления",
                     "Снять отметки со всех начислений", "Отметить видимые начисления" })
                 {
