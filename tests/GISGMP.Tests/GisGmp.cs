@@ -63,6 +63,22 @@ namespace GISGMP.Tests
             }
         }
 
+        /// <summary>Acts as the signed-in user with the region data the SQL given sets, which is restored after.</summary>
+        public void WithRegion(string set, string restore, Action action)
+        {
+            Sql(set);
+            IS.DaldeNia.Platform.DAL.Common.Current.Fill(1);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Sql(restore);
+                IS.DaldeNia.Platform.DAL.Common.Current.Fill(1);
+            }
+        }
+
         private static Process Start(string arguments)
         {
             var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "GisGmpService.exe");

@@ -73,19 +73,7 @@ namespace GISGMP.Tests
         /// <summary>The command of a bar (or of a group on it) with the caption given.</summary>
         private static MyCommand Command(IEnumerable<BarModel> bars, string caption)
         {
-            return All(bars.SelectMany(x => x.Commands)).FirstOrDefault(x => x.Caption == caption);
-        }
-
-        private static IEnumerable<MyCommand> All(IEnumerable<MyCommand> commands)
-        {
-            foreach (var command in commands)
-            {
-                yield return command;
-                var group = command as MyGroupCommand;
-                if (group != null)
-                    foreach (var inner in All(group.Commands))
-                        yield return inner;
-            }
+            return RegisterTests.Command(bars.SelectMany(x => x.Commands), caption);
         }
 
         private static List<T> Rows<T>(IAbstractDataViewModel<T> viewModel)
@@ -329,22 +317,6 @@ namespace GISGMP.Tests
                 _gisGmp.Messages.Select(x => x.Substring(x.IndexOf(": ") + 2)));
             Assert.Equal("77000100000000001109", _gisGmp.Scalar("SELECT group_concat(BillSupplierBillID) FROM GISGMPCharge WHERE BillSupplierBillID IN ('77000100000000001109', '77000100000000001110')"));
         }
-        /// <summary>Acts as the signed-in user with the region data the SQL given sets, which is restored after.</summary>
-        private void WithRegion(string set, string restore, Action action)
-        {
-            _gisGmp.Sql(set);
-            IS.DaldeNia.Platform.DAL.Common.Current.Fill(1);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                _gisGmp.Sql(restore);
-                IS.DaldeNia.Platform.DAL.Common.Current.Fill(1);
-            }
-        }
-
         /// <summary>Sends the charge to GIS GMP as the panel does and pays it there.</summary>
         private void SendAndPay(string uin, long amount)
         {
@@ -368,7 +340,7 @@ namespace GISGMP.Tests
             }
             Func<object> answered = () => _gisGmp.Scalar("SELECT COUNT(*) FROM SMEVQuestion WHERE Kind = 'ГИС ГМП Отмена квитирования' AND IsGotResult = 1");
 
-            WithRegion("UPDATE RegionOption SET ValueData = '2.1' WHERE Id = 221", "UPDATE RegionOption SET ValueData = '2.0' WHERE Id = 221", () =>
+            _gisGmp.WithRegion("UPDATE RegionOption SET ValueData = '2.1' WHERE Id = 221", "UPDATE RegionOption SET ValueData = '2.0' WHERE Id = 221", () =>
             {
                 OnPanel("Смирнова", panel =>
                 {
@@ -381,7 +353,7 @@ namespace GISGMP.Tests
                     System.Threading.Thread.Sleep(100);
             });
             decimal? residue = null;
-            WithRegion("UPDATE Region SET Code = 50", "UPDATE Region SET Code = 77", () => OnPanel("Смирнова", panel =>
+            _gisGmp.WithRegion("UPDATE Region SET Code = 50", "UPDATE Region SET Code = 77", () => OnPanel("Смирнова", panel =>
             {
                 Select(panel.Charges, x => x.BillSupplierBillID == "77000100000000001112");
                 Command(panel.Charges.Bars, "Загрузить статус квитирования").Execute(null);

@@ -109,22 +109,6 @@ namespace GISGMP.Tests
             viewModel.DataCollection.MoveCurrentTo(viewModel.DataCollection.SourceCollection.Cast<GISGMPChargeView>().Single(x => x.BillSupplierBillID == uin));
         }
 
-        /// <summary>Acts as the signed-in user with the region data the SQL given sets, which is restored after.</summary>
-        private void WithRegion(string set, string restore, Action action)
-        {
-            _gisGmp.Sql(set);
-            IS.DaldeNia.Platform.DAL.Common.Current.Fill(1);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                _gisGmp.Sql(restore);
-                IS.DaldeNia.Platform.DAL.Common.Current.Fill(1);
-            }
-        }
-
         /// <summary>Filters a grid to the row whose field has the value given and runs the tick commands; the ticked rows after each.</summary>
         private static int[] Ticks(DataGridControl grid, string field, string value, IEnumerable<MyCommand> commands, Func<int> ticked, params string[] captions)
         {
@@ -748,7 +732,7 @@ namespace GISGMP.Tests
             }
             Func<object> answered = () => _gisGmp.Scalar("SELECT COUNT(*) FROM SMEVQuestion WHERE Kind = 'ГИС ГМП Отмена квитирования' AND IsGotResult = 1");
 
-            WithRegion("UPDATE RegionOption SET ValueData = '2.1' WHERE Id = 221", "UPDATE RegionOption SET ValueData = '2.0' WHERE Id = 221", () =>
+            _gisGmp.WithRegion("UPDATE RegionOption SET ValueData = '2.1' WHERE Id = 221", "UPDATE RegionOption SET ValueData = '2.0' WHERE Id = 221", () =>
             {
                 OnRegister((register, viewModel) =>
                 {
@@ -772,7 +756,7 @@ namespace GISGMP.Tests
             SendAndPay("77000100000000000917", 50000);
             decimal? residue = null;
 
-            WithRegion("UPDATE Region SET Code = 50 WHERE Id = 1", "UPDATE Region SET Code = 77 WHERE Id = 1", () => OnRegister((register, viewModel) =>
+            _gisGmp.WithRegion("UPDATE Region SET Code = 50 WHERE Id = 1", "UPDATE Region SET Code = 77 WHERE Id = 1", () => OnRegister((register, viewModel) =>
             {
                 SelectCharge(viewModel, "77000100000000000917");
                 Command(viewModel.Bars.SelectMany(x => x.Commands), "Загрузить статус квитирования").Execute(null);
