@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows;
 using IS.Core.Data;
 using IS.DaldeNia.BLL.EPGU;
@@ -77,12 +78,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
         {
             var charge = ChargeForOperation(operationTypeId);
             if (charge != null)
-            {
-                var arguments = new object[properties.Length + 1];
-                arguments[0] = charge;
-                properties.CopyTo(arguments, 1);
-                _view.EditForm.Execute(ExecuteType.Create, null, item => RefreshCollection(null), arguments);
-            }
+                _view.EditForm.Execute(ExecuteType.Create, null, item => RefreshCollection(null), new object[] { charge }.Concat(properties).ToArray());
         }
 
         /// <summary>Отправляет выбранное начисление в ГИС ГМП (как в реестре начислений).</summary>

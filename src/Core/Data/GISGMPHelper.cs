@@ -86,11 +86,8 @@ namespace IS.Core.Data
                 if (inn.Length == 12)
                     result.Add(inn);
                 var documentType = identityDocumentType ?? physical.IdentityDocumentType;
-                string document = null;
-                if (documentType != null && documentType.Code.HasValue && !string.IsNullOrWhiteSpace(physical.IdentityDocumentNumber))
-                    document = GetPhysicalIdentifierDocument(physical.IdentityDocumentNumber, documentType.Code.Value, countryCode, version);
-                if (document == null && !string.IsNullOrWhiteSpace(physical.DriverLicense))
-                    document = GetPhysicalIdentifierDriverLicense(physical.DriverLicense, countryCode, version);
+                var document = GetPhysicalIdentifierDocumentOrDriverLicense(physical.IdentityDocumentNumber, documentType != null ? documentType.Code : null,
+                    physical.DriverLicense, countryCode, version);
                 if (document != null)
                     result.Add(document);
             }
@@ -101,6 +98,20 @@ namespace IS.Core.Data
                     result.Add(identifier);
             }
             return result;
+        }
+
+        /// <summary>
+        /// Идентификатор физического лица по документу (код вида identityDocCode), а без него - по
+        /// водительскому удостоверению; null, если нет ни того, ни другого.
+        /// </summary>
+        public static string GetPhysicalIdentifierDocumentOrDriverLicense(string number, int? identityDocCode, string driverLicense, int countryCode, string version)
+        {
+            string identifier = null;
+            if (identityDocCode.HasValue && !string.IsNullOrWhiteSpace(number))
+                identifier = GetPhysicalIdentifierDocument(number, identityDocCode.Value, countryCode, version);
+            if (identifier == null && !string.IsNullOrWhiteSpace(driverLicense))
+                identifier = GetPhysicalIdentifierDriverLicense(driverLicense, countryCode, version);
+            return identifier;
         }
 
         /// <summary>Идентификатор физического лица по водительскому удостоверению (код документа 22).</summary>

@@ -153,9 +153,8 @@ SELECT c.Id, c.Person_Id, COALESCE(p.Fullname, c.PayerName) AS PersonName, p.Num
     -- Статус оплаты: 0 - оплачено (полностью или частично), 1 - не оплачено, NULL - ГИС ГМП начисление не принимала.
     CASE WHEN c.IsSended = 0 AND COALESCE(c.ChangeStatus, '1') = '1' THEN NULL WHEN c.QuittanceStatus IN (1, 2, 4, 5) THEN 0 ELSE 1 END
         AS BillStatus,
-    u.UsedAmount, u.UsedAmount / 100.0 AS UsedMoney
-FROM GISGMPCharge c JOIN (SELECT c2.Id, (SELECT COALESCE(SUM(p.PaymentTypeAmount), 0) FROM GISGMPPayment p WHERE p.GISGMPCharge_Id = c2.Id)
-    AS UsedAmount FROM GISGMPCharge c2) u ON u.Id = c.Id LEFT JOIN Person p ON p.Id = c.Person_Id LEFT JOIN Inspectorate i ON i.Id = c.Inspectorate_Id
+    (SELECT COALESCE(SUM(p.PaymentTypeAmount), 0) FROM GISGMPPayment p WHERE p.GISGMPCharge_Id = c.Id) AS UsedAmount
+FROM GISGMPCharge c LEFT JOIN Person p ON p.Id = c.Person_Id LEFT JOIN Inspectorate i ON i.Id = c.Inspectorate_Id
 LEFT JOIN (SELECT 1 AS Code, 'Сквитировано' AS Text UNION ALL SELECT 2, 'Предварительно сквитировано'
     UNION ALL SELECT 3, 'Не сквитировано' UNION ALL SELECT 4, 'Сквитировано с отсутствующим в системе платежом'
     UNION ALL SELECT 5, 'Принудительно сквитировано по инициативе АН/ГАН с платежом') s ON s.Code = c.QuittanceStatus;

@@ -133,6 +133,9 @@ namespace IS.DaldeNia.Core.Data
         /// <summary>Сумма платежей, привязанных к начислению, в копейках и в рублях.</summary>
         public long UsedAmount { get; set; }
 
-        public decimal UsedMoney { get; set; }
+        public decimal UsedMoney
+        {
+            get { return UsedAmount / 100m; }
+        }
     }
 }

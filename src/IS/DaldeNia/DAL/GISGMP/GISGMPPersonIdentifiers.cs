@@ -81,8 +81,10 @@ namespace IS.DaldeNia.DAL.GISGMP
             {
                 var inn = Digits(row.Inn);
                 result.GisgmpIdentityFL1 = result.GisgmpIdentityFL1201 = inn.Length == 12 ? inn : null;
-                result.GisgmpIdentityFL2 = Document(row, country, "2.0");
-                result.GisgmpIdentityFL2201 = Document(row, country, "2.1");
+                result.GisgmpIdentityFL2 = GISGMPHelper.GetPhysicalIdentifierDocumentOrDriverLicense(row.IdentityDocumentNumber,
+                    row.IdentityDocumentCode, row.DriverLicense, country, "2.0");
+                result.GisgmpIdentityFL2201 = GISGMPHelper.GetPhysicalIdentifierDocumentOrDriverLicense(row.IdentityDocumentNumber,
+                    row.IdentityDocumentCode, row.DriverLicense, country, "2.1");
                 var snils = Digits(row.Snils);
                 result.GisgmpIdentityFL3 = result.GisgmpIdentityFL3201 = snils.Length == 11
                     ? "114" + snils.PadLeft(20, '0') + country.ToString("000") : null;
@@ -93,20 +95,6 @@ namespace IS.DaldeNia.DAL.GISGMP
                 result.GisgmpIdentityUL201 = GISGMPHelper.GetJuridicalIdentifier(row.Inn, row.Kpp, "2.1");
             }
             return result;
-        }
-
-        private static string Document(PersonRow row, int country, string version)
-        {
-            string identifier = null;
-            if (row.IdentityDocumentCode.HasValue && !string.IsNullOrWhiteSpace(row.IdentityDocumentNumber))
-            {
-                identifier = GISGMPHelper.GetPhysicalIdentifierDocument(row.IdentityDocumentNumber, row.IdentityDocumentCode.Value, country, version);
-            }
-            if (identifier == null && !string.IsNullOrWhiteSpace(row.DriverLicense))
-            {
-                identifier = GISGMPHelper.GetPhysicalIdentifierDriverLicense(row.DriverLicense, country, version);
-            }
-            return identifier;
         }
 
         private static string Digits(string text)
