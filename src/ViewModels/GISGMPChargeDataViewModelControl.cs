@@ -803,6 +803,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 			return new IS.DaldeNia.Core.Data.GISGMPCharge
 			{
 				Person_Id = new long?(this._person.Id),
+				Inspectorate_Id = Current.Inspectorate_Id,
 				BillBillFor = name,
 				BillBillDate = new System.DateTime?(System.DateTime.Now),
 				KBK = code,

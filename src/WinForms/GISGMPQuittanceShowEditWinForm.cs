@@ -71,10 +71,10 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                 AddField("Назначение", "BillBillFor", 1),
                 AddField("Плательщик", "PayerName", 2),
                 AddField("Сумма начисления", "Money", 3),
-                AddField("Статус", "Status", 4),
-                AddField("Остаток к оплате", "ResidueSum", 5),
-                AddField("УИП платежей", "PaymentIdentifiers", 6),
-                AddField("Дата загрузки", "LoadDate", 7)});
+                AddField("Статус", "QuittanceStatusText", 4),
+                AddField("Остаток к оплате", "BalanceText", 5),
+                AddField("УИП платежей", "PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier", 6),
+                AddField("Дата загрузки", "CreationDate", 7)});
             layoutControlGroup.Location = new Point(0, 0);
             layoutControlGroup.Name = "layoutControlGroup";
             layoutControlGroup.Size = new Size(484, 212);

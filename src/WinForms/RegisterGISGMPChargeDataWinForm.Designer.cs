@@ -407,10 +407,10 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                 Column("Назначение платежа", "BillBillFor", 1, 200),
                 Column("Плательщик", "PayerName", 2, 160),
                 Column("Сумма, руб.", "Money", 3, 80),
-                Column("Статус", "Status", 4, 150),
-                Column("Остаток, руб.", "ResidueSum", 5, 80),
-                Column("УИП", "PaymentIdentifiers", 6, 200),
-                Column("Дата загрузки", "LoadDate", 7, 110),
+                Column("Статус", "QuittanceStatusText", 4, 150),
+                Column("Остаток, руб.", "BalanceText", 5, 80),
+                Column("УИП", "PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier", 6, 200),
+                Column("Дата загрузки", "CreationDate", 7, 110),
                 Column("Аннулировано", "Annulment", 8, 80)});
             gcQuittance.RowDoubleClick += (sender, e) => viewModel.DataGridQuittanceDoubleClick();
             tabQuittances.Controls.Add(gcQuittance);

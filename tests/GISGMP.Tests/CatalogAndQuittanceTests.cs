@@ -91,8 +91,8 @@ namespace GISGMP.Tests
             string status = null, residue = null;
             form.Shown += (sender, e) =>
             {
-                status = Find<TextEdit>(form, "teStatus").Text;
-                residue = Find<TextEdit>(form, "teResidueSum").Text;
+                status = Find<TextEdit>(form, "teQuittanceStatusText").Text;
+                residue = Find<TextEdit>(form, "teBalanceText").Text;
                 Assert.False(Find<EditFormButtonsControl>(form, "editFormButtonsControl").btnOk.Enabled);
                 form.Close();
             };

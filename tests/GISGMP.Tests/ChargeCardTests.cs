@@ -120,6 +120,18 @@ namespace GISGMP.Tests
         }
 
         [Fact]
+        public void TheUinOfADeletedSentChargeIsNotGivenAgain()
+        {
+            var first = CreateCharge("Иванов", 1100m, true);
+            _gisGmp.Sql("DELETE FROM GISGMPCharge WHERE Id = @id", new { id = first.Id });
+            var second = CreateCharge("Иванов", 1200m, true);
+
+            Assert.NotEqual(first.BillSupplierBillID, second.BillSupplierBillID);
+            Assert.Contains("TotalAmount=\"110000\"", _gisGmp.Held("ExportCharges", "SupplierBillID", first.BillSupplierBillID));
+            Assert.Contains("TotalAmount=\"120000\"", _gisGmp.Held("ExportCharges", "SupplierBillID", second.BillSupplierBillID));
+        }
+
+        [Fact]
         public void AChargeWithNoAmountIsRefused()
         {
             var saved = CreateCharge("Соколов", 0m, false);

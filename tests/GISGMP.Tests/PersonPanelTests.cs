@@ -148,6 +148,25 @@ namespace GISGMP.Tests
                 "5000 18611601000000000140 1", "0 18610807000000000110 3", "0  3" }, filled);
         }
         [Fact]
+        public void AChargeAddedInThePanelIsStoredUnderTheCurrentInspectorate()
+        {
+            OnPanel("Смирнова", panel =>
+            {
+                WhenShown<GISGMPChargeEditWinForm>(card =>
+                {
+                    var buttons = Find<EditFormButtonsControl>(card, "editFormButtonsControl");
+                    buttons.btnOk.PerformClick();
+                    if (card.Visible)
+                        buttons.btnCancel.PerformClick();
+                });
+                Command(panel.Charges.Bars, "Добавить начисление по выдаче УТМ").Execute(null);
+            });
+
+            Assert.Empty(_gisGmp.Messages);
+            Assert.Equal(1L, _gisGmp.Scalar("SELECT Inspectorate_Id FROM GISGMPCharge WHERE Person_Id = 2 AND BillTotalAmount = 200000 ORDER BY Id DESC LIMIT 1"));
+        }
+
+        [Fact]
         public void ASentChargeIsAnnulledFromThePanelAndItsHistoryShowsBothSends()
         {
             StoreCharge("77000100000000001103");
@@ -546,22 +565,32 @@ namespace GISGMP.Tests
         [Fact]
         public void TheQuittancesOfThePersonAreLoadedByHisPayerIdentifiersAndShown()
         {
-            SendAndPay("77000100000000001118", 150000);
+            SendAndPay("77000100000000001118", 100000);
+            var uip = _gisGmp.Pay("--uin 77000100000000001118 --amount 50000 --payer 10100000000004603112233643");
             string status = null;
+            var cells = new List<string>();
 
             OnPanel("Смирнова", panel =>
             {
                 Command(panel.Quittances.Bars, "Загрузить квитирования").Execute(null);
-                Select(panel.Quittances, x => x.SupplierBillID == "77000100000000001118");
+                Select(panel.Quittances, x => x.SupplierBillID == "77000100000000001118"
+                    && x.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier == uip);
+                var grid = (DevExpress.XtraGrid.Views.Base.ColumnView)Find<DataGridControl>(panel.Window, "gcQuitance").MainView;
+                var handle = grid.GetRowHandle(panel.Quittances.SelectedItem);
+                foreach (var field in new[] { "QuittanceStatusText", "BalanceText", "CreationDate", "PayerIdentifier",
+                    "PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier" })
+                    cells.Add(grid.GetRowCellDisplayText(handle, grid.Columns[field]));
                 WhenShown<GISGMPQuittanceShowEditWinForm>(show =>
                 {
-                    status = Find<TextEdit>(show, "teStatus").Text;
+                    status = Find<TextEdit>(show, "teQuittanceStatusText").Text;
                     show.Close();
                 });
                 panel.Quittances.ShowCommand.Execute(null);
             });
 
             Assert.Equal("Сквитировано", status);
+            Assert.Equal(new[] { "Сквитировано", 0m.ToString("#,#0.00"), DateTime.Today.ToShortDateString(), "10100000000004603112233643", uip },
+                new[] { cells[0], cells[1], cells[2].Substring(0, DateTime.Today.ToShortDateString().Length), cells[3], cells[4] });
         }
     }
 }

@@ -291,6 +291,39 @@ namespace GISGMP.Tests
         }
 
         [Fact]
+        public void EditAndDeleteAreOffWhileNoChargeIsSelected()
+        {
+            StoreCharge("77000100000000000921");
+            var enabled = new List<bool>();
+
+            OnRegister((register, viewModel) =>
+            {
+                // The bar items as shown: the strips are built anew when an item changes.
+                Action<Control> shown = null;
+                shown = control =>
+                {
+                    var strip = control as ToolStrip;
+                    if (strip != null)
+                        enabled.AddRange(strip.Items.Cast<ToolStripItem>().Where(x => x.Text == "Изменить" || x.Text == "Удалить").Select(x => x.Enabled));
+                    foreach (Control child in control.Controls)
+                        shown(child);
+                };
+                viewModel.ChargeNumber = "999";
+                viewModel.RefreshCommand.Execute(null);
+                shown(register);
+                viewModel.EditCommand.Execute(null);
+                viewModel.DeleteCommand.Execute(null);
+                viewModel.ChargeNumber = null;
+                viewModel.RefreshCommand.Execute(null);
+                SelectCharge(viewModel, "77000100000000000921");
+                shown(register);
+            });
+
+            Assert.Equal(new[] { false, false, true, true }, enabled);
+            Assert.Empty(_gisGmp.Messages);
+        }
+
+        [Fact]
         public void APaymentDocumentIsMadeFromAGisGmpPaymentAndThePaymentIsDeleted()
         {
             var uip = PayAndLoad("18810000000000000952");
@@ -354,7 +387,7 @@ namespace GISGMP.Tests
                     .Cast<IS.DaldeNia.Core.Data.Domain.GISGMP.GISGMPQuittanceView>().Single(x => x.SupplierBillID == "77000100000000000905"));
                 WhenShown<GISGMPQuittanceShowEditWinForm>(show =>
                 {
-                    status = Find<TextEdit>(show, "teStatus").Text;
+                    status = Find<TextEdit>(show, "teQuittanceStatusText").Text;
                     show.Close();
                 });
                 Command(viewModel.BarsQuittance.SelectMany(x => x.Commands), "Просмотр").Execute(null);

@@ -256,7 +256,8 @@ namespace DevExpress.XtraEditors
 
         /// <summary>
         /// Bindings that update the source on validation are written when the user leaves the
-        /// inner control, as the focus never rests on this container.
+        /// inner control, as the focus never rests on this container. A value the bound property
+        /// cannot take is not written: the editor shows the property's value again.
         /// </summary>
         private void InnerControlLeave(object sender, EventArgs e)
         {
@@ -265,7 +266,16 @@ namespace DevExpress.XtraEditors
                 if (binding.PropertyName == "EditValue"
                     && binding.DataSourceUpdateMode == DataSourceUpdateMode.OnValidation)
                 {
-                    binding.WriteValue();
+                    try
+                    {
+                        binding.WriteValue();
+                    }
+                    catch (Exception ex)
+                    {
+                        if (!(ex is ArgumentException || ex is FormatException || ex.InnerException is FormatException))
+                            throw;
+                        binding.ReadValue();
+                    }
                 }
             }
         }

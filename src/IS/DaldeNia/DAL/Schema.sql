@@ -9,7 +9,7 @@ CREATE TABLE UserRight (Id INTEGER PRIMARY KEY, Inspector_Id INTEGER REFERENCES 
 CREATE TABLE SMEVQuestion (Id INTEGER PRIMARY KEY, Kind TEXT, Inspector_Id INTEGER, QuestionDate DATETIME,
     QuestionText TEXT, IsGotResult INTEGER NOT NULL DEFAULT 0, ResultDate DATETIME, ResultText TEXT, ShortResultText TEXT,
     GisGmpId TEXT);
-CREATE TABLE GISGMPCharge (Id INTEGER PRIMARY KEY, Person_Id INTEGER, Operation_Id INTEGER, Inspector_Id INTEGER, Inspectorate_Id INTEGER,
+CREATE TABLE GISGMPCharge (Id INTEGER PRIMARY KEY AUTOINCREMENT, Person_Id INTEGER, Operation_Id INTEGER, Inspector_Id INTEGER, Inspectorate_Id INTEGER,
     BillSupplierBillID TEXT, BillBillDate DATETIME, BillBillFor TEXT, BillTotalAmount INTEGER, BillVersion TEXT,
     BillSupplierOrgInfoINN TEXT, BillSupplierOrgInfoKPP TEXT, BillSupplierOrgInfoName TEXT, KBK TEXT, OKATO TEXT,
     UnifiedPayerIdentifier TEXT, PayerName TEXT, PguId TEXT, ChangeStatus TEXT, ChangeStatusText TEXT,
@@ -52,13 +52,25 @@ CREATE TABLE GISGMPServiceCatalog (Id INTEGER PRIMARY KEY, Code TEXT, Name TEXT,
     PayeeName TEXT, PayeeNamePaymentParameter TEXT, PayeeInn TEXT, PayeeKpp TEXT, PayeeOgrn TEXT, PayeeOktmo TEXT,
     PayeeAccount TEXT, PayeeAccountKind INTEGER, PayeeBankBik TEXT, PayeeBankName TEXT, PayeeBankSwift TEXT,
     PayeeCorrespondentBankAccount TEXT, PaymentKind INTEGER, PaymentPurpose TEXT, RevisionDate DATETIME);
+-- Квитанция с данными начисления и сквитированного платежа (по УИП) и суммой неаннулированных возвратов платежа.
 CREATE VIEW GISGMPQuittanceView AS
-SELECT q.Id, q.SupplierBillID, c.BillBillFor, c.PayerName, c.BillTotalAmount / 100.0 AS Money, q.Status,
-    q.Residue / 100.0 AS ResidueSum, q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier AS PaymentIdentifiers, q.LoadDate,
-    q.Annulment, q.GISGMPCharge_Id, c.Inspectorate_Id
-FROM GISGMPQuittance q LEFT JOIN GISGMPCharge c ON c.Id = q.GISGMPCharge_Id;
+SELECT q.Id, q.SupplierBillID, c.BillBillFor, c.PayerName, c.BillTotalAmount / 100.0 AS Money, q.Status AS QuittanceStatusText,
+    q.Residue / 100.0 AS BalanceText, q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier, q.LoadDate AS CreationDate,
+    q.Annulment, q.GISGMPCharge_Id, c.Inspectorate_Id, p.PaymentTypeApplicationID AS ApplicationID,
+    COALESCE(p.PayeeINN, c.BillSupplierOrgInfoINN) AS PayeeINN, COALESCE(p.PayeeKPP, c.BillSupplierOrgInfoKPP) AS PayeeKPP,
+    COALESCE(c.KBK, p.KBK) AS KBK, COALESCE(c.OKATO, p.OKATO) AS OKATO,
+    COALESCE(p.PaymentTypePayerIdentifier, c.UnifiedPayerIdentifier) AS PayerIdentifier,
+    p.PaymentTypePaymentIdentificationDataTypeBankName AS PaymentIdentificationDataPaymentIdentificationDataTypeBankName,
+    p.PaymentTypePaymentIdentificationDataTypeBankBIK AS PaymentIdentificationDataPaymentIdentificationDataTypeBankBIK,
+    p.PaymentTypePaymentIdentificationDataTypeBankSWIFT AS PaymentIdentificationDataPaymentIdentificationDataTypeBankSWIFT,
+    (SELECT SUM(r.RefundApplicationAmount) FROM GISGMPRefund r
+        WHERE r.RefundApplicationPaymentIdentificationDataTypeSystemIdentifier = q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier
+        AND COALESCE(r.ChangeStatus, '') <> '3') / 100.0 AS RefundAmount
+FROM GISGMPQuittance q LEFT JOIN GISGMPCharge c ON c.Id = q.GISGMPCharge_Id
+    LEFT JOIN GISGMPPayment p ON p.Id = (SELECT MIN(Id) FROM GISGMPPayment
+        WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier);
 -- Возвраты платежей ГИС ГМП.
-CREATE TABLE GISGMPRefund (Id INTEGER PRIMARY KEY, Person_Id INTEGER, Inspector_Id INTEGER, Inspectorate_Id INTEGER,
+CREATE TABLE GISGMPRefund (Id INTEGER PRIMARY KEY AUTOINCREMENT, Person_Id INTEGER, Inspector_Id INTEGER, Inspectorate_Id INTEGER,
     RefundId TEXT, RefundDocDate DATETIME, Version TEXT, ChangeStatus TEXT, IsSended INTEGER NOT NULL DEFAULT 0, RefundStatusText TEXT,
     BudgetLevel TEXT, KBK TEXT, OKATO TEXT, RefundApplicationAppNum TEXT, RefundApplicationAppDate DATETIME,
     RefundApplicationPaymentIdentificationDataTypeSystemIdentifier TEXT, RefundApplicationСashType TEXT,

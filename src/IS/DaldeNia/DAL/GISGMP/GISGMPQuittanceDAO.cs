@@ -152,8 +152,8 @@ namespace IS.DaldeNia.DAL.GISGMP
         public List<GISGMPQuittanceView> GetAllView(DateTime beginDate, DateTime endDate, long? inspectorateId)
         {
             var to = endDate.TimeOfDay == TimeSpan.Zero ? endDate.Date.AddDays(1) : endDate;
-            return UnitOfWork.Query<GISGMPQuittanceView>("SELECT * FROM GISGMPQuittanceView WHERE LoadDate >= @from AND LoadDate < @to"
-                + " AND (@inspectorateId IS NULL OR Inspectorate_Id = @inspectorateId) ORDER BY LoadDate DESC, Id DESC",
+            return UnitOfWork.Query<GISGMPQuittanceView>("SELECT * FROM GISGMPQuittanceView WHERE CreationDate >= @from AND CreationDate < @to"
+                + " AND (@inspectorateId IS NULL OR Inspectorate_Id = @inspectorateId) ORDER BY CreationDate DESC, Id DESC",
                 new { from = beginDate, to, inspectorateId });
         }
 

@@ -20,7 +20,7 @@ namespace IS.DaldeNia.DAL.GISGMP
             return UnitOfWork.Query<GISGMPQuittanceView>("SELECT v.* FROM GISGMPQuittanceView v JOIN GISGMPCharge c ON c.Id = v.GISGMPCharge_Id"
                 + " LEFT JOIN Person p ON p.Id = c.Person_Id WHERE c.UnifiedPayerIdentifier IN "
                 + SqlIn.List("payer", payerIdentifiers ?? new List<string>(), param)
-                + " OR (@personNumber IS NOT NULL AND p.Number = @personNumber) ORDER BY v.LoadDate DESC, v.Id DESC", param);
+                + " OR (@personNumber IS NOT NULL AND p.Number = @personNumber) ORDER BY v.CreationDate DESC, v.Id DESC", param);
         }
     }
 }

@@ -11,7 +11,7 @@ namespace IS.DaldeNia.UI.Common
     /// <summary>Выбор штрафа из сохранённых (их ведёт модуль правонарушений): простой список.</summary>
     public class AdministrativeViolationListForm : Form
     {
-        private readonly ListBox lbFines = new ListBox { Dock = DockStyle.Fill, Name = "lbFines" };
+        private readonly ListBox lbFines = new ListBox { Dock = DockStyle.Fill, Name = "lbFines", FormattingEnabled = true };
 
         public AdministrativeViolationListForm()
         {

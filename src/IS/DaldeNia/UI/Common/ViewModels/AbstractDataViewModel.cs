@@ -128,8 +128,15 @@ namespace IS.DaldeNia.UI.Common.ViewModels
         {
             _view = view;
             AddCommand = new MyCommand(Add, UserHasRights<T>("IN")) { Caption = "Добавить" };
-            EditCommand = new MyCommand(Edit, UserHasRights<T>("UP")) { Caption = "Изменить" };
-            DeleteCommand = new MyCommand(AskAndDelete, UserHasRights<T>("DL")) { Caption = "Удалить" };
+            // Изменить и Удалить доступны, только пока выбрана строка.
+            Func<bool> selected = () => SelectedItem != null;
+            EditCommand = new MyCommand(Edit, UserHasRights<T>("UP"), selected) { Caption = "Изменить" };
+            DeleteCommand = new MyCommand(AskAndDelete, UserHasRights<T>("DL"), selected) { Caption = "Удалить" };
+            DataCollection.CurrentChanged += (sender, e) =>
+            {
+                EditCommand.RaiseCanExecuteChanged();
+                DeleteCommand.RaiseCanExecuteChanged();
+            };
         }
 
         /// <summary>Список записей, относящихся к parameter (например, к лицу); его хранит наследник.</summary>

@@ -6,16 +6,21 @@ using System.Windows.Input;
 
 namespace IS.DaldeNia.UI.Common.ViewModels
 {
-    /// <summary>Команда панели: кнопка с надписью и значками; доступна, если разрешена при создании.</summary>
+    /// <summary>
+    /// Команда панели: кнопка с надписью и значками; доступна, если разрешена при создании и
+    /// выполнено условие (если оно задано).
+    /// </summary>
     public class MyCommand : ICommand
     {
         private readonly Action _execute;
         private readonly bool _canExecute;
+        private readonly Func<bool> _condition;
 
-        public MyCommand(Action execute, bool canExecute = true)
+        public MyCommand(Action execute, bool canExecute = true, Func<bool> condition = null)
         {
             _execute = execute;
             _canExecute = canExecute;
+            _condition = condition;
         }
 
         public string Caption { get; set; }
@@ -24,16 +29,21 @@ namespace IS.DaldeNia.UI.Common.ViewModels
 
         public Image SmallGlyph { get; set; }
 
-        /// <summary>Доступность команды не меняется после создания.</summary>
-        public event EventHandler CanExecuteChanged
-        {
-            add { }
-            remove { }
-        }
+        public event EventHandler CanExecuteChanged;
 
         public bool CanExecute(object parameter)
         {
-            return _canExecute && _execute != null;
+            return _canExecute && _execute != null && (_condition == null || _condition());
+        }
+
+        /// <summary>Сообщает, что условие доступности могло измениться.</summary>
+        public void RaiseCanExecuteChanged()
+        {
+            var handler = CanExecuteChanged;
+            if (handler != null)
+            {
+                handler(this, EventArgs.Empty);
+            }
         }
 
         public void Execute(object parameter)

@@ -9,7 +9,7 @@ namespace IS.DaldeNia.UI.Common.WinControls
 {
     /// <summary>
     /// Панели команд формы по панелям модели представления (BarModel): команда - кнопка (доступна,
-    /// если команду можно выполнить), группа - выпадающее меню, команда с цветом - цветовое пояснение.
+    /// пока команду можно выполнить), группа - выпадающее меню, команда с цветом - цветовое пояснение.
     /// Панель модели i показывается на панели формы i (или на новой панели сверху).
     /// </summary>
     public class DataBarManager : BarManager
@@ -98,6 +98,7 @@ namespace IS.DaldeNia.UI.Common.WinControls
             {
                 var button = new BarButtonItem { Enabled = command.CanExecute(null) };
                 button.ItemClick += (sender, e) => command.Execute(null);
+                command.CanExecuteChanged += (sender, e) => button.Enabled = command.CanExecute(null);
                 item = button;
             }
             // A group with neither caption nor icon is still shown, as an ellipsis.

@@ -15,15 +15,17 @@ namespace IS.DaldeNia.Core.Data.Domain.GISGMP
         /// <summary>Сумма начисления, руб.</summary>
         public decimal? Money { get; set; }
 
-        public string Status { get; set; }
+        /// <summary>Статус квитирования.</summary>
+        public string QuittanceStatusText { get; set; }
 
         /// <summary>Остаток к оплате, руб.</summary>
-        public decimal? ResidueSum { get; set; }
+        public decimal? BalanceText { get; set; }
 
-        /// <summary>УИП сквитированных платежей.</summary>
-        public string PaymentIdentifiers { get; set; }
+        /// <summary>УИП сквитированного платежа.</summary>
+        public string PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier { get; set; }
 
-        public DateTime? LoadDate { get; set; }
+        /// <summary>Дата квитирования (загрузки квитанции).</summary>
+        public DateTime? CreationDate { get; set; }
 
         /// <summary>Квитанция отменена (true) или её отмена запрошена (false); null - действует.</summary>
         public bool? Annulment { get; set; }
@@ -32,5 +34,28 @@ namespace IS.DaldeNia.Core.Data.Domain.GISGMP
 
         /// <summary>Инспекция начисления.</summary>
         public long? Inspectorate_Id { get; set; }
+
+        /// <summary>Идентификатор заявки платежа.</summary>
+        public string ApplicationID { get; set; }
+
+        public string PayeeINN { get; set; }
+
+        public string PayeeKPP { get; set; }
+
+        public string KBK { get; set; }
+
+        public string OKATO { get; set; }
+
+        /// <summary>Идентификатор плательщика платежа (или начисления, если платежа нет).</summary>
+        public string PayerIdentifier { get; set; }
+
+        public string PaymentIdentificationDataPaymentIdentificationDataTypeBankName { get; set; }
+
+        public string PaymentIdentificationDataPaymentIdentificationDataTypeBankBIK { get; set; }
+
+        public string PaymentIdentificationDataPaymentIdentificationDataTypeBankSWIFT { get; set; }
+
+        /// <summary>Сумма возвратов платежа, руб.</summary>
+        public decimal? RefundAmount { get; set; }
     }
 }
