@@ -1,5 +1,6 @@
 #!/usr/bin/env bash
-# Builds, starts the GIS GMP stand-in, then the program (under Xvfb where there is no display).
+# Builds, starts the GIS GMP stand-in, then the program (under Xvfb where there is no display) in the
+# Russian culture its screens are written for.
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build GISGMP.sln -nologo -v q
@@ -13,4 +14,4 @@ service=$!
 trap 'kill $service' EXIT
 sleep 1
 cd src/bin/Debug/net48
-MONO_IOMAP=all mono GISGMP.exe
+LANG=ru_RU.UTF-8 MONO_IOMAP=all mono GISGMP.exe

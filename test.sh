@@ -5,7 +5,7 @@ cd "$(dirname "$0")"
 dotnet build GISGMP.sln -nologo -v q || exit 1
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 out=$(mktemp)
-(cd tests/GISGMP.Tests/bin/Debug/net48 && MONO_IOMAP=all mono "$runner" GISGMP.Tests.dll -noshadow) 2>&1 | tee "$out"
+(cd tests/GISGMP.Tests/bin/Debug/net48 && LANG=ru_RU.UTF-8 MONO_IOMAP=all mono "$runner" GISGMP.Tests.dll -noshadow) 2>&1 | tee "$out"
 summary=$(grep -E "Total: [0-9]+" "$out" | tail -1)
 rm -f "$out"
 total=$(sed -E 's/.*Total: ([0-9]+).*/\1/' <<<"$summary")

@@ -402,6 +402,7 @@ namespace GISGMP.Tests
             StoreCharge("77000100000000000906");
             var uip = PayAndLoad("18810000000000000953");
             _gisGmp.Sql("UPDATE GISGMPPayment SET Person_Id = 1 WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @uip", new { uip });
+            var within = false;
 
             OnRegister((register, viewModel) =>
             {
@@ -411,6 +412,7 @@ namespace GISGMP.Tests
                 Command(commands, "Отправить начисление").Execute(null);
                 WhenShown<GISGMPQuittanceEditWinForm>(quittance =>
                 {
+                    within = Screen.FromControl(quittance).WorkingArea.Contains(quittance.Bounds);
                     foreach (GISGMPPaymentView row in Find<DataGridControl>(quittance, "gcData").VisibleRows)
                         row.IsChecked = row.PaymentTypePaymentIdentificationDataTypeSystemIdentifier == uip;
                     Find<EditFormButtonsControl>(quittance, "editFormButtonsControl1").btnOk.PerformClick();
@@ -418,6 +420,7 @@ namespace GISGMP.Tests
                 Command(commands, "Квитировать").Execute(null);
             });
 
+            Assert.True(within);
             Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPQuittance q JOIN GISGMPCharge c ON c.Id = q.GISGMPCharge_Id"
                 + " WHERE c.BillSupplierBillID = '77000100000000000906' AND q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier = @uip", new { uip }));
         }

@@ -380,37 +380,58 @@ namespace DevExpress.XtraEditors
     }
 
     /// <summary>
-    /// A date editor on a DateTimePicker. EditValue is a DateTime or null; null shows an empty
-    /// field. Picking a date sets it; Delete or Backspace clears it unless AllowNullInput is False.
+    /// A date editor: a text box that takes a typed dd.MM.yyyy date, and a button that drops down
+    /// a calendar. EditValue is a DateTime or null; null shows an empty field. Delete, or emptying
+    /// the text, clears it unless AllowNullInput is False; text that is no date is dropped when the
+    /// editor is left.
     /// </summary>
     public class DateEdit : BaseEdit
     {
         private const string DateFormat = "dd.MM.yyyy";
-        private readonly DateTimePicker picker;
+        private readonly TextBox textBox;
+        private readonly Button dropDownButton;
+        private readonly MonthCalendar calendar;
+        private readonly ToolStripDropDown dropDown;
         private readonly RepositoryItemDateEdit properties;
 
         public DateEdit()
         {
             properties = new RepositoryItemDateEdit();
-            picker = new DateTimePicker();
-            picker.Format = DateTimePickerFormat.Custom;
-            picker.CustomFormat = " ";
-            picker.ValueChanged += delegate { SetEditValueFromInput(picker.Value); };
-            picker.CloseUp += delegate
+            textBox = new TextBox();
+            textBox.TextChanged += delegate
             {
-                if (EditValue == null)
-                    SetEditValueFromInput(picker.Value);
+                DateTime date;
+                if (textBox.Text.Trim().Length == 0 && AllowsNull)
+                    SetEditValueFromInput(null);
+                else if (DateTime.TryParseExact(textBox.Text.Trim(), DateFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out date)
+                    && date >= calendar.MinDate && date <= calendar.MaxDate)
+                    SetEditValueFromInput(date);
             };
-            picker.KeyDown += (sender, e) =>
+            textBox.KeyDown += (sender, e) =>
             {
-                if ((e.KeyCode == Keys.Delete || e.KeyCode == Keys.Back)
-                    && properties.AllowNullInput != DefaultBoolean.False && !properties.ReadOnly)
+                if (e.KeyCode == Keys.Delete && AllowsNull)
                 {
                     EditValue = null;
                     e.Handled = true;
                 }
             };
-            Initialize(picker);
+            textBox.Leave += delegate { RefreshDisplay(); };
+            calendar = new MonthCalendar { MaxSelectionCount = 1 };
+            dropDown = new ToolStripDropDown { Padding = Padding.Empty };
+            dropDown.Items.Add(new ToolStripControlHost(calendar) { Margin = Padding.Empty, Padding = Padding.Empty });
+            calendar.DateSelected += (sender, e) =>
+            {
+                dropDown.Close();
+                SetEditValueFromInput(e.Start);
+            };
+            dropDownButton = new Button { Dock = DockStyle.Right, Width = 18, Text = "▾", TabStop = false };
+            dropDownButton.Click += delegate
+            {
+                calendar.SetDate(EditValue is DateTime ? (DateTime)EditValue : DateTime.Today);
+                dropDown.Show(this, 0, Height);
+            };
+            Initialize(textBox);
+            Controls.Add(dropDownButton);
         }
 
         public new RepositoryItemDateEdit Properties
@@ -430,35 +451,29 @@ namespace DevExpress.XtraEditors
             get { return properties; }
         }
 
+        private bool AllowsNull
+        {
+            get { return properties.AllowNullInput != DefaultBoolean.False && !properties.ReadOnly; }
+        }
+
         protected override void ApplyProperties()
         {
             base.ApplyProperties();
-            picker.Enabled = !properties.ReadOnly;
-            picker.MinDate = properties.MinValue > DateTimePicker.MinimumDateTime
+            textBox.ReadOnly = properties.ReadOnly;
+            dropDownButton.Enabled = !properties.ReadOnly;
+            calendar.MinDate = properties.MinValue > DateTimePicker.MinimumDateTime
                 ? properties.MinValue
                 : DateTimePicker.MinimumDateTime;
-            picker.MaxDate = properties.MaxValue > picker.MinDate && properties.MaxValue < DateTimePicker.MaximumDateTime
+            calendar.MaxDate = properties.MaxValue > calendar.MinDate && properties.MaxValue < DateTimePicker.MaximumDateTime
                 ? properties.MaxValue
                 : DateTimePicker.MaximumDateTime;
         }
 
         protected override void UpdateDisplay()
         {
-            if (EditValue is DateTime)
-            {
-                var date = (DateTime)EditValue;
-                if (date < picker.MinDate)
-                    date = picker.MinDate;
-                if (date > picker.MaxDate)
-                    date = picker.MaxDate;
-                picker.CustomFormat = DateFormat;
-                if (picker.Value != date)
-                    picker.Value = date;
-            }
-            else
-            {
-                picker.CustomFormat = " ";
-            }
+            var text = EditValue is DateTime ? ((DateTime)EditValue).ToString(DateFormat, CultureInfo.InvariantCulture) : string.Empty;
+            if (textBox.Text != text)
+                textBox.Text = text;
         }
     }
 

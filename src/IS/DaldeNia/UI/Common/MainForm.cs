@@ -36,6 +36,10 @@ namespace IS.DaldeNia.UI.Common
             IsMdiContainer = true;
             Text = "ГИС ГМП";
             ClientSize = new System.Drawing.Size(1024, 700);
+            // Развёрнуто на весь экран; границы - на случай, когда развернуть окно некому (нет оконного менеджера).
+            StartPosition = FormStartPosition.Manual;
+            Bounds = Screen.PrimaryScreen.WorkingArea;
+            WindowState = FormWindowState.Maximized;
             // Карточку лица, которую просят открыть другие экраны, заменяет окно его платежей ГИС ГМП.
             ShowPersonCallback.CallbackEventHandler = (person, page) => ShowPersonPayments(person);
         }
