@@ -52,23 +52,6 @@ CREATE TABLE GISGMPServiceCatalog (Id INTEGER PRIMARY KEY, Code TEXT, Name TEXT,
     PayeeName TEXT, PayeeNamePaymentParameter TEXT, PayeeInn TEXT, PayeeKpp TEXT, PayeeOgrn TEXT, PayeeOktmo TEXT,
     PayeeAccount TEXT, PayeeAccountKind INTEGER, PayeeBankBik TEXT, PayeeBankName TEXT, PayeeBankSwift TEXT,
     PayeeCorrespondentBankAccount TEXT, PaymentKind INTEGER, PaymentPurpose TEXT, RevisionDate DATETIME);
--- Квитанция с данными начисления и сквитированного платежа (по УИП) и суммой неаннулированных возвратов платежа.
-CREATE VIEW GISGMPQuittanceView AS
-SELECT q.Id, q.SupplierBillID, c.BillBillFor, c.PayerName, c.BillTotalAmount / 100.0 AS Money, q.Status AS QuittanceStatusText,
-    q.Residue / 100.0 AS BalanceText, q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier, q.LoadDate AS CreationDate,
-    q.Annulment, q.GISGMPCharge_Id, c.Inspectorate_Id, p.PaymentTypeApplicationID AS ApplicationID,
-    COALESCE(p.PayeeINN, c.BillSupplierOrgInfoINN) AS PayeeINN, COALESCE(p.PayeeKPP, c.BillSupplierOrgInfoKPP) AS PayeeKPP,
-    COALESCE(c.KBK, p.KBK) AS KBK, COALESCE(c.OKATO, p.OKATO) AS OKATO,
-    COALESCE(p.PaymentTypePayerIdentifier, c.UnifiedPayerIdentifier) AS PayerIdentifier,
-    p.PaymentTypePaymentIdentificationDataTypeBankName AS PaymentIdentificationDataPaymentIdentificationDataTypeBankName,
-    p.PaymentTypePaymentIdentificationDataTypeBankBIK AS PaymentIdentificationDataPaymentIdentificationDataTypeBankBIK,
-    p.PaymentTypePaymentIdentificationDataTypeBankSWIFT AS PaymentIdentificationDataPaymentIdentificationDataTypeBankSWIFT,
-    (SELECT SUM(r.RefundApplicationAmount) FROM GISGMPRefund r
-        WHERE r.RefundApplicationPaymentIdentificationDataTypeSystemIdentifier = q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier
-        AND COALESCE(r.ChangeStatus, '') <> '3') / 100.0 AS RefundAmount
-FROM GISGMPQuittance q LEFT JOIN GISGMPCharge c ON c.Id = q.GISGMPCharge_Id
-    LEFT JOIN GISGMPPayment p ON p.Id = (SELECT MIN(Id) FROM GISGMPPayment
-        WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier);
 -- Возвраты платежей ГИС ГМП.
 CREATE TABLE GISGMPRefund (Id INTEGER PRIMARY KEY AUTOINCREMENT, Person_Id INTEGER, Inspector_Id INTEGER, Inspectorate_Id INTEGER,
     RefundId TEXT, RefundDocDate DATETIME, Version TEXT, ChangeStatus TEXT, IsSended INTEGER NOT NULL DEFAULT 0, RefundStatusText TEXT,
@@ -125,6 +108,21 @@ FROM (SELECT p.Id, p.Person_Id, COALESCE(pe.Fullname, p.PayerName) AS PersonName
     LEFT JOIN GISGMPQuittance q ON q.Id = (SELECT q2.Id FROM GISGMPQuittance q2
         WHERE q2.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier = p.PaymentTypePaymentIdentificationDataTypeSystemIdentifier
         ORDER BY COALESCE(q2.Annulment, -1), q2.Id DESC LIMIT 1)) v;
+-- Квитанция с данными начисления и сквитированного платежа (по УИП) и суммой его возвратов (из GISGMPPaymentView).
+CREATE VIEW GISGMPQuittanceView AS
+SELECT q.Id, q.SupplierBillID, c.BillBillFor, c.PayerName, c.BillTotalAmount / 100.0 AS Money, q.Status AS QuittanceStatusText,
+    q.Residue / 100.0 AS BalanceText, q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier, q.LoadDate AS CreationDate,
+    q.Annulment, q.GISGMPCharge_Id, c.Inspectorate_Id, p.PaymentTypeApplicationID AS ApplicationID,
+    COALESCE(p.PayeeINN, c.BillSupplierOrgInfoINN) AS PayeeINN, COALESCE(p.PayeeKPP, c.BillSupplierOrgInfoKPP) AS PayeeKPP,
+    COALESCE(c.KBK, p.KBK) AS KBK, COALESCE(c.OKATO, p.OKATO) AS OKATO,
+    COALESCE(p.PaymentTypePayerIdentifier, c.UnifiedPayerIdentifier) AS PayerIdentifier,
+    p.PaymentTypePaymentIdentificationDataTypeBankName AS PaymentIdentificationDataPaymentIdentificationDataTypeBankName,
+    p.PaymentTypePaymentIdentificationDataTypeBankBIK AS PaymentIdentificationDataPaymentIdentificationDataTypeBankBIK,
+    p.PaymentTypePaymentIdentificationDataTypeBankSWIFT AS PaymentIdentificationDataPaymentIdentificationDataTypeBankSWIFT,
+    p.RefundMoney AS RefundAmount
+FROM GISGMPQuittance q LEFT JOIN GISGMPCharge c ON c.Id = q.GISGMPCharge_Id
+    LEFT JOIN GISGMPPaymentView p ON p.Id = (SELECT MIN(Id) FROM GISGMPPayment
+        WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = q.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier);
 -- Печать документов на оплату: группы платежей, виды платных действий, категории и напечатанные QR-коды.
 CREATE TABLE PaymentGroup (Id INTEGER PRIMARY KEY, Name TEXT);
 -- Sum: сумма платежа за действие в рублях (госпошлина, плата), если она постоянная.
