@@ -247,6 +247,7 @@ namespace GISGMP.Tests
         public void APaidChargeGetsItsPaymentsLoadedAndAPaymentDocumentMade()
         {
             StoreCharge("77000100000000001107");
+            StoreCharge("77000100000000001119");
             string[] refused = null;
 
             OnPanel("Смирнова", panel =>
@@ -258,11 +259,11 @@ namespace GISGMP.Tests
                 refused = _gisGmp.Messages.ToArray();
                 _gisGmp.Pay("--uin 77000100000000001107 --amount 150000");
                 Command(panel.Charges.Bars, "Загрузить платежи и квитанции по выбранному начислению").Execute(null);
-                Select(panel.Charges, x => x.BillSupplierBillID == "77000100000000001107");
                 Command(panel.Charges.Bars, "Создать платеж по начислению").Execute(null);
             });
 
             Assert.Single(refused);
+            Assert.Contains(_gisGmp.Messages, x => x.Contains("по начислению №77000100000000001107."));
             Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPPayment p JOIN GISGMPCharge c ON c.Id = p.GISGMPCharge_Id"
                 + " WHERE c.BillSupplierBillID = '77000100000000001107' AND p.PaymentTypeAmount = 150000"));
             Assert.Equal(1500m, Convert.ToDecimal(_gisGmp.Scalar("SELECT MoneySum FROM KnownPayment WHERE Person_Id = 2 AND KBK = '18610807000000000110'")));

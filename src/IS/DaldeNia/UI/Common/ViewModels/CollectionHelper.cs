@@ -8,13 +8,14 @@ namespace IS.DaldeNia.UI.Common.ViewModels
     public static class CollectionHelper
     {
         /// <summary>
-        /// Заменяет содержимое списка на items; текущей остаётся запись с тем же Id, что у current.
+        /// Заменяет содержимое списка на items; текущей остаётся запись с тем же Id, что у current
+        /// (если current не задан, что у прежней текущей записи).
         /// Если такой нет, при moveToFirst текущей становится первая запись.
         /// </summary>
         public static void Refresh(this RangeListCollectionView collection, IEnumerable items, object current = null, bool moveToFirst = false)
         {
+            var kept = (current ?? collection.CurrentItem) as DomainObject;
             collection.Reset(items);
-            var kept = current as DomainObject;
             var found = kept == null ? null : collection.SourceCollection.OfType<DomainObject>().FirstOrDefault(x => x.Id == kept.Id);
             if (found != null)
             {
