@@ -147,6 +147,7 @@ namespace GISGMP.Tests
             Assert.Equal(new[] { "2000 18610807000000000110 3", "2000 18610807000000000110 3", "300 18610807000000000110 3",
                 "5000 18611601000000000140 1", "0 18610807000000000110 3", "0  3" }, filled);
         }
+
         [Fact]
         public void AChargeAddedInThePanelIsStoredUnderTheCurrentInspectorate()
         {
