@@ -43,6 +43,7 @@ namespace IS.DaldeNia.UI.GISGMP
             // is null.
             if (templatesType == "2" && objDoc == null)
             {
+                WordHelper.ReleaseWord(objWordApp);
                 if (WordHelper.IsService)
                 {
                     throw new Exception(
@@ -263,7 +264,7 @@ namespace IS.DaldeNia.UI.GISGMP
                 if (wb != null)
                 {
                     var fileName =
-                        $"{(currentInspectorateCode.HasValue ? currentInspectorateCode.Value.ToString().PadLeft(2, '0') : null)}{DateTime.Now:ddMMyyyyhhmm}.csv";
+                        $"{(currentInspectorateCode.HasValue ? currentInspectorateCode.Value.ToString().PadLeft(2, '0') : null)}{DateTime.Now:ddMMyyyyHHmm}.csv";
                     var resultPath = System.IO.Path.Combine(folderPath, fileName);
                     // Saved as CSV in place of the template, so Excel's CSV conversion rules
                     // decide the separators and quoting.
@@ -323,6 +324,7 @@ namespace IS.DaldeNia.UI.GISGMP
             // Same template-missing rule as in the payment printout.
             if (templatesType == "2" && objWb == null)
             {
+                ExcelHelper.ReleaseExcel(objApp, null);
                 if (ExcelHelper.IsService)
                 {
                     throw new Exception(
@@ -391,6 +393,7 @@ namespace IS.DaldeNia.UI.GISGMP
 
             if (templatesType == "2" && objWb == null)
             {
+                ExcelHelper.ReleaseExcel(objApp, null);
                 if (ExcelHelper.IsService)
                 {
                     throw new Exception(
@@ -444,11 +447,11 @@ namespace IS.DaldeNia.UI.GISGMP
             int r = 0;
             foreach (var insp in inspectors)
             {
-                if (insp == null)
+                if (insp == null && inspectors.Contains(0))
                 {
-                    // A null code gets no row of its own. Its sums are added onto the row written
-                    // just before it, which after the reordering above is the code 0 row. If null
-                    // comes first, r becomes -1 and the array index fails.
+                    // With a code 0 present a null code gets no row of its own. Its sums are added
+                    // onto the row written just before it, which after the reordering above is the
+                    // code 0 row; without code 0 the null code has a row of its own.
                     r--;
                 }
                 else
@@ -470,8 +473,8 @@ namespace IS.DaldeNia.UI.GISGMP
                         cellValues[r, (int)dic[kbkItem] - 1] = forKBK.Where(x => x.KBK == kbkItem && x.InspectorateCode == insp).Select(x => x.ObjectSum).FirstOrDefault() + Convert.ToDecimal(cellValues[r, (int)dic[kbkItem] - 1]);
                     }
                 }
-                // After a null code this brings r back to its earlier value, so the total row
-                // count stays one per non-null code.
+                // After a null code merged into code 0 this brings r back to its earlier value,
+                // so the total row count stays one per row written.
                 r++;
             }
             // The total row goes straight below the data: data starts at row 9 and takes r rows.

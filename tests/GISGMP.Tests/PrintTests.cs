@@ -200,6 +200,7 @@ namespace GISGMP.Tests
             {
                 new GISGMPObjectSummaryReportView { InspectorateCode = 1, InspectorateName = "Центральная", KBK = "18610807000000000110", KBKNote = "Госпошлина", ObjectSum = 1500m },
                 new GISGMPObjectSummaryReportView { InspectorateCode = 1, InspectorateName = "Центральная", KBK = "18611601000000000140", KBKNote = "Штрафы", ObjectSum = 500m },
+                new GISGMPObjectSummaryReportView { InspectorateCode = null, KBK = "18610807000000000110", KBKNote = "Госпошлина", ObjectSum = 300m },
                 new GISGMPObjectSummaryReportView { InspectorateCode = 2, InspectorateName = "Северная", KBK = "18610807000000000110", KBKNote = "Госпошлина", ObjectSum = 700m }
             };
 
@@ -209,8 +210,9 @@ namespace GISGMP.Tests
             Assert.Equal("за период с 01.12.2026 по 31.12.2026", rows[4][0]);
             Assert.Equal("КБК1 18610807000000000110 (Госпошлина), руб.", rows[7][1]);
             Assert.Equal(new[] { "Центральная", "1500", "500" }, rows[8].Take(3).ToArray());
-            Assert.Equal(new[] { "Северная", "700", "0" }, rows[9].Take(3).ToArray());
-            Assert.Equal(new[] { "Всего :", "2200", "500" }, rows[10].Take(3).ToArray());
+            Assert.Equal(new[] { "", "300", "0" }, rows[9].Take(3).ToArray());
+            Assert.Equal(new[] { "Северная", "700", "0" }, rows[10].Take(3).ToArray());
+            Assert.Equal(new[] { "Всего :", "2500", "500" }, rows[11].Take(3).ToArray());
         }
 
         [Fact]

@@ -101,8 +101,8 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
                 if (_person.IsPhysical)
                 {
                     // The name is split on single spaces: the first word is the last name, the
-                    // second the first name, and all the rest go into MiddleName joined with no
-                    // separator. For example, "A B C D" gives MiddleName "CD". A legal entity
+                    // second the first name, and all the rest go into MiddleName joined with
+                    // spaces. For example, "A B C D" gives MiddleName "C D". A legal entity
                     // keeps its whole name in LastName.
                     var names = !string.IsNullOrWhiteSpace(_person.Name) ? _person.Name.Split(' ') : new string[0];
                     if (names.Count() > 0)
@@ -111,7 +111,7 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
                         FirstName = names[1];
                     if (names.Count() > 2)
                         for (int i = 2; i < names.Count(); i++)
-                            MiddleName += names[i];
+                            MiddleName += (i > 2 ? " " : "") + names[i];
                 }
                 else
                 {
@@ -200,7 +200,7 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
                     // reloads the raw address. Either way the choice is saved to the client
                     // options and the view is told the address changed.
                     if (value)
-                        PayerAddress = PayerAddress.Replace(",,", ",").Replace(",,", ",").Replace(",,", ",").Trim(',');
+                        PayerAddress = PayerAddress?.Replace(",,", ",").Replace(",,", ",").Replace(",,", ",").Trim(',');
                     else
                     {
                         PayerAddress = IS.DaldeNia.UI.Common.ClientOptionManager.IsQrCodeShortAddress ? _person.ShortAddress : _person.Address;
@@ -365,6 +365,7 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
         /// </summary>
         private void PrintPaymnent()
         {
+            object missing = null;
             try
             {
                 // sum is the formatted form of the kopeck string. The QR code carries the raw
@@ -374,7 +375,7 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
                 // the end. Any return or exception before then leaves no QR record.
                 using (UnitOfWork session = new UnitOfWork(false))
                 {
-                    object missing = Helpers.WordHelper.OpenWorkbook();
+                    missing = Helpers.WordHelper.OpenWorkbook();
 
                     QRCode qr = null;
                     object doc;
@@ -382,9 +383,9 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
                     {
                         doc = Helpers.WordHelper.GetDoc(PrintTypeConsts.PrintReceiptPPGISGMP, ref missing);
                         // Only with template type "2" does a missing template end printing
-                        // quietly. Returning here also skips SaveChanges.
+                        // quietly, with Word closed. Returning here also skips SaveChanges.
                         if(IS.DaldeNia.UI.Common.ClientOptionManager.TemplatesType == "2")                        
-                            if (doc == null) return;
+                            if (doc == null) { Helpers.WordHelper.ReleaseWord(missing); return; }
                         Helpers.WordHelper.SetTemplate(doc, missing, "SUMM_TEXT", RuDateAndMoneyConverter.CurrencyToTxt((double)Price));
                         Helpers.WordHelper.SetTemplate(doc, missing, "SUMM", Price.ToString());
                         Helpers.WordHelper.SetTemplate(doc, missing, "PAYER", _person.Name);
@@ -489,7 +490,7 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
                             Helpers.WordHelper.GetDoc(PrintTypeConsts.PrintReceiptKVGISGMP, ref missing);
 
                         if(IS.DaldeNia.UI.Common.ClientOptionManager.TemplatesType == "2")                        
-                            if (doc == null) return;
+                            if (doc == null) { Helpers.WordHelper.ReleaseWord(missing); return; }
 
                         Helpers.WordHelper.SetTemplate(doc, missing, "FIO1", _person.Name);
                         Helpers.WordHelper.SetTemplate(doc, missing, "ADDRESS1", ReportHelper.RemoveCommas(_person.Address,ClientOptionManager.RemoveCommas));
@@ -626,11 +627,12 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
                             }
                             else if (UseQrCodeCategory)
                             {
-                                // A category must be chosen here. Returning skips the template
-                                // fill and SaveChanges.
+                                // A category must be chosen here. Returning closes Word without
+                                // saving the document and skips the template fill and SaveChanges.
                                 if ((SelectedQRCodeCategory == null))
                                 {
                                     _view.ShowMessage("Выберите номер услуги.", MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                                    (missing as Microsoft.Office.Interop.Word.Application)?.Quit();
                                     return;
                                 }
                                 // Purpose is overwritten by the category's operation name, and its
@@ -708,7 +710,8 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
             catch (Exception ex)
             {
                 // Any error while building the document or saving is shown to the user together
-                // with its full inner message.
+                // with its full inner message, and the Word opened for it is closed unsaved.
+                (missing as Microsoft.Office.Interop.Word.Application)?.Quit();
                 _view.ShowMessage("Ошибка печати." + ExceptionHelper.GetFullMessage(ex), MessageBoxButton.OK, MessageBoxImage.Exclamation);
             }
         }
