@@ -603,10 +603,9 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                     List<GISGMPQuittance> paymentIdentifires = dao.GetPaymentIdentifireByCharge(SelectedItem.BillSupplierBillID);
 
                     string message = "Отправить запрос отмены квитирования";
-                    // Only the first returned reconciliation row chooses the prompt wording; an
-                    // empty list throws here, outside the try below, so no request is sent and the
-                    // error is not reported through the message box.
-                    if (string.IsNullOrWhiteSpace(paymentIdentifires[0].PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier) ||
+                    // Only the first returned reconciliation row chooses the prompt wording; with
+                    // no rows stored the cancellation is asked for as one without payment.
+                    if (string.IsNullOrWhiteSpace(paymentIdentifires.FirstOrDefault()?.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier) ||
                         paymentIdentifires[0].PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier == "Сквитировано без платежа")
                     {
                         message += " без платежа";

@@ -245,7 +245,10 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                     });
                     RefreshServiceCatalogCollection();
                 }
-                catch (ApplicationException ) { }
+                catch (ApplicationException ex)
+                {
+                    _view.ShowMessage(ex.Message, MessageBoxButton.OK, MessageBoxImage.Warning);
+                }
             }
         }
 
@@ -439,18 +442,18 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                         // Document type code 99 bypasses the doc-code lookup and always searches
                         // with the fixed code "14"; every other type must map to a state
                         // payment-system code or the search is refused.
-                        if (SelectedIdentityType.Code == 99)
+                        if (SelectedIdentityType?.Code == 99)
                         {
-                            // The typed number is normalised before searching: spaces and dashes
-                            // go, it is left-padded with '0' to 19 characters, then mask
-                            // underscores are stripped. Example: "12 34-567890" becomes
-                            // "1234567890", padded to "0000000001234567890".
+                            // The typed number is normalised before searching: spaces, dashes and
+                            // mask underscores go, then it is left-padded with '0' to 19
+                            // characters. Example: "12 34-567890" becomes "1234567890", padded to
+                            // "0000000001234567890".
                             _view.IdentityDocumentNumberEditValueChanged("14",
-                                _identityNumberFind.Replace(" ", "").Replace("-", "").PadLeft(19, '0').Replace("_", ""));
+                                _identityNumberFind.Replace(" ", "").Replace("-", "").Replace("_", "").PadLeft(19, '0'));
                         }
                         else
                         {
-                            int? docCode = GISGMPHelper.GetGisGmpDocCodeByIdentityCode(SelectedIdentityType.Code.Value);
+                            int? docCode = SelectedIdentityType == null ? null : GISGMPHelper.GetGisGmpDocCodeByIdentityCode(SelectedIdentityType.Code.Value);
                             string docCodeStr = "";
 
                             if (docCode.HasValue)
@@ -459,7 +462,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                                 // of 1 becomes "01".
                                 docCodeStr = string.Format("{0:00}", docCode);
                                 _view.IdentityDocumentNumberEditValueChanged(docCodeStr,
-                                _identityNumberFind.Replace(" ", "").Replace("-", "").PadLeft(19, '0').Replace("_", ""));
+                                _identityNumberFind.Replace(" ", "").Replace("-", "").Replace("_", "").PadLeft(19, '0'));
                             }
                             else
                             {

@@ -272,12 +272,6 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                     loadChargesReport = loadChargesReport + "Ошибка при загрузке платежей и квитирований по начислению " + currentCharge.BillSupplierBillID + ": " + ex.Message + "." +
                         Environment.NewLine;
                 }
-                finally
-                {
-                    // The cursor is reset after every charge even though later charges are still
-                    // loading; it is also reset once more after the loop.
-                    MdiManager.SetDefaultCursor();
-                }
 
             }
             RefreshCollection();

@@ -139,9 +139,9 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 						IS.DaldeNia.DAL.GISGMP.GISGMPQuittanceDAO iSGMPQuittanceDAO = new IS.DaldeNia.DAL.GISGMP.GISGMPQuittanceDAO(unitOfWork);
 						System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPQuittance> paymentIdentifireByCharge = iSGMPQuittanceDAO.GetPaymentIdentifireByCharge(this.SelectedItem.BillSupplierBillID);
 						string text = "Отправить запрос отмены квитирования";
-						// Only the first quittance is inspected to choose the wording, so an empty
-						// list throws here before the question is asked.
-						if (string.IsNullOrWhiteSpace(paymentIdentifireByCharge[0].PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier) || paymentIdentifireByCharge[0].PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier == "Сквитировано без платежа")
+						// Only the first quittance is inspected to choose the wording; with none
+						// stored the cancellation is asked for as one without payment.
+						if (string.IsNullOrWhiteSpace(paymentIdentifireByCharge.FirstOrDefault()?.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier) || paymentIdentifireByCharge[0].PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier == "Сквитировано без платежа")
 						{
 							text += " без платежа";
 						}
@@ -645,6 +645,9 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		protected override void CreateToolBar()
 		{
 			base.Bars.Clear();
+			// The group objects are kept, so their sub-commands are cleared before they are added.
+			foreach (var group in new[] { this.ColorGroupCommand, this.GISGMPGroupCommand, this.LoadChargeGroupCommand, this.CheckChargesGroupCommand, this.AddChargesGroupCommand })
+				group.Commands.Clear();
 			IS.DaldeNia.UI.Common.ViewModels.Controls.BarModel barModel = new IS.DaldeNia.UI.Common.ViewModels.Controls.BarModel();
 			base.Bars.Add(barModel);
 			// Region 50 gets only the generic add command and no bulk-ticking group; every other
@@ -913,9 +916,9 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 					System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPPayment> list3;
 					int num2;
 					gISGMPPaymentBLL.LoadGISGMPPaymentByCharge(null, null, current.BillSupplierBillID, statusSendFinal2, out list2, out list3, out num2, new bool?(true), new bool?(false), null);
-					// This check passes different version flags than the single-row path, so a
-					// given version can produce different messages on the two paths.
-					if (this.GetDAO<IS.DaldeNia.DAL.Common.RegionOptionDAO>().Get(70L).ValueData == "1" || IS.Core.Data.GISGMPHelper.CheckVersionGisGmpFromVersionSmev(this.GetDAO<IS.DaldeNia.DAL.Common.RegionOptionDAO>().Get(221L).ValueData, true, false, false))
+					// The same version flags as the single-row path: the asynchronous version only
+					// gets a "wait for the answer" line.
+					if (this.GetDAO<IS.DaldeNia.DAL.Common.RegionOptionDAO>().Get(70L).ValueData == "1" || IS.Core.Data.GISGMPHelper.CheckVersionGisGmpFromVersionSmev(this.GetDAO<IS.DaldeNia.DAL.Common.RegionOptionDAO>().Get(221L).ValueData, false, true, false))
 					{
 						str = str + "Запрос платежей по начислению " + current.BillSupplierBillID + " завершен. Ожидайте получение ответа." + System.Environment.NewLine;
 					}
@@ -946,12 +949,6 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 				catch (System.Exception ex2)
 				{
 					str = str + "Ошибка при загрузке платежей и квитирований по начислению " + current.BillSupplierBillID + ": " + ex2.Message + "." + System.Environment.NewLine;
-				}
-				finally
-				{
-					// The cursor is reset after every row and again after the loop, so it does not
-					// stay in waiting mode for the whole batch.
-					IS.DaldeNia.UI.Common.MdiManager.SetDefaultCursor();
 				}
 			}
 			this.RefreshCollection(null);

@@ -50,8 +50,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                     // When the first property is a payment id, a second property must exist and be
                     // a string. Otherwise this line throws an index or cast exception.
                     this.uniquePaymentEdentifier = (string)properties[1];
-                    // The charges are loaded once here for the payer. Later refreshes only
-                    // re-filter this list in memory; they do not read the database again.
+                    // The charges of the payer; each refresh loads them again.
                     gisgmpChargesCollection = Client.GetAllByPersonId(personId);
                     // The backing field is set directly rather than through the property, so
                     // RefreshCollection is not run twice. The call below runs it once with the
@@ -74,7 +73,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
             get { return isDisplayOnlyUnacknowledgeChargesByPayment; }
             set
             {
-                // Setting the same value again does nothing. A change re-filters the cached
+                // Setting the same value again does nothing. A change reloads and filters the
                 // charges at once.
                 if (isDisplayOnlyUnacknowledgeChargesByPayment != value)
                 {
@@ -106,10 +105,10 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 
             barModel.Commands.Add(RefreshCommand);
 
-            // The colour group only holds legend entries explaining row colours. Each property
-            // getter builds a new command, so calling CreateToolBar again adds duplicate entries
-            // to the same ColorGroupCommand.
+            // The colour group only holds legend entries explaining row colours; it is cleared
+            // first, so calling CreateToolBar again adds no duplicate entries.
             barModel.Commands.Add(ColorGroupCommand);
+            ColorGroupCommand.Commands.Clear();
             ColorGroupCommand.Commands.Add(HasGISGMPCharge);
             ColorGroupCommand.Commands.Add(YellowColorCommand);
             ColorGroupCommand.Commands.Add(LightGrayColorCommand);
@@ -128,6 +127,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
             // before.
             if (personId != null)
             {
+                gisgmpChargesCollection = Client.GetAllByPersonId(personId);
                 if (IsDisplayOnlyUnacknowledgeChargesByPayment)
                 {
                     CollectionHelper.Refresh(DataCollection, gisgmpChargesCollection.Where(x =>

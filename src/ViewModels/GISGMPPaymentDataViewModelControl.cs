@@ -93,8 +93,8 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
             mainBarModel.Commands.Add(RefreshCommand);
             mainBarModel.Commands.Add(ColorGroupCommand);
 
-            // Each call adds new sub-commands to the same group object. Rebuilding the toolbar
-            // without clearing ColorGroupCommand.Commands therefore accumulates duplicates.
+            // The group object is kept, so its sub-commands are cleared before they are added.
+            ColorGroupCommand.Commands.Clear();
             ColorGroupCommand.Commands.Add(GreenColorCommand);
             ColorGroupCommand.Commands.Add(WhiteColorCommand);
 

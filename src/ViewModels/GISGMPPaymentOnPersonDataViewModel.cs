@@ -107,6 +107,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
             Bars.Add(toolBar);
             
 
+            CheckGroupCommand.Commands.Clear();
             CheckGroupCommand.Commands.Add(CheckAllCommand);
             CheckGroupCommand.Commands.Add(CheckAllVissibleCommand);
             CheckGroupCommand.Commands.Add(UncheckAllCommand);
@@ -119,6 +120,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
             toolBar.Commands.Add(ColorGroupCommand);
             // This group is a colour legend. Its single entry names the colour used for payments
             // that already have a payment document.
+            ColorGroupCommand.Commands.Clear();
             ColorGroupCommand.Commands.Add(HasExpertPaymentColorCommand);
 
             OnToolbarCreated();

@@ -204,16 +204,15 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                     try
                     {
                         _identityNumberFind = value;
-                        if (SelectedIdentityType.Code == 99) 
+                        if (SelectedIdentityType?.Code == 99) 
                         {
-                            // The number is stripped of spaces and dashes, left-padded with zeros
-                            // to 19 characters, and mask underscores are removed last, so they are
-                            // not counted in the padding.
-                            _view.IdentityDocumentNumberEditValueChanged("14", _identityNumberFind.Replace(" ", "").Replace("-", "").PadLeft(19, '0').Replace("_", ""));
+                            // The number is stripped of spaces, dashes and mask underscores, then
+                            // left-padded with zeros to 19 characters.
+                            _view.IdentityDocumentNumberEditValueChanged("14", _identityNumberFind.Replace(" ", "").Replace("-", "").Replace("_", "").PadLeft(19, '0'));
                         }
                         else 
                         {
-                            var gisGmpIDType = GISGMPHelper.GetGisGmpDocCodeByIdentityCode(SelectedIdentityType.Code.Value);
+                            var gisGmpIDType = SelectedIdentityType == null ? null : GISGMPHelper.GetGisGmpDocCodeByIdentityCode(SelectedIdentityType.Code.Value);
 
                             string gisGmpIDTypeStr = "";
 
@@ -222,7 +221,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                                 // The document code is formatted as two digits, for example 7
                                 // becomes "07".
                                 gisGmpIDTypeStr = string.Format("{0:00}", gisGmpIDType);
-                                _view.IdentityDocumentNumberEditValueChanged(gisGmpIDTypeStr, _identityNumberFind.Replace(" ", "").Replace("-", "").PadLeft(19, '0').Replace("_", ""));
+                                _view.IdentityDocumentNumberEditValueChanged(gisGmpIDTypeStr, _identityNumberFind.Replace(" ", "").Replace("-", "").Replace("_", "").PadLeft(19, '0'));
                             }
                             else 
                             {

@@ -68,6 +68,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 
             // These entries only carry row colours and captions, with null actions, so they act as
             // a legend.
+            ColorGroupCommand.Commands.Clear();
             ColorGroupCommand.Commands.Add(HasGISGMPCharge);
             ColorGroupCommand.Commands.Add(YellowColorCommand);
             ColorGroupCommand.Commands.Add(LightGrayColorCommand);

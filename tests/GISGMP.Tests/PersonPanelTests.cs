@@ -261,9 +261,12 @@ namespace GISGMP.Tests
                 _gisGmp.Pay("--uin 77000100000000001107 --amount 150000");
                 Command(panel.Charges.Bars, "Загрузить платежи и квитанции по выбранному начислению").Execute(null);
                 Command(panel.Charges.Bars, "Создать платеж по начислению").Execute(null);
+                Rows(panel.Charges).Single(x => x.BillSupplierBillID == "77000100000000001107").IsChecked = true;
+                Command(panel.Charges.Bars, "Загрузить платежи и квитанции по выбранному начислению").Execute(null);
             });
 
             Assert.Single(refused);
+            Assert.StartsWith("Платежи ГИС ГМП: Загружено 1 платежей и", _gisGmp.Messages.Last());
             Assert.Contains(_gisGmp.Messages, x => x.Contains("по начислению №77000100000000001107."));
             Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPPayment p JOIN GISGMPCharge c ON c.Id = p.GISGMPCharge_Id"
                 + " WHERE c.BillSupplierBillID = '77000100000000001107' AND p.PaymentTypeAmount = 150000"));
@@ -354,23 +357,31 @@ namespace GISGMP.Tests
         {
             SendAndPay("77000100000000001111", 150000);
             SendAndPay("77000100000000001112", 50000);
+            StoreCharge("77000100000000001120");
             using (var unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork())
             {
-                new IS.DaldeNia.DAL.SMEV.SMEVAgent().RequestChargeQuittanceStatus(new IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO(unitOfWork)
-                    .GetByBillSupplierBillID("77000100000000001111"));
+                var agent = new IS.DaldeNia.DAL.SMEV.SMEVAgent();
+                var charges = new IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO(unitOfWork);
+                agent.AddCharge(charges.GetByBillSupplierBillID("77000100000000001120"), null);
+                agent.RequestChargeQuittanceStatus(charges.GetByBillSupplierBillID("77000100000000001111"));
             }
+            // Its status says matched, while no quittance of it is stored.
+            _gisGmp.Sql("UPDATE GISGMPCharge SET QuittanceStatus = 1 WHERE BillSupplierBillID = '77000100000000001120'");
             Func<object> answered = () => _gisGmp.Scalar("SELECT COUNT(*) FROM SMEVQuestion WHERE Kind = 'ГИС ГМП Отмена квитирования' AND IsGotResult = 1");
 
             _gisGmp.WithRegion("UPDATE RegionOption SET ValueData = '2.1' WHERE Id = 221", "UPDATE RegionOption SET ValueData = '2.0' WHERE Id = 221", () =>
             {
                 OnPanel("Смирнова", panel =>
                 {
-                    Select(panel.Charges, x => x.BillSupplierBillID == "77000100000000001111");
                     _gisGmp.Answer = System.Windows.MessageBoxResult.Yes;
-                    Command(panel.Charges.Bars, "Отмена квитирования").Execute(null);
+                    foreach (var uin in new[] { "77000100000000001111", "77000100000000001120" })
+                    {
+                        Select(panel.Charges, x => x.BillSupplierBillID == uin);
+                        Command(panel.Charges.Bars, "Отмена квитирования").Execute(null);
+                    }
                     _gisGmp.Answer = System.Windows.MessageBoxResult.OK;
                 });
-                for (int i = 0; i < 100 && (long)answered() == 0; i++)
+                for (int i = 0; i < 100 && (long)answered() < 2; i++)
                     System.Threading.Thread.Sleep(100);
             });
             decimal? residue = null;
@@ -382,6 +393,8 @@ namespace GISGMP.Tests
             }));
 
             Assert.Contains("Не сквитировано", _gisGmp.Held("ExportQuittances", "SupplierBillID", "77000100000000001111"));
+            Assert.Contains(_gisGmp.Messages, x => x.EndsWith("Отправить запрос отмены квитирования без платежа?"));
+            Assert.Contains("Не сквитировано", _gisGmp.Held("ExportQuittances", "SupplierBillID", "77000100000000001120"));
             Assert.Equal(1000m, residue);
         }
 

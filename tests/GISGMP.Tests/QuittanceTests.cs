@@ -9,6 +9,7 @@ using IS.DaldeNia.DAL.GISGMP;
 using IS.DaldeNia.DAL.SMEV;
 using IS.DaldeNia.Platform.Core.Data.Enum;
 using IS.DaldeNia.UI.Common.WinControls;
+using IS.DaldeNia.UI.GISGMP.ViewModels;
 using IS.DaldeNia.UI.GISGMP.WinForms;
 using Xunit;
 using static GISGMP.Tests.Ui;
@@ -117,12 +118,19 @@ namespace GISGMP.Tests
         {
             var charge = SentChargeAndOtherPayment("18810000000000000803", "18810000000000000897", 70000);
             _gisGmp.Sql("UPDATE GISGMPPayment SET Person_Id = 1 WHERE PaymentTypeSupplierBillID = '18810000000000000897'");
+            _gisGmp.Sql("INSERT INTO GISGMPCharge (Person_Id, Inspectorate_Id, BillSupplierBillID, BillBillDate, BillTotalAmount, UnifiedPayerIdentifier, ChangeStatus)"
+                + " VALUES (1, 1, '18810000000000000806', @today, 10000, @Payer, '1')", new { today = DateTime.Today, Payer });
             var payment = PaymentView("18810000000000000897");
             var form = new GISGMPQuittancePaymentEditWinForm();
+            var sentShown = false;
             form.Shown += (sender, e) =>
             {
                 Find<CheckEdit>(form, "chkOnlyNotQuittance").Checked = false;
                 var grid = Find<DataGridControl>(form, "gcCharge");
+                Func<string, int> row = uin => grid.VisibleRows.FindIndex(x => ((GISGMPChargeView)x).BillSupplierBillID == uin);
+                ((GridView)grid.MainView).FocusedRowHandle = row("18810000000000000806");
+                RegisterTests.Command(((GISGMPChargeQuittancePaymentDataViewModel)grid.ViewModel).Bars.SelectMany(x => x.Commands), "Отправить начисление").Execute(null);
+                sentShown = ((GISGMPChargeView)grid.VisibleRows[row("18810000000000000806")]).IsSended;
                 ((GridView)grid.MainView).FocusedRowHandle = grid.VisibleRows.FindIndex(x => ((GISGMPChargeView)x).Id == charge.Id);
                 var buttons = Find<EditFormButtonsControl>(form, "editFormButtonsControl");
                 buttons.btnOk.PerformClick();
@@ -132,6 +140,7 @@ namespace GISGMP.Tests
 
             form.Execute(ExecuteType.Create, null, null, payment, 1L);
 
+            Assert.True(sentShown);
             Assert.Empty(_gisGmp.Messages);
             Assert.Equal(charge.Id, _gisGmp.Scalar("SELECT GISGMPCharge_Id FROM GISGMPPayment WHERE Id = @Id", new { payment.Id }));
             Assert.Equal(new[] { "5", "0.00" }, new SMEVAgent().RequestChargeQuittanceStatus(charge).ToArray());

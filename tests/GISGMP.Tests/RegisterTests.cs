@@ -721,7 +721,11 @@ namespace GISGMP.Tests
                 });
                 Command(commands, "Загрузить платёж по документу, удостоверяющему личность").Execute(null);
                 afterDocument = listed();
+                viewModel.SelectedIdentityType = null;
+                viewModel.IdentityNumberFind = "4510 123456";
             });
+
+            Assert.Equal("Реестр начислений ГИС ГМП: Выбран недопустимый тип документа ГИС ГМП", _gisGmp.Messages.Last());
 
             Assert.Contains(byPeriod, afterPeriod);
             Assert.DoesNotContain(byDocument, afterPeriod);
@@ -761,28 +765,38 @@ namespace GISGMP.Tests
         public void TheQuittanceOfAPaidChargeIsCancelledFromTheRegisterForGisGmp21()
         {
             SendAndPay("77000100000000000916", 150000);
+            StoreCharge("77000100000000000920");
             using (var unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork())
             {
-                new IS.DaldeNia.DAL.SMEV.SMEVAgent().RequestChargeQuittanceStatus(new IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO(unitOfWork)
-                    .GetByBillSupplierBillID("77000100000000000916"));
+                var agent = new IS.DaldeNia.DAL.SMEV.SMEVAgent();
+                var charges = new IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO(unitOfWork);
+                agent.AddCharge(charges.GetByBillSupplierBillID("77000100000000000920"), null);
+                agent.RequestChargeQuittanceStatus(charges.GetByBillSupplierBillID("77000100000000000916"));
             }
+            // Its status says matched, while no quittance of it is stored.
+            _gisGmp.Sql("UPDATE GISGMPCharge SET QuittanceStatus = 1 WHERE BillSupplierBillID = '77000100000000000920'");
             Func<object> answered = () => _gisGmp.Scalar("SELECT COUNT(*) FROM SMEVQuestion WHERE Kind = 'ГИС ГМП Отмена квитирования' AND IsGotResult = 1");
 
             _gisGmp.WithRegion("UPDATE RegionOption SET ValueData = '2.1' WHERE Id = 221", "UPDATE RegionOption SET ValueData = '2.0' WHERE Id = 221", () =>
             {
                 OnRegister((register, viewModel) =>
                 {
-                    SelectCharge(viewModel, "77000100000000000916");
                     _gisGmp.Answer = System.Windows.MessageBoxResult.Yes;
-                    Command(viewModel.Bars.SelectMany(x => x.Commands), "Отмена квитирования").Execute(null);
+                    foreach (var uin in new[] { "77000100000000000916", "77000100000000000920" })
+                    {
+                        SelectCharge(viewModel, uin);
+                        Command(viewModel.Bars.SelectMany(x => x.Commands), "Отмена квитирования").Execute(null);
+                    }
                     _gisGmp.Answer = System.Windows.MessageBoxResult.OK;
                 });
                 // Version 2.1 answers later.
-                for (int i = 0; i < 100 && (long)answered() == 0; i++)
+                for (int i = 0; i < 100 && (long)answered() < 2; i++)
                     System.Threading.Thread.Sleep(100);
             });
 
             Assert.Contains("Status=\"Не сквитировано\"", _gisGmp.Held("ExportQuittances", "SupplierBillID", "77000100000000000916"));
+            Assert.Contains("Реестр начислений ГИС ГМП: Отправить запрос отмены квитирования без платежа?", _gisGmp.Messages);
+            Assert.Contains("Status=\"Не сквитировано\"", _gisGmp.Held("ExportQuittances", "SupplierBillID", "77000100000000000920"));
             Assert.Equal(1500.0, Convert.ToDouble(_gisGmp.Scalar("SELECT DutyResidueSum FROM GISGMPCharge WHERE BillSupplierBillID = '77000100000000000916'")));
         }
 
