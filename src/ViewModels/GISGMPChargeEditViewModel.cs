@@ -73,7 +73,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels {
             // properties[1] is read two ways. A bool marks the form as opened from the joint
             // review form, and the string "AddChargePenalty" limits new charges to KBK payment
             // group 1.
-            if (properties != null && properties.Length == 2 && properties[1] is bool) {
+            if (properties != null && properties.Length >= 2 && properties[1] is bool) {
                 _isAdmViolationForm = (bool)properties[1];
             }
 
@@ -613,7 +613,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels {
             // Choosing a service sets the narrative and the KBK from the catalog. The KBK change
             // then raises this handler again and updates the KBK group.
             if (e.PropertyName == "SrvCode" && GISGMPChargeModel.SrvCode != null) {
-                var service = new GISGMPServiceCatalogDAO(new UnitOfWork()).GetByCode(GISGMPChargeModel.SrvCode);
+                var service = GetDAO<GISGMPServiceCatalogDAO>().GetByCode(GISGMPChargeModel.SrvCode);
                 GISGMPChargeModel.BillBillFor = service?.Name;
                 GISGMPChargeModel.KBK = service?.Kbk;
             }
@@ -1092,10 +1092,10 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels {
                     _view.ShowMessage("Не заполнено поле Услуга!", MessageBoxButton.OK, MessageBoxImage.Warning);
                     return false;
                 }
-                // When the payer identifier is still empty, Save fills it and returns that result
-                // without continuing the save, so the user must press Save again.
-                if (GISGMPChargeModel.UnifiedPayerIdentifier == null) {
-                    return FillPersonIdentifier();
+                // When the payer identifier is still empty, Save fills it first and stops only when
+                // it cannot be formed.
+                if (GISGMPChargeModel.UnifiedPayerIdentifier == null && !FillPersonIdentifier()) {
+                    return false;
                 }
 
                 //перед сохранением устанавливается статус и состояние необходимых свойств
@@ -1169,6 +1169,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels {
                             } catch (Exception ex) {
                                 MdiManager.ShowMessage("Не удалось создать УИН." + ExceptionHelper.GetFullMessage(ex),
                                 "Внимание", MessageBoxButton.OK, MessageBoxImage.Stop);
+                                return false;
                             }
 
                             SaveChanges();

@@ -68,6 +68,10 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
             ListKBK = GetDAO<KbkDAO>().GetAll();
             ListOKATO = GetDAO<OkatoDAO>().GetByInspectorateId(Current.Inspectorate_Id);
             ListBIC = GetDAO<BicDAO>().GetAll().Select(x => x.Code).ToList();
+            // Region options 221 and 206 are read with Get(...).ValueData. If either option row is
+            // absent, the constructor throws. The version is read first, as the payer identifier
+            // below is built with it.
+            GisGmpVersion = GetDAO<RegionOptionDAO>().Get(221L).ValueData;
 
             if(executeType == ExecuteType.Add)
             {
@@ -103,7 +107,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                 if (gisgmpPaymentView != null && ListOKATO.Any(x => x.Code == gisgmpPaymentView.OKATO))
                     Model.OKATO = ListOKATO.First(x => x.Code == gisgmpPaymentView.OKATO).Code;
                 else
-                    Model.OKATO = ListOKATO.FirstOrDefault(x => (x.IsActive && x.IsDefault) || x.IsActive)?.Code;
+                    Model.OKATO = (ListOKATO.FirstOrDefault(x => x.IsActive && x.IsDefault) ?? ListOKATO.FirstOrDefault(x => x.IsActive))?.Code;
             }
             else if(executeType == ExecuteType.Edit)
             {
@@ -120,10 +124,6 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                     GisgmpPaymentView.RefundAmount = GisgmpPaymentView.RefundAmount - Model.RefundApplicationAmount;
                 }
             }
-
-            // Region options 221 and 206 are read with Get(...).ValueData. If either option row is
-            // absent, the constructor throws.
-            GisGmpVersion = GetDAO<RegionOptionDAO>().Get(221L).ValueData;
 
             if(GetDAO<RegionOptionDAO>().Get(206L).ValueData == "1"
                 && !string.IsNullOrWhiteSpace(Options.Recipient))

@@ -29,10 +29,10 @@ namespace GISGMP.Tests
         }
 
         /// <summary>
-        /// Opens a new charge, picks the person found by name, fills KBK, amount and the send mark
-        /// and presses OK (the first OK saves); then acts, and closes the card.
+        /// Opens a new charge, picks the person found by name (then acts), fills KBK, amount and the
+        /// send mark and presses OK (the first OK saves); then acts, and closes the card.
         /// </summary>
-        private static GISGMPChargeView CreateCharge(string person, decimal money, bool send, Action<GISGMPChargeEditWinForm> saved = null)
+        private static GISGMPChargeView CreateCharge(string person, decimal money, bool send, Action<GISGMPChargeEditWinForm> saved = null, Action picked = null)
         {
             var form = new GISGMPChargeEditWinForm();
             GISGMPChargeView result = null;
@@ -44,6 +44,8 @@ namespace GISGMP.Tests
                     Find<SimpleButton>(picker, "btnSelect").PerformClick();
                 });
                 Find<SimpleButton>(form, "btnSelectPerson").PerformClick();
+                if (picked != null)
+                    picked();
                 Type(Find<LookUpEdit>(form, "edKBK"), Kbk);
                 Type(Find<TextEdit>(form, "edMoney"), money);
                 Type(Find<CheckEdit>(form, "edIsSendGisGmp"), send);
@@ -149,6 +151,37 @@ namespace GISGMP.Tests
             CreateCharge("Агротехника", 900m, false, form => identifier = Find<TextEdit>(form, "edUnifiedPayerIdentifier").Text);
 
             Assert.Equal("2" + "7701234567" + "770101001", identifier);
+        }
+
+        [Fact]
+        public void AChargeIsSavedOnceThePickedPayersMissingKppIsFilledIn()
+        {
+            _gisGmp.Sql("INSERT INTO Person (Id, Fullname, Inn, PersonGroup_Id, CountryCode) VALUES (20, 'ООО \"Ромашка\"', '7709876543', 2, 643)");
+            _gisGmp.Sql("INSERT INTO JuridicalPerson (Id, Kpp) VALUES (20, NULL)");
+
+            var view = CreateCharge("Ромашка", 800m, false, picked: () => _gisGmp.Sql("UPDATE JuridicalPerson SET Kpp = '770901001' WHERE Id = 20"));
+
+            Assert.Equal(new[] { "Начисление ГИС ГМП: Отсутствует ИНН или КПП у владельца ООО \"Ромашка\"!" }, _gisGmp.Messages.ToArray());
+            Assert.Equal("2" + "7709876543" + "770901001", Stored(view.Id)?.UnifiedPayerIdentifier);
+        }
+
+        [Fact]
+        public void AChargeMadeFromTheJointReviewFormReturnsItsOperation()
+        {
+            var charge = new GISGMPCharge { Person_Id = 5, Operation_Id = 6, BillBillDate = DateTime.Today, BillBillFor = "Административный штраф", KBK = Kbk, Money = 3000m };
+            var form = new GISGMPChargeEditWinForm();
+            GISGMPChargeView result = null;
+            form.Shown += (sender, e) =>
+            {
+                var buttons = Find<EditFormButtonsControl>(form, "editFormButtonsControl");
+                buttons.btnOk.PerformClick();
+                buttons.btnOk.PerformClick();
+            };
+
+            form.Execute(ExecuteType.Create, null, item => result = item, charge, true, false);
+
+            Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPCharge WHERE Operation_Id = 6 AND BillSupplierBillID IS NOT NULL"));
+            Assert.Equal(6L, result.Id);
         }
 
         [Fact]
