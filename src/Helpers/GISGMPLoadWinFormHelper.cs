@@ -35,10 +35,12 @@ namespace IS.DaldeNia.UI.GISGMP.Helpers
 			}
 			// The progress form waits for answers on the remaining ids. The refresh runs only when
 			// it closes with OK.
-			var form = new WaitForSmevAnswerProgressForm(ids, 15000, 120000);
-			if (form.ShowDialog() == DialogResult.OK && refreshAction != null)
+			using (var form = new WaitForSmevAnswerProgressForm(ids, 15000, 120000))
 			{
-				refreshAction();
+				if (form.ShowDialog() == DialogResult.OK && refreshAction != null)
+				{
+					refreshAction();
+				}
 			}
 		}
 

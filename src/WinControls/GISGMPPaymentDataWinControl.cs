@@ -29,6 +29,8 @@ namespace IS.DaldeNia.UI.GISGMP.WinControls
         private GISGMPChargeDataViewModelControl _chargeViewModel;
         private GISGMPQuittanceDataViewModel _viewModelQuittance;
         private GISGMPRefundDataViewModelControl _refundViewModel;
+        // Made once by gvGISGMP_RowCellStyle and released with the control.
+        private System.Drawing.Font _underlineFont;
 
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.BindingSource GISGMPPaymentBindingSource;
@@ -506,7 +508,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinControls
                 var row = (GISGMPChargeView)gvGISGMP.GetRow(e.RowHandle);
                 if (row != null && !string.IsNullOrEmpty(row.ErrorText))
                 {
-                    e.Appearance.Font = new System.Drawing.Font(e.Appearance.Font, System.Drawing.FontStyle.Underline);
+                    e.Appearance.Font = _underlineFont ?? (_underlineFont = new System.Drawing.Font(e.Appearance.Font, System.Drawing.FontStyle.Underline));
                 }
             }
         }
@@ -557,6 +559,10 @@ namespace IS.DaldeNia.UI.GISGMP.WinControls
             if (disposing && components != null)
             {
                 components.Dispose();
+            }
+            if (disposing && _underlineFont != null)
+            {
+                _underlineFont.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -265,7 +265,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                             {
                                 // A failed window is recorded and the loop goes on to the next
                                 // one, so one bad window does not lose the others.
-                                isHaveWarning += string.Format("Не удалось загрузить за период с {0:dd.MM.yyyy HH-mm} по {1:dd.MM.yyyy HH-mm}. " + ExceptionHelper.GetFullMessage(ex) + Environment.NewLine, dtStart, dtCurrent);
+                                isHaveWarning += string.Format("Не удалось загрузить за период с {0:dd.MM.yyyy HH-mm} по {1:dd.MM.yyyy HH-mm}. {2}" + Environment.NewLine, dtStart, dtCurrent, ExceptionHelper.GetFullMessage(ex));
                             }
 
                             // Progress is the share of elapsed hours. For example, 6 h done of a
@@ -282,17 +282,17 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                     if (GISGMPHelper.CheckVersionGisGmpFromVersionSmev(gisgmpVersion, true, false, false))
                     {
                         ShowMessage(string.Format("Загружено {0} платежей и {1} квитанций за период. Создано новых платежей эксперта: {2}" +
-                                                  Environment.NewLine + (isHaveWarning.Length > 3400 ? isHaveWarning.Substring(0, 3400) + "..." : isHaveWarning),
+                                                  Environment.NewLine + "{3}",
                                                   listNewAddedPayments == null ? 0 : listNewAddedPayments.Count,
                                                   listNewAddedQuittances == null ? 0 : listNewAddedQuittances.Count,
-                                                  countNewAddedPayment));
+                                                  countNewAddedPayment, isHaveWarning.Length > 3400 ? isHaveWarning.Substring(0, 3400) + "..." : isHaveWarning));
                     }
                     else
                     {
                         ShowMessage(string.Format(
                         "Запрос платежей за период {0} - {1} завершен" +
-                        (string.IsNullOrEmpty(isHaveWarning) ? ". Ожидайте получение ответа." : " с ошибкой." + Environment.NewLine + isHaveWarning)
-                        , beginDate, endDate));
+                        (string.IsNullOrEmpty(isHaveWarning) ? ". Ожидайте получение ответа." : " с ошибкой." + Environment.NewLine + "{2}")
+                        , beginDate, endDate, isHaveWarning));
                     }
                 }
                 catch (System.Exception ex)

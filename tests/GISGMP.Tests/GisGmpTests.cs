@@ -1,10 +1,17 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using DevExpress.XtraEditors;
 using IS.DaldeNia.Core.Data;
 using IS.DaldeNia.DAL.Common;
 using IS.DaldeNia.DAL.GISGMP;
+using IS.DaldeNia.DAL.SMEV;
 using IS.DaldeNia.UI.Common.WinControls;
 using IS.DaldeNia.UI.GISGMP.WinForms;
 using Xunit;
@@ -157,6 +164,49 @@ namespace GISGMP.Tests
                 "Загрузка платежей: Дата начала должна быть меньше Даты окончания",
                 "Загрузка платежей: Достигнут лимит необработанных запросов за период!"
             }, _gisGmp.Messages.ToArray());
+        }
+
+        [Fact]
+        public void EachPeriodWindowThatGisGmpRefusesWithBracesInItsErrorIsReported()
+        {
+            // GIS GMP names an element of its schema as {namespace}name in a refusal.
+            const string error = "Нарушена схема: {urn://roskazna.ru/gisgmp/xsd/services/export-payments/2.0.1}ExportPaymentsRequest";
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var url = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
+            listener.Stop();
+            var service = new HttpListener();
+            service.Prefixes.Add(url);
+            service.Start();
+            Task.Run(() =>
+            {
+                while (service.IsListening)
+                {
+                    var context = service.GetContext();
+                    var request = new StreamReader(context.Request.InputStream).ReadToEnd();
+                    var answer = request.Contains("ServiceVersion") ? new XElement("Response", new XAttribute("Status", "OK"), new XAttribute("Version", "2.0"))
+                        : new XElement("Response", new XAttribute("Status", "Error"), new XAttribute("Message", error));
+                    var body = Encoding.UTF8.GetBytes(answer.ToString());
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
+            });
+            var gisGmpUrl = SMEVAgent.ServiceUrl;
+            SMEVAgent.ServiceUrl = url;
+            try
+            {
+                var begin = DateTime.Now.AddDays(-5);
+                Assert.Equal(DialogResult.Yes, LoadPeriod(begin, begin.AddHours(3)));
+            }
+            finally
+            {
+                SMEVAgent.ServiceUrl = gisGmpUrl;
+                service.Close();
+            }
+
+            var message = _gisGmp.Messages.Single();
+            Assert.StartsWith("Загрузка платежей: Загружено 0 платежей и 0 квитанций за период.", message);
+            Assert.Equal(3, message.Split('\n').Count(x => x.StartsWith("Не удалось загрузить за период") && x.Contains(error)));
         }
 
         [Fact]
