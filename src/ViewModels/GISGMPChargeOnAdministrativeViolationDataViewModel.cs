@@ -412,8 +412,8 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                 PaidAction paidAction;
                 using (UnitOfWork uow = new UnitOfWork(false))
                 {
-                    // FirstOrDefault can return null, and paidAction.KBK is read further down
-                    // without any check.
+                    // FirstOrDefault returns null for a fine with no paid action; such a fine
+                    // has no KBK, so no charge's KBK matches it below.
                     paidAction = DaoFactory.GetDAO<PaidActionDAO>(uow).Get(_avView.Id).FirstOrDefault();
                     bool NotSetedGISGMPChargeOnAdministrativeViolation = true;
                     using (UnitOfWork uow2 = new UnitOfWork(false))
@@ -429,7 +429,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                     {
                         if (!NotSetedGISGMPChargeOnAdministrativeViolation)
                         {
-                            if (this.SelectedItem.KBK == paidAction.KBK)
+                            if (paidAction != null && this.SelectedItem.KBK == paidAction.KBK)
                             {
                                 if (this.SelectedItem.BillTotalAmount == _avView.FineSum * percent)
                                 {

@@ -11,7 +11,6 @@ using System.Windows.Input;
 using IS.DaldeNia.BLL.GISGMP;
 using IS.DaldeNia.DAL.Common;
 using IS.DaldeNia.Platform.DAL.Common;
-using System.Diagnostics;
 
 namespace IS.DaldeNia.UI.GISGMP.ViewModels
 {
@@ -72,10 +71,10 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
         
         protected override void ReloadAndFill(GISGMPPaymentView item)
         {
-            // Trace.Assert only reports. Execution continues, and item.Id then throws on null.
-            Trace.Assert(item != null, "На сервере не найдена запрошенная запись.");
-
-            GISGMPPaymentModel = GetDAO<GISGMPPaymentDAO>().GetById(item.Id);
+            // A row or payment that is no longer stored stops the load with this message.
+            GISGMPPaymentModel = item == null ? null : GetDAO<GISGMPPaymentDAO>().GetById(item.Id);
+            if (GISGMPPaymentModel == null)
+                throw new ApplicationException("На сервере не найдена запрошенная запись.");
 
             if (_executeType == ExecuteType.Update)
             {

@@ -263,8 +263,9 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                     gisGmpPaymentList.Add(GetDAO<GISGMPPaymentDAO>().GetById(gisGmpPaymentView.Id));
                 }
 
-                // GetById results are added unfiltered, so entries may be null while the count
-                // stays positive.
+                // Payments no longer stored come back null from GetById and are left out, so
+                // the error below is shown when none of them is stored.
+                gisGmpPaymentList.RemoveAll(x => x == null);
                 if(gisGmpPaymentList.Count > 0)
                 {
                     _view.ShowMessage(GetDAO<GISGMPPaymentDAO>().CreatePaymentDocumentsByGisGmpPaymentList(gisGmpPaymentList, _person.IsPhysical, _person.Id, (Int64)_person.Number), "Создание платежа", MessageBoxButton.OK, MessageBoxImage.Exclamation);

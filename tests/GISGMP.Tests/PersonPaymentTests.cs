@@ -248,7 +248,13 @@ namespace GISGMP.Tests
                 foreach (var uin in new[] { "77000100000000001311", "77000100000000001312", "77000100000000001313" })
                 {
                     if (uin.EndsWith("13"))
+                    {
+                        // A fine with no paid action has no КБК to match.
+                        _gisGmp.Sql("DELETE FROM PaidAction WHERE Operation_Id = 6");
+                        Select(viewModel, uin);
+                        viewModel.DataGridDoubleClick();
                         _gisGmp.Sql("INSERT INTO GISGMPCharge (Person_Id, Operation_Id, BillSupplierBillID) VALUES (5, 6, '77000100000000001314')");
+                    }
                     Select(viewModel, uin);
                     viewModel.DataGridDoubleClick();
                 }
@@ -258,6 +264,7 @@ namespace GISGMP.Tests
             Assert.Equal(new[]
             {
                 "Внимание!: Невозможно связать выбранные штраф и начисление. Сумма штрафа не соответствует сумме начисления.",
+                "Внимание!: Невозможно связать выбранные штраф и начисление. КБК штрафа не соответствует КБК начисления.",
                 "Внимание!: Невозможно связать выбранные штраф и начисление. КБК штрафа не соответствует КБК начисления.",
                 "Внимание!: К данному штрафу уже привязано начисление."
             }, _gisGmp.Messages.ToArray());
