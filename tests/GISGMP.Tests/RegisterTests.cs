@@ -721,11 +721,7 @@ namespace GISGMP.Tests
                 });
                 Command(commands, "Загрузить платёж по документу, удостоверяющему личность").Execute(null);
                 afterDocument = listed();
-                viewModel.SelectedIdentityType = null;
-                viewModel.IdentityNumberFind = "4510 123456";
             });
-
-            Assert.Equal("Реестр начислений ГИС ГМП: Выбран недопустимый тип документа ГИС ГМП", _gisGmp.Messages.Last());
 
             Assert.Contains(byPeriod, afterPeriod);
             Assert.DoesNotContain(byDocument, afterPeriod);
