@@ -50,8 +50,6 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                     // When the first property is a payment id, a second property must exist and be
                     // a string. Otherwise this line throws an index or cast exception.
                     this.uniquePaymentEdentifier = (string)properties[1];
-                    // The charges of the payer; each refresh loads them again.
-                    gisgmpChargesCollection = Client.GetAllByPersonId(personId);
                     // The backing field is set directly rather than through the property, so
                     // RefreshCollection is not run twice. The call below runs it once with the
                     // filter on.
@@ -124,7 +122,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
         protected override void RefreshCollection(GISGMPChargeView item)
         {
             // With no payer chosen, nothing is refreshed, so DataCollection keeps whatever it held
-            // before.
+            // before. Otherwise the payer's charges are read anew on every refresh.
             if (personId != null)
             {
                 gisgmpChargesCollection = Client.GetAllByPersonId(personId);
