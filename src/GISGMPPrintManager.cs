@@ -254,10 +254,9 @@ namespace IS.DaldeNia.UI.GISGMP
                                 }
                             }
                         }
-                var o = worksheet;
                 // Row 1 is the template header, so data starts at row 2 and ends at row rows + 1;
                 // the 25 columns match the array width. For example, 10 charges fill rows 2 to 11.
-                ExcelHelper.SetCellValues(o,
+                ExcelHelper.SetCellValues(worksheet,
                     2, 1, (2 + rows) - 1,
                     25, results); // +2 чтобы заголов плюс индексация с 1 а не 0
                 Workbook wb = workbook as Workbook;
@@ -464,13 +463,13 @@ namespace IS.DaldeNia.UI.GISGMP
                 {
                     if (insp != null)
                     {
-                        cellValues[r, (int)dic[kbkItem] - 1] = forKBK.Where(x => x.KBK == kbkItem && x.InspectorateCode == insp).Select(x => x.ObjectSum).FirstOrDefault();
+                        cellValues[r, dic[kbkItem] - 1] = forKBK.Where(x => x.KBK == kbkItem && x.InspectorateCode == insp).Select(x => x.ObjectSum).FirstOrDefault();
                     }
                     else
                     {
                         // Adds to whatever that cell already holds; Convert.ToDecimal turns an
                         // empty cell into 0.
-                        cellValues[r, (int)dic[kbkItem] - 1] = forKBK.Where(x => x.KBK == kbkItem && x.InspectorateCode == insp).Select(x => x.ObjectSum).FirstOrDefault() + Convert.ToDecimal(cellValues[r, (int)dic[kbkItem] - 1]);
+                        cellValues[r, dic[kbkItem] - 1] = forKBK.Where(x => x.KBK == kbkItem && x.InspectorateCode == insp).Select(x => x.ObjectSum).FirstOrDefault() + Convert.ToDecimal(cellValues[r, dic[kbkItem] - 1]);
                     }
                 }
                 // After a null code merged into code 0 this brings r back to its earlier value,
