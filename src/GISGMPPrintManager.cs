@@ -366,7 +366,7 @@ namespace IS.DaldeNia.UI.GISGMP
         {
             // Starts at 1 so that the first budget code lands in column 2, after the department
             // name column.
-            var row = 1; /* формирование отчёта RxC */
+            var lastColumn = 1; /* формирование отчёта RxC */
             object objApp = null;
             object objWb = null;
             object sheet = null;
@@ -412,23 +412,24 @@ namespace IS.DaldeNia.UI.GISGMP
             // the department name and each later column a budget code.
             List<int?> inspectors = dataCollection.Select(x => x.InspectorateCode).Distinct().ToList();
             // Budget-code columns start at column 2 and are numbered in the order codes first
-            // appear; dic maps each code to its one-based column, so it also sets the array width.
+            // appear; kbkColumns maps each code to its one-based column, so it also sets the array
+            // width.
             var kbk = dataCollection.Where(x => x.KBK != null).Select(x => x.KBK).Distinct();
-            Dictionary<string, int> dic = new Dictionary<string, int>();
+            Dictionary<string, int> kbkColumns = new Dictionary<string, int>();
 
             foreach (var kbkItem in kbk)
             {
-                row++;
-                string id = dataCollection.Where(x => x.KBK == kbkItem).Select(x => x.KBKNote).FirstOrDefault();
+                lastColumn++;
+                string kbkNote = dataCollection.Where(x => x.KBK == kbkItem).Select(x => x.KBKNote).FirstOrDefault();
                 // The header label counts from 1: the second column is labelled "КБК1", the third
                 // "КБК2".
-                ExcelHelper.SetCell(sheet, 8, row, "КБК" + (row-1).ToString() + " " + kbkItem + " (" + id + "), руб.");
-                dic.Add(kbkItem, row);
+                ExcelHelper.SetCell(sheet, 8, lastColumn, "КБК" + (lastColumn-1).ToString() + " " + kbkItem + " (" + kbkNote + "), руб.");
+                kbkColumns.Add(kbkItem, lastColumn);
             }
 
-            // Width equals row, the last used column. For example, three budget codes give row =
-            // 4, so four columns: the name plus three sums.
-            object[,] cellValues = new object[inspectors.Count(), row]; //arr[rows, columns]
+            // Width equals lastColumn, the last used column. For example, three budget codes give
+            // lastColumn = 4, so four columns: the name plus three sums.
+            object[,] cellValues = new object[inspectors.Count(), lastColumn]; //arr[rows, columns]
 
             // Code 0 is moved to the end, and then null after it. Null is moved only when a 0 code
             // is present; otherwise null keeps its first-seen position.
@@ -463,13 +464,13 @@ namespace IS.DaldeNia.UI.GISGMP
                 {
                     if (insp != null)
                     {
-                        cellValues[r, dic[kbkItem] - 1] = forKBK.Where(x => x.KBK == kbkItem && x.InspectorateCode == insp).Select(x => x.ObjectSum).FirstOrDefault();
+                        cellValues[r, kbkColumns[kbkItem] - 1] = forKBK.Where(x => x.KBK == kbkItem && x.InspectorateCode == insp).Select(x => x.ObjectSum).FirstOrDefault();
                     }
                     else
                     {
                         // Adds to whatever that cell already holds; Convert.ToDecimal turns an
                         // empty cell into 0.
-                        cellValues[r, dic[kbkItem] - 1] = forKBK.Where(x => x.KBK == kbkItem && x.InspectorateCode == insp).Select(x => x.ObjectSum).FirstOrDefault() + Convert.ToDecimal(cellValues[r, dic[kbkItem] - 1]);
+                        cellValues[r, kbkColumns[kbkItem] - 1] = forKBK.Where(x => x.KBK == kbkItem && x.InspectorateCode == insp).Select(x => x.ObjectSum).FirstOrDefault() + Convert.ToDecimal(cellValues[r, kbkColumns[kbkItem] - 1]);
                     }
                 }
                 // After a null code merged into code 0 this brings r back to its earlier value,
@@ -479,13 +480,13 @@ namespace IS.DaldeNia.UI.GISGMP
             // The total row goes straight below the data: data starts at row 9 and takes r rows.
             ExcelHelper.SetCell(sheet, 9 + r, 1, "Всего :");
             foreach (var kbkItem in kbk)
-                ExcelHelper.SetSummCell(sheet, 9, r, dic[kbkItem]);
+                ExcelHelper.SetSummCell(sheet, 9, r, kbkColumns[kbkItem]);
             
             // This overload takes an explicit last row and column: last row 9 + r - 1, last column
-            // row.
-            ExcelHelper.SetCellValues(sheet, 9, 1, 9+r-1, row, cellValues);
+            // lastColumn.
+            ExcelHelper.SetCellValues(sheet, 9, 1, 9+r-1, lastColumn, cellValues);
             // The table range starts at the header row 8 and runs down to the total row 9 + r.
-            ExcelHelper.MakeTableAtRange(sheet, 8, 1, 9 + r, row);
+            ExcelHelper.MakeTableAtRange(sheet, 8, 1, 9 + r, lastColumn);
 
             if (referenceStyle != null)
             {
