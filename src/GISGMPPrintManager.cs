@@ -144,7 +144,7 @@ namespace IS.DaldeNia.UI.GISGMP
                 string[,] results = new string[rows, 25];
 
                 /* Подготовка данных */
-                using (EcisHelper h = new EcisHelper())
+                using (EcisHelper ecisHelper = new EcisHelper())
                     for (int i = 0; i < charges.Count; i++)
                         if (charges.ElementAtOrDefault(i).Key != null)
                         {
@@ -204,7 +204,7 @@ namespace IS.DaldeNia.UI.GISGMP
                                 // upper-cased.
                                 if (idTypeCode != null)
                                 {
-                                    int? ecisIdCode = h.GetMatchingEcisCode(idTypeCode.Value);
+                                    int? ecisIdCode = ecisHelper.GetMatchingEcisCode(idTypeCode.Value);
                                     results[i, 19] = $"{ecisIdCode:00}";
                                     results[i, 20] =
                                         (charges.ElementAtOrDefault(i).Key.Person as PhysicalPerson)?.IdentityDocumentType
