@@ -365,7 +365,7 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
         /// </summary>
         private void PrintPaymnent()
         {
-            object missing = null;
+            object wordApp = null;
             try
             {
                 // sum is the formatted form of the kopeck string. The QR code carries the raw
@@ -375,43 +375,43 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
                 // the end. Any return or exception before then leaves no QR record.
                 using (UnitOfWork session = new UnitOfWork(false))
                 {
-                    missing = Helpers.WordHelper.OpenWorkbook();
+                    wordApp = Helpers.WordHelper.OpenWorkbook();
 
                     QRCode qr = null;
                     object doc;
                     if (PP)
                     {
-                        doc = Helpers.WordHelper.GetDoc(PrintTypeConsts.PrintReceiptPPGISGMP, ref missing);
+                        doc = Helpers.WordHelper.GetDoc(PrintTypeConsts.PrintReceiptPPGISGMP, ref wordApp);
                         // Only with template type "2" does a missing template end printing
                         // quietly, with Word closed. Returning here also skips SaveChanges.
                         if(IS.DaldeNia.UI.Common.ClientOptionManager.TemplatesType == "2")                        
-                            if (doc == null) { Helpers.WordHelper.ReleaseWord(missing); return; }
-                        Helpers.WordHelper.SetTemplate(doc, missing, "SUMM_TEXT", RuDateAndMoneyConverter.CurrencyToTxt((double)Price));
-                        Helpers.WordHelper.SetTemplate(doc, missing, "SUMM", Price.ToString());
-                        Helpers.WordHelper.SetTemplate(doc, missing, "PAYER", _person.Name);
+                            if (doc == null) { Helpers.WordHelper.ReleaseWord(wordApp); return; }
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "SUMM_TEXT", RuDateAndMoneyConverter.CurrencyToTxt((double)Price));
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "SUMM", Price.ToString());
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "PAYER", _person.Name);
                         // Template fields get a single space instead of an empty value, so the
                         // placeholder is always replaced.
-                        Helpers.WordHelper.SetTemplate(doc, missing, "INN1", !string.IsNullOrEmpty(PayeeINN) ? PayeeINN : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "KPP1", !string.IsNullOrWhiteSpace(KPP) ? KPP : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "INN_FIO1", !string.IsNullOrEmpty(_person.Inn) ? _person.Inn : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "INN1", !string.IsNullOrEmpty(PayeeINN) ? PayeeINN : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "KPP1", !string.IsNullOrWhiteSpace(KPP) ? KPP : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "INN_FIO1", !string.IsNullOrEmpty(_person.Inn) ? _person.Inn : " ");
                         // The payer KPP is printed only when the payer has an INN; otherwise a
                         // blank is printed.
-                        Helpers.WordHelper.SetTemplate(doc, missing, "KPP_FIO", !string.IsNullOrEmpty(_person.Inn) ? _person.Kpp : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "DATE2", string.Format("{0:dd.MM.yyyy}", Date));
-                        Helpers.WordHelper.SetTemplate(doc, missing, "RECIPIENT1", !string.IsNullOrWhiteSpace(Name) ? Name : " ");                        
-                        Helpers.WordHelper.SetTemplate(doc, missing, "BANK_RECIPIENT", !string.IsNullOrWhiteSpace(BankName) ? BankName : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "ACCOUNT_RECIPIENT1", !string.IsNullOrWhiteSpace(PersonalAcc) ? PersonalAcc : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "KBK", !string.IsNullOrWhiteSpace(CBC) ? CBC : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "OKTMO", !string.IsNullOrWhiteSpace(OKTMO) ? OKTMO : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "UIN", !string.IsNullOrWhiteSpace(UIN) ? UIN : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "BIK", !string.IsNullOrWhiteSpace(BIC) ? BIC : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "PAYER_BANK_ACCOUNT", !string.IsNullOrWhiteSpace(CorrespAcc) ? CorrespAcc : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "KPP_FIO", !string.IsNullOrEmpty(_person.Inn) ? _person.Kpp : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "DATE2", string.Format("{0:dd.MM.yyyy}", Date));
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "RECIPIENT1", !string.IsNullOrWhiteSpace(Name) ? Name : " ");                        
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "BANK_RECIPIENT", !string.IsNullOrWhiteSpace(BankName) ? BankName : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "ACCOUNT_RECIPIENT1", !string.IsNullOrWhiteSpace(PersonalAcc) ? PersonalAcc : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "KBK", !string.IsNullOrWhiteSpace(CBC) ? CBC : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "OKTMO", !string.IsNullOrWhiteSpace(OKTMO) ? OKTMO : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "UIN", !string.IsNullOrWhiteSpace(UIN) ? UIN : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "BIK", !string.IsNullOrWhiteSpace(BIC) ? BIC : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "PAYER_BANK_ACCOUNT", !string.IsNullOrWhiteSpace(CorrespAcc) ? CorrespAcc : " ");
                         // On the document the purpose is prefixed with the payment group's name,
                         // while the QR code carries Purpose alone. An empty purpose prints a blank
                         // with no group name.
-                        Helpers.WordHelper.SetTemplate(doc, missing, "PAYMENT_ASSIGNMENT", !string.IsNullOrWhiteSpace(Purpose) ? SelectedPaymentGroup.Name + " " + Purpose : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "UIN", !string.IsNullOrWhiteSpace(UIN) ? UIN : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "UIN2", !string.IsNullOrWhiteSpace(UIN) ? UIN : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "PAYMENT_ASSIGNMENT", !string.IsNullOrWhiteSpace(Purpose) ? SelectedPaymentGroup.Name + " " + Purpose : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "UIN", !string.IsNullOrWhiteSpace(UIN) ? UIN : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "UIN2", !string.IsNullOrWhiteSpace(UIN) ? UIN : " ");
 
                         if (PrintQRCode)
                         {
@@ -479,50 +479,50 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
                             qr.Code = data;
                             Bitmap qrCodeImage = encoder.Encode(data);
 
-                            Helpers.WordHelper.SetTemplateQRCode(doc, missing, "QRCode", qrCodeImage, null, null);
+                            Helpers.WordHelper.SetTemplateQRCode(doc, wordApp, "QRCode", qrCodeImage, null, null);
                         }
                         else
-                            Helpers.WordHelper.SetTemplate(doc, missing, "QRCode", " ");
+                            Helpers.WordHelper.SetTemplate(doc, wordApp, "QRCode", " ");
                     }
                     else
                     {
-                        doc = ClientOptionManager.PrintSmallKvit ? Helpers.WordHelper.GetDoc(PrintTypeConsts.PrintReceiptKVGISGMPSmall, ref missing) :
-                            Helpers.WordHelper.GetDoc(PrintTypeConsts.PrintReceiptKVGISGMP, ref missing);
+                        doc = ClientOptionManager.PrintSmallKvit ? Helpers.WordHelper.GetDoc(PrintTypeConsts.PrintReceiptKVGISGMPSmall, ref wordApp) :
+                            Helpers.WordHelper.GetDoc(PrintTypeConsts.PrintReceiptKVGISGMP, ref wordApp);
 
                         if(IS.DaldeNia.UI.Common.ClientOptionManager.TemplatesType == "2")                        
-                            if (doc == null) { Helpers.WordHelper.ReleaseWord(missing); return; }
+                            if (doc == null) { Helpers.WordHelper.ReleaseWord(wordApp); return; }
 
-                        Helpers.WordHelper.SetTemplate(doc, missing, "FIO1", _person.Name);
-                        Helpers.WordHelper.SetTemplate(doc, missing, "ADDRESS1", ReportHelper.RemoveCommas(_person.Address,ClientOptionManager.RemoveCommas));
-                        Helpers.WordHelper.SetTemplate(doc, missing, "INN_FIO1", !string.IsNullOrEmpty(_person.Inn) ? _person.Inn : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "SUMM1", Price.ToString());
-                        Helpers.WordHelper.SetTemplate(doc, missing, "DATE1", string.Format("{0:dd.MM.yyyy}", Date));
-                        Helpers.WordHelper.SetTemplate(doc, missing, "BANK1", !string.IsNullOrWhiteSpace(BankName) ? BankName : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "BIK1", !string.IsNullOrWhiteSpace(BIC) ? BIC : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "ACCOUNT_BANK1", !string.IsNullOrWhiteSpace(CorrespAcc) ? CorrespAcc : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "RECIPIENT1", !string.IsNullOrWhiteSpace(Name) ? Name : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "ACCOUNT_RECIPIENT1", !string.IsNullOrWhiteSpace(PersonalAcc) ? PersonalAcc : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "INN1", !string.IsNullOrEmpty(PayeeINN) ? PayeeINN : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "KPP1",  !string.IsNullOrWhiteSpace(KPP) ? KPP : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "OKATO1", !string.IsNullOrWhiteSpace(OKTMO) ? OKTMO : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "KBK1", !string.IsNullOrWhiteSpace(CBC) ? CBC : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "FIO2", _person.Name);
-                        Helpers.WordHelper.SetTemplate(doc, missing, "ADDRESS2",  ReportHelper.RemoveCommas(_person.Address,IS.DaldeNia.UI.Common.ClientOptionManager.RemoveCommas));
-                        Helpers.WordHelper.SetTemplate(doc, missing, "INN_FIO2", !string.IsNullOrEmpty(_person.Inn) ? _person.Inn : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "SUMM2", Price.ToString());
-                        Helpers.WordHelper.SetTemplate(doc, missing, "DATE2", string.Format("{0:dd.MM.yyyy}", Date));
-                        Helpers.WordHelper.SetTemplate(doc, missing, "BANK2", !string.IsNullOrWhiteSpace(BankName) ? BankName : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "BIK2", !string.IsNullOrWhiteSpace(BIC) ? BIC : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "ACCOUNT_BANK2", !string.IsNullOrWhiteSpace(CorrespAcc) ? CorrespAcc : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "RECIPIENT2", !string.IsNullOrWhiteSpace(Name) ? Name : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "ACCOUNT_RECIPIENT2", !string.IsNullOrWhiteSpace(PersonalAcc) ? PersonalAcc : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "INN2", !string.IsNullOrEmpty(PayeeINN) ? PayeeINN : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "KPP2", !string.IsNullOrWhiteSpace(KPP) ? KPP : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "OKATO2", !string.IsNullOrWhiteSpace(OKTMO) ? OKTMO : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "KBK2", !string.IsNullOrWhiteSpace(CBC) ? CBC : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "UIN", !string.IsNullOrWhiteSpace(UIN) ? UIN : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "PURPOSE", !string.IsNullOrWhiteSpace(Purpose) ? SelectedPaymentGroup.Name + " " + Purpose : " ");
-                        Helpers.WordHelper.SetTemplate(doc, missing, "PURPOSE2", !string.IsNullOrWhiteSpace(Purpose) ? SelectedPaymentGroup.Name + " " + Purpose : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "FIO1", _person.Name);
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "ADDRESS1", ReportHelper.RemoveCommas(_person.Address,ClientOptionManager.RemoveCommas));
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "INN_FIO1", !string.IsNullOrEmpty(_person.Inn) ? _person.Inn : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "SUMM1", Price.ToString());
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "DATE1", string.Format("{0:dd.MM.yyyy}", Date));
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "BANK1", !string.IsNullOrWhiteSpace(BankName) ? BankName : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "BIK1", !string.IsNullOrWhiteSpace(BIC) ? BIC : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "ACCOUNT_BANK1", !string.IsNullOrWhiteSpace(CorrespAcc) ? CorrespAcc : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "RECIPIENT1", !string.IsNullOrWhiteSpace(Name) ? Name : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "ACCOUNT_RECIPIENT1", !string.IsNullOrWhiteSpace(PersonalAcc) ? PersonalAcc : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "INN1", !string.IsNullOrEmpty(PayeeINN) ? PayeeINN : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "KPP1",  !string.IsNullOrWhiteSpace(KPP) ? KPP : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "OKATO1", !string.IsNullOrWhiteSpace(OKTMO) ? OKTMO : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "KBK1", !string.IsNullOrWhiteSpace(CBC) ? CBC : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "FIO2", _person.Name);
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "ADDRESS2",  ReportHelper.RemoveCommas(_person.Address,IS.DaldeNia.UI.Common.ClientOptionManager.RemoveCommas));
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "INN_FIO2", !string.IsNullOrEmpty(_person.Inn) ? _person.Inn : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "SUMM2", Price.ToString());
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "DATE2", string.Format("{0:dd.MM.yyyy}", Date));
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "BANK2", !string.IsNullOrWhiteSpace(BankName) ? BankName : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "BIK2", !string.IsNullOrWhiteSpace(BIC) ? BIC : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "ACCOUNT_BANK2", !string.IsNullOrWhiteSpace(CorrespAcc) ? CorrespAcc : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "RECIPIENT2", !string.IsNullOrWhiteSpace(Name) ? Name : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "ACCOUNT_RECIPIENT2", !string.IsNullOrWhiteSpace(PersonalAcc) ? PersonalAcc : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "INN2", !string.IsNullOrEmpty(PayeeINN) ? PayeeINN : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "KPP2", !string.IsNullOrWhiteSpace(KPP) ? KPP : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "OKATO2", !string.IsNullOrWhiteSpace(OKTMO) ? OKTMO : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "KBK2", !string.IsNullOrWhiteSpace(CBC) ? CBC : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "UIN", !string.IsNullOrWhiteSpace(UIN) ? UIN : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "PURPOSE", !string.IsNullOrWhiteSpace(Purpose) ? SelectedPaymentGroup.Name + " " + Purpose : " ");
+                        Helpers.WordHelper.SetTemplate(doc, wordApp, "PURPOSE2", !string.IsNullOrWhiteSpace(Purpose) ? SelectedPaymentGroup.Name + " " + Purpose : " ");
                         if (PrintQRCode)
                         {
                             // This is the largest size the code is shown at on the receipt; the
@@ -632,7 +632,7 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
                                 if ((SelectedQRCodeCategory == null))
                                 {
                                     _view.ShowMessage("Выберите номер услуги.", MessageBoxButton.OK, MessageBoxImage.Exclamation);
-                                    (missing as Microsoft.Office.Interop.Word.Application)?.Quit();
+                                    (wordApp as Microsoft.Office.Interop.Word.Application)?.Quit();
                                     return;
                                 }
                                 // Purpose is overwritten by the category's operation name, and its
@@ -693,15 +693,15 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
                             if (downsize.Width > minSize.Width && downsize.Height > minSize.Height)
                                 downsize = minSize;
 
-                            Helpers.WordHelper.SetTemplateQRCode(doc, missing, "QRCode", qrCodeImage, downsize.Height, downsize.Width);
+                            Helpers.WordHelper.SetTemplateQRCode(doc, wordApp, "QRCode", qrCodeImage, downsize.Height, downsize.Width);
                         }
                         else
-                            Helpers.WordHelper.SetTemplate(doc, missing, "QRCode", " ");
+                            Helpers.WordHelper.SetTemplate(doc, wordApp, "QRCode", " ");
                     }
                     // Word is released before the finished event and before the QR record is
                     // saved. A failure in SaveChanges is reported by the catch even though the
                     // document is already printed.
-                    IS.DaldeNia.UI.Common.Helpers.WordHelper.ReleaseWord(missing);
+                    IS.DaldeNia.UI.Common.Helpers.WordHelper.ReleaseWord(wordApp);
                     RaiseExecutionFinishedEvent(null);
 
                     session.SaveChanges();
@@ -711,7 +711,7 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
             {
                 // Any error while building the document or saving is shown to the user together
                 // with its full inner message, and the Word opened for it is closed unsaved.
-                (missing as Microsoft.Office.Interop.Word.Application)?.Quit();
+                (wordApp as Microsoft.Office.Interop.Word.Application)?.Quit();
                 _view.ShowMessage("Ошибка печати." + ExceptionHelper.GetFullMessage(ex), MessageBoxButton.OK, MessageBoxImage.Exclamation);
             }
         }
