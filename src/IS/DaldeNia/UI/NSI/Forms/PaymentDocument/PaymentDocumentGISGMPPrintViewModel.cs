@@ -527,7 +527,7 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
                         {
                             // This is the largest size the code is shown at on the receipt; the
                             // small option halves it to 72×72.
-                            var minSize = new System.Drawing.Size(144, 144);
+                            var maxSize = new System.Drawing.Size(144, 144);
                             qr = new QRCodeDAO(session).Create();
                             qr.IsPP = false;
                             qr.CreateDate = DateTime.Now;
@@ -542,13 +542,13 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
 
                             if (ClientOptionManager.IsSmallQRCode)
                             {
-                                minSize.Height = 72; 
-                                minSize.Width = 72;
+                                maxSize.Height = 72; 
+                                maxSize.Width = 72;
                             }
                             else
                             {
-                                minSize.Height = 144; 
-                                minSize.Width = 144;
+                                maxSize.Height = 144; 
+                                maxSize.Width = 144;
                             }
 
                             string persFIONew = "";
@@ -690,8 +690,8 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
                             // dimensions. For example, 200×200 becomes 144×144, while 100×200
                             // keeps its size.
                             downsize = qrCodeImage.Size;
-                            if (downsize.Width > minSize.Width && downsize.Height > minSize.Height)
-                                downsize = minSize;
+                            if (downsize.Width > maxSize.Width && downsize.Height > maxSize.Height)
+                                downsize = maxSize;
 
                             Helpers.WordHelper.SetTemplateQRCode(doc, wordApp, "QRCode", qrCodeImage, downsize.Height, downsize.Width);
                         }
