@@ -580,13 +580,13 @@ namespace IS.DaldeNia.UI.NSI.Forms.PaymentDocument
                                 {
                                     if (_person.PersonGroup_Id == 1 && ClientOptionManager.PrintPayerIdNumQRCode)
                                     {
-                                        var pp = GetDAO<PhysicalPersonDAO>().GetById(_person.Id);
-                                        if (pp != null)
+                                        var physicalPerson = GetDAO<PhysicalPersonDAO>().GetById(_person.Id);
+                                        if (physicalPerson != null)
                                         {
-                                            if (pp.IdentityDocumentType_Id != null && pp.IdentityDocumentType_Id == IdentityDocumentTypeConsts.PassportRF)
+                                            if (physicalPerson.IdentityDocumentType_Id != null && physicalPerson.IdentityDocumentType_Id == IdentityDocumentTypeConsts.PassportRF)
                                             {
-                                                if (!string.IsNullOrEmpty(pp.IdentityDocumentNumber))
-                                                    paymentDocumentType += "|payerIdNum=" + pp.IdentityDocumentNumber.Replace(" ", "");
+                                                if (!string.IsNullOrEmpty(physicalPerson.IdentityDocumentNumber))
+                                                    paymentDocumentType += "|payerIdNum=" + physicalPerson.IdentityDocumentNumber.Replace(" ", "");
                                             }
                                         }
                                     }
