@@ -54,33 +54,33 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
 
         private void Timer_Tick(object sender, EventArgs e)
         {
-            string ss = "";
-            bool IsGot = false;
+            string answers = "";
+            bool allAnswered = false;
             // Succeeds only when every stored question has a result; the first unanswered one
-            // stops the scan, so partial replies are never shown. An empty list leaves IsGot false
+            // stops the scan, so partial replies are never shown. An empty list leaves allAnswered false
             // and the dialog waits out the full period.
             foreach (long id in _question_Ids)
             {
                 var question = _questionDAO.GetById(id);
                 if (question.IsGotResult)
                 {
-                    IsGot = true;
-                    ss += question.ShortResultText + Environment.NewLine;
+                    allAnswered = true;
+                    answers += question.ShortResultText + Environment.NewLine;
                 }
                 else
                 {
-                    IsGot = false;
+                    allAnswered = false;
                     break;
                 }
             }
-            if (IsGot)
+            if (allAnswered)
             {
                 DialogResult = DialogResult.OK;
                 // Detach and dispose before the modal message box, so no further tick can run
                 // while it is open.
                 _timer.Tick -= new EventHandler(Timer_Tick);
                 _timer.Dispose();
-                MdiManager.ShowMessage(ss, "Получен ответ от СМЭВ3", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                MdiManager.ShowMessage(answers, "Получен ответ от СМЭВ3", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 Close();
                 return;
             }
@@ -98,8 +98,8 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             _timer.Stop();
             // Timer is stopped before asking, so the question is not repeated by later ticks; Yes
             // restarts a full period from zero.
-            var res = MdiManager.ShowMessage("Попробовать ещё раз?", "Ответ СМЭВ3 ещё не получен", MessageBoxButton.YesNo, MessageBoxImage.Asterisk);
-            if (res == MessageBoxResult.Yes)
+            var answer = MdiManager.ShowMessage("Попробовать ещё раз?", "Ответ СМЭВ3 ещё не получен", MessageBoxButton.YesNo, MessageBoxImage.Asterisk);
+            if (answer == MessageBoxResult.Yes)
             {
                 _timeLeft = _period;
                 progressBar.Position = 0;
