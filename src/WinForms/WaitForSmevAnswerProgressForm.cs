@@ -27,7 +27,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
         private IContainer components;
         public DevExpress.XtraEditors.ProgressBarControl progressBar;
         private DevExpress.XtraEditors.LabelControl label1;
-        private DevExpress.XtraEditors.SimpleButton btnOk;
+        private DevExpress.XtraEditors.SimpleButton btnCancel;
 
         public WaitForSmevAnswerProgressForm(List<long> question_Ids, int interval = 15000, int period = 120000)
         {
@@ -112,7 +112,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             Close();
         }
 
-        private void btnOk_Click(object sender, EventArgs e)
+        private void btnCancel_Click(object sender, EventArgs e)
         {
             DialogResult = DialogResult.Abort;
             Close();
@@ -131,7 +131,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
         {
             progressBar = new DevExpress.XtraEditors.ProgressBarControl();
             label1 = new DevExpress.XtraEditors.LabelControl();
-            btnOk = new DevExpress.XtraEditors.SimpleButton();
+            btnCancel = new DevExpress.XtraEditors.SimpleButton();
             ((ISupportInitialize)progressBar.Properties).BeginInit();
             SuspendLayout();
             // 
@@ -152,21 +152,21 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             label1.TabIndex = 31;
             label1.Text = "Ожидание ответа";
             // 
-            // btnOk
+            // btnCancel
             // 
-            btnOk.Location = new System.Drawing.Point(292, 65);
-            btnOk.Name = "btnOk";
-            btnOk.Size = new System.Drawing.Size(80, 22);
-            btnOk.TabIndex = 32;
-            btnOk.Text = "Отмена";
-            btnOk.Click += new EventHandler(btnOk_Click);
+            btnCancel.Location = new System.Drawing.Point(292, 65);
+            btnCancel.Name = "btnCancel";
+            btnCancel.Size = new System.Drawing.Size(80, 22);
+            btnCancel.TabIndex = 32;
+            btnCancel.Text = "Отмена";
+            btnCancel.Click += new EventHandler(btnCancel_Click);
             // 
             // WaitForSmevAnswerProgressForm
             // 
             AutoScaleDimensions = new SizeF(6F, 13F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new System.Drawing.Size(381, 99);
-            Controls.Add(btnOk);
+            Controls.Add(btnCancel);
             Controls.Add(label1);
             Controls.Add(progressBar);
             MaximizeBox = false;
