@@ -39,19 +39,19 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                 var regionDAO = new RegionOptionDAO(unitOfWork);
 
                 gisgmpVersion = regionDAO.Get(221).ValueData;
-                var numEt = regionDAO.Get(80).ValueData;
+                var periodOption = regionDAO.Get(80).ValueData;
                 if (GISGMPHelper.CheckVersionGisGmpFromVersionSmev(gisgmpVersion,
                     false, true, false)) //если актуальная версия ГИС
                 {
-                    if (!string.IsNullOrWhiteSpace(numEt))
+                    if (!string.IsNullOrWhiteSpace(periodOption))
                     {
-                        double num;
-                        if (double.TryParse(numEt, out num))
+                        double minutes;
+                        if (double.TryParse(periodOption, out minutes))
                         {
                             // With the current service version the window is never shorter than 60
                             // minutes. An option of 30 becomes 60 and 90 stays 90. A value that
                             // does not parse keeps the designer default of 2.
-                            edPeriod.Value = (decimal)num > 60 ? (decimal)num : 60;
+                            edPeriod.Value = (decimal)minutes > 60 ? (decimal)minutes : 60;
                         }
                     }
                     else
@@ -70,15 +70,15 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                 }
                 else
                 {
-                    if (!string.IsNullOrWhiteSpace(numEt))
+                    if (!string.IsNullOrWhiteSpace(periodOption))
                     {
-                        double num;
-                        if (double.TryParse(numEt, out num))
+                        double minutes;
+                        if (double.TryParse(periodOption, out minutes))
                         {
                             // For other versions the option is taken as is, with no lower bound.
                             // The spin editor's own range of 1 to 9999 is left to handle the
                             // value.
-                            edPeriod.Value = (decimal) num;
+                            edPeriod.Value = (decimal) minutes;
                         }
                     }
                 }
