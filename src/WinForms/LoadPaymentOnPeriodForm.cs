@@ -209,7 +209,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
 
                     DateTime? dtStart = null;
                     var dtCurrent = beginDate;
-                    var isHaveWarning = string.Empty;
+                    var warnings = string.Empty;
 
                     using (var unitOfWork = new UnitOfWork(false))
                     {
@@ -265,7 +265,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                             {
                                 // A failed window is recorded and the loop goes on to the next
                                 // one, so one bad window does not lose the others.
-                                isHaveWarning += string.Format("Не удалось загрузить за период с {0:dd.MM.yyyy HH-mm} по {1:dd.MM.yyyy HH-mm}. {2}" + Environment.NewLine, dtStart, dtCurrent, ExceptionHelper.GetFullMessage(ex));
+                                warnings += string.Format("Не удалось загрузить за период с {0:dd.MM.yyyy HH-mm} по {1:dd.MM.yyyy HH-mm}. {2}" + Environment.NewLine, dtStart, dtCurrent, ExceptionHelper.GetFullMessage(ex));
                             }
 
                             // Progress is the share of elapsed hours. For example, 6 h done of a
@@ -285,14 +285,14 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                                                   Environment.NewLine + "{3}",
                                                   listNewAddedPayments == null ? 0 : listNewAddedPayments.Count,
                                                   listNewAddedQuittances == null ? 0 : listNewAddedQuittances.Count,
-                                                  countNewAddedPayment, isHaveWarning.Length > 3400 ? isHaveWarning.Substring(0, 3400) + "..." : isHaveWarning));
+                                                  countNewAddedPayment, warnings.Length > 3400 ? warnings.Substring(0, 3400) + "..." : warnings));
                     }
                     else
                     {
                         ShowMessage(string.Format(
                         "Запрос платежей за период {0} - {1} завершен" +
-                        (string.IsNullOrEmpty(isHaveWarning) ? ". Ожидайте получение ответа." : " с ошибкой." + Environment.NewLine + "{2}")
-                        , beginDate, endDate, isHaveWarning));
+                        (string.IsNullOrEmpty(warnings) ? ". Ожидайте получение ответа." : " с ошибкой." + Environment.NewLine + "{2}")
+                        , beginDate, endDate, warnings));
                     }
                 }
                 catch (System.Exception ex)
@@ -377,7 +377,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
 
                 DateTime? dtStart = null;
                 var dtCurrent = beginDate;
-                var isHaveWarning = string.Empty;
+                var warnings = string.Empty;
                 using (var unitOfWork = new UnitOfWork(false))
                 {
                     while (dtCurrent < endDate)
@@ -422,7 +422,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                         {
                             // Unlike the worker path, the exception text is dropped and only the
                             // failed window's dates are reported.
-                            isHaveWarning +=
+                            warnings +=
                                 string.Format("Не удалось загрузить за период с {0:dd.MM.yyyy HH-mm} по {1:dd.MM.yyyy HH-mm}." +
                                               Environment.NewLine, dtStart, dtCurrent);
                         }
@@ -434,7 +434,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                     }
                 }
 
-                ShowMessage(string.Format("Загружено {0} платежей и {1} квитанций за период. Создано новых платежей эксперта: {2}" + Environment.NewLine + isHaveWarning,
+                ShowMessage(string.Format("Загружено {0} платежей и {1} квитанций за период. Создано новых платежей эксперта: {2}" + Environment.NewLine + warnings,
                     listNewAddedPayments == null ? 0 : listNewAddedPayments.Count, listNewAddedQuittances == null ? 0 : listNewAddedQuittances.Count, countNewAddedPayment));
             }
 
