@@ -117,7 +117,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                 }
                 else
                 {
-                    var date = dtEndDate.EditValueWithTime.Value - dtBeginDate.EditValueWithTime.Value;
+                    var range = dtEndDate.EditValueWithTime.Value - dtBeginDate.EditValueWithTime.Value;
 
                     var min = Convert.ToInt32(edPeriod.Value);
 
@@ -125,12 +125,12 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                     // count, and the total must stay under 100. For example, 24 h with 60 min
                     // windows is 24 requests, and with 80 already open that gives 104, so the load
                     // is refused. A partial last window counts only as a fraction here.
-                    if (date.TotalMinutes / min + countQueries >= 100)
+                    if (range.TotalMinutes / min + countQueries >= 100)
                     {
                         ShowMessage("Лимит необработанных запросов за период будет превышен! Измените даты или уменьшите период!", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                         return;
                     }
-                    Doo();
+                    StartLoad();
                 }
             }
             catch (System.Exception ex)
@@ -339,7 +339,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             edPeriod.Properties.ReadOnly = !isEnabled;
         }
 
-        private void Doo()
+        private void StartLoad()
         {
             ChangeEnabled(false);
 
@@ -352,7 +352,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             }
             else
             {
-                var thread = new GISGMPPaymentLoader
+                var loader = new GISGMPPaymentLoader
                 {
                     beginDate = dtBeginDate.EditValueWithTime.Value,
                     endDate = dtEndDate.EditValueWithTime.Value,
@@ -360,7 +360,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                     isLoadingPayments = cbPayments.Checked,
                     isLoadingQuittances = cbQuittances.Checked
                 };
-                backgroundWorker1.RunWorkerAsync(thread);
+                backgroundWorker1.RunWorkerAsync(loader);
             }
         }
 
