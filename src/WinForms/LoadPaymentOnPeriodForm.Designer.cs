@@ -104,7 +104,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             this.btnCancel.Size = new System.Drawing.Size(80, 22);
             this.btnCancel.TabIndex = 26;
             this.btnCancel.Text = "Отмена";
-            this.btnCancel.Click += new System.EventHandler(this.simpleButton1_Click);
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
             // edPeriod
             // 

@@ -85,7 +85,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             }
         }
 
-        private void simpleButton1_Click(object sender, EventArgs e)
+        private void btnCancel_Click(object sender, EventArgs e)
         {
             Close();
         }
