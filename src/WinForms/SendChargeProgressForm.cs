@@ -19,7 +19,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
     {
         private GISGMPCharge Charge;
         private Action<int, string> OutputDelegate;
-        private CreateEpguStatus8WithSend Func;
+        private CreateEpguStatus8WithSend SetStatus;
         private string GisGmpVersion;
 
         private IContainer components;
@@ -27,11 +27,11 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
         private DevExpress.XtraEditors.LabelControl label1;
         private DevExpress.XtraEditors.SimpleButton btnOk;
 
-        public SendChargeProgressForm(GISGMPCharge _charge, CreateEpguStatus8WithSend func, string gisGmpVersion = null)
+        public SendChargeProgressForm(GISGMPCharge charge, CreateEpguStatus8WithSend setStatus, string gisGmpVersion = null)
         {
             InitializeComponent();
-            Charge = _charge;
-            Func = func;
+            Charge = charge;
+            SetStatus = setStatus;
             OutputDelegate = Output;
             System.Windows.Forms.Application.DoEvents();
             GisGmpVersion = gisGmpVersion;
@@ -68,8 +68,8 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                     }
                     // The portal status is updated only when the charge has a portal id and a
                     // callback was given.
-                    if (!string.IsNullOrWhiteSpace(Charge.PguId) && Func != null)
-                        Func(Charge.PguId, null);
+                    if (!string.IsNullOrWhiteSpace(Charge.PguId) && SetStatus != null)
+                        SetStatus(Charge.PguId, null);
                 }
             }
             finally
