@@ -35,22 +35,22 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
         /// <param name="properties"></param>
         protected override IAbstractEditViewModel<GISGMPQuittance> CreateEditViewModel(ExecuteType executeType, GISGMPQuittance item, object[] properties)
         {
-            PersonView _identityInfo = null;
-            GISGMPChargeView context = null;
+            PersonView person = null;
+            GISGMPChargeView charge = null;
             // Properties are read by position: the charge at index 0 and the person at index 1. A
             // value of the wrong type at a position is ignored and stays null.
             if (properties != null && properties.Length >= 1)
             {
-                if (properties[0] is GISGMPChargeView) context = properties[0] as GISGMPChargeView;
+                if (properties[0] is GISGMPChargeView) charge = properties[0] as GISGMPChargeView;
             }  
             if (properties != null && properties.Length >= 2)
             {
-                if (properties[1] is PersonView) _identityInfo = properties[1] as PersonView;
+                if (properties[1] is PersonView) person = properties[1] as PersonView;
             } 
             // The callback is found by type anywhere in the array, not by position.
             Action<GISGMPPaymentView> onSelectedCompleted = properties != null ? properties.FirstOrDefault(x => x is Action<GISGMPPaymentView>) as Action<GISGMPPaymentView> : null;
 
-            var _viewModel = new GISGMPQuittanceEditViewModel(executeType, item, this, context, _identityInfo, onSelectedCompleted);
+            var _viewModel = new GISGMPQuittanceEditViewModel(executeType, item, this, charge, person, onSelectedCompleted);
             viewModel = _viewModel;
             //Tools
             DataBarManager.FillToolBar(bmPayment, _viewModel.BarsPayment);           
