@@ -6,6 +6,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using IS.DaldeNia.Core.Data;
+using IS.DaldeNia.Core.Data.Consts;
 using IS.DaldeNia.Core.Data.Domain.GISGMP;
 using IS.DaldeNia.Platform.Core.Data;
 using IS.DaldeNia.Platform.DAL.Common;
@@ -379,7 +380,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinControls
                 if (gisgmp != null)
                 {
                     if (string.IsNullOrWhiteSpace(gisgmp.QuittanceStatusTextNew) ||
-                        string.Equals(gisgmp.QuittanceStatusTextNew, "Не сквитировано", StringComparison.CurrentCultureIgnoreCase)
+                        string.Equals(gisgmp.QuittanceStatusTextNew, GISGMPQuittanceStatusConsts.NotQuittanced, StringComparison.CurrentCultureIgnoreCase)
                         || gisgmp.QuittanceAnnulment == true)
                         e.Appearance.BackColor = System.Drawing.Color.White;
                     else

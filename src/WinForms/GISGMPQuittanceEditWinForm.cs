@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraLayout;
 using IS.DaldeNia.Core.Data;
+using IS.DaldeNia.Core.Data.Consts;
 using IS.DaldeNia.Platform.Common.Delegates;
 using IS.DaldeNia.Platform.Core.Data.Enum;
 using IS.DaldeNia.UI.Common.ViewModels;
@@ -129,19 +130,19 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                   // The four status texts matched here must equal the view model's status strings
                   // exactly, character for character. Any other status keeps the default row
                   // colour.
-                  if (view.QuittanceStatusText == "Принудительно сквитировано по инициативе АН/ГАН с платежом")
+                  if (view.QuittanceStatusText == GISGMPQuittanceStatusConsts.ForcedQuittanced)
                   {                
                       e.Appearance.BackColor = Color.Yellow;
                   }
-                  if (view.QuittanceStatusText== "Предварительно сквитировано")
+                  if (view.QuittanceStatusText== GISGMPQuittanceStatusConsts.PreliminaryQuittanced)
                   {
                       e.Appearance.BackColor = Color.Yellow;
                   }
-                  if (view.QuittanceStatusText == "Сквитировано")
+                  if (view.QuittanceStatusText == GISGMPQuittanceStatusConsts.Quittanced)
                   {
                       e.Appearance.BackColor = Color.Yellow;
                   }
-                  if (view.QuittanceStatusText == "Сквитировано с отсутствующим в системе платежом")
+                  if (view.QuittanceStatusText == GISGMPQuittanceStatusConsts.QuittancedWithoutPayment)
                   {
                       e.Appearance.BackColor = Color.Yellow;
                   }

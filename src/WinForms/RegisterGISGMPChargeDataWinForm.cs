@@ -10,6 +10,7 @@ using DevExpress.Data.Filtering;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using IS.DaldeNia.Core.Data;
+using IS.DaldeNia.Core.Data.Consts;
 using IS.DaldeNia.Core.Data.Domain.GISGMP;
 using IS.DaldeNia.Platform.Core.Data.Enum;
 using IS.DaldeNia.Platform.DAL.Common;
@@ -354,7 +355,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             if (payment == null)
                 return;
             if (string.IsNullOrWhiteSpace(payment.QuittanceStatusTextNew)
-                || string.Equals(payment.QuittanceStatusTextNew, "Не сквитировано", StringComparison.CurrentCultureIgnoreCase)
+                || string.Equals(payment.QuittanceStatusTextNew, GISGMPQuittanceStatusConsts.NotQuittanced, StringComparison.CurrentCultureIgnoreCase)
                 || payment.QuittanceAnnulment == true)
                 e.Appearance.BackColor = Color.White;
             else
