@@ -334,34 +334,34 @@ namespace IS.DaldeNia.UI.GISGMP.WinControls
             // inspect, so they keep the default appearance.
             if (e.RowHandle > -1)
             {
-                var gisgmp = (GISGMPChargeView)gvGISGMP.GetRow(e.RowHandle);
+                var charge = (GISGMPChargeView)gvGISGMP.GetRow(e.RowHandle);
 
-                if (gisgmp != null)
+                if (charge != null)
                 {
-                    if (gisgmp.IsSended)
+                    if (charge.IsSended)
                         e.Appearance.BackColor = Options.HasGISGMPCharge;
 
-                    if (gisgmp.IsSended && gisgmp.ChangeStatus == "3")
+                    if (charge.IsSended && charge.ChangeStatus == "3")
                         e.Appearance.BackColor = System.Drawing.Color.LightGray;
 
                     // Status "1" turns yellow only when the row already has a package id. An
                     // unsent row with status "1" and no package keeps its default colour.
-                    if (!gisgmp.IsSended && gisgmp.ChangeStatus == "1" && gisgmp.PackageId != null)
+                    if (!charge.IsSended && charge.ChangeStatus == "1" && charge.PackageId != null)
                         e.Appearance.BackColor = System.Drawing.Color.Yellow;
 
-                    if (!gisgmp.IsSended && gisgmp.ChangeStatus == "2")
+                    if (!charge.IsSended && charge.ChangeStatus == "2")
                         e.Appearance.BackColor = System.Drawing.Color.Yellow;
 
-                    if (!gisgmp.IsSended && gisgmp.ChangeStatus == "3")
+                    if (!charge.IsSended && charge.ChangeStatus == "3")
                         e.Appearance.BackColor = System.Drawing.Color.Yellow;
 
-                    if (!gisgmp.IsSended && gisgmp.ChangeStatus == "4")
+                    if (!charge.IsSended && charge.ChangeStatus == "4")
                         e.Appearance.BackColor = System.Drawing.Color.Yellow;
 
                     // This check must stay last: an error on an unsent row has to win over every
                     // yellow status above it. Moving it earlier would let a status colour hide the
                     // error.
-                    if (!gisgmp.IsSended && !string.IsNullOrEmpty(gisgmp.ErrorText))
+                    if (!charge.IsSended && !string.IsNullOrEmpty(charge.ErrorText))
                         e.Appearance.BackColor = System.Drawing.Color.Red;
                 }
             }
@@ -376,12 +376,12 @@ namespace IS.DaldeNia.UI.GISGMP.WinControls
         {
             if (e.RowHandle > -1)
             {
-                var gisgmp = (GISGMPPaymentView)gvData.GetRow(e.RowHandle);
-                if (gisgmp != null)
+                var payment = (GISGMPPaymentView)gvData.GetRow(e.RowHandle);
+                if (payment != null)
                 {
-                    if (string.IsNullOrWhiteSpace(gisgmp.QuittanceStatusTextNew) ||
-                        string.Equals(gisgmp.QuittanceStatusTextNew, GISGMPQuittanceStatusConsts.NotQuittanced, StringComparison.CurrentCultureIgnoreCase)
-                        || gisgmp.QuittanceAnnulment == true)
+                    if (string.IsNullOrWhiteSpace(payment.QuittanceStatusTextNew) ||
+                        string.Equals(payment.QuittanceStatusTextNew, GISGMPQuittanceStatusConsts.NotQuittanced, StringComparison.CurrentCultureIgnoreCase)
+                        || payment.QuittanceAnnulment == true)
                         e.Appearance.BackColor = System.Drawing.Color.White;
                     else
                         e.Appearance.BackColor = Options.HasGISGMPCharge;
