@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraLayout;
 using IS.DaldeNia.Core.Data;
+using IS.DaldeNia.Core.Data.Consts;
 using IS.DaldeNia.Platform.Common.Delegates;
 using IS.DaldeNia.Platform.Core.Data.Enum;
 using IS.DaldeNia.UI.Common.ViewModels;
@@ -35,22 +36,22 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
         /// <param name="properties"></param>
         protected override IAbstractEditViewModel<GISGMPQuittance> CreateEditViewModel(ExecuteType executeType, GISGMPQuittance item, object[] properties)
         {
-            PersonView _identityInfo = null;
-            GISGMPChargeView context = null;
+            PersonView person = null;
+            GISGMPChargeView charge = null;
             // Properties are read by position: the charge at index 0 and the person at index 1. A
             // value of the wrong type at a position is ignored and stays null.
             if (properties != null && properties.Length >= 1)
             {
-                if (properties[0] is GISGMPChargeView) context = properties[0] as GISGMPChargeView;
+                if (properties[0] is GISGMPChargeView) charge = properties[0] as GISGMPChargeView;
             }  
             if (properties != null && properties.Length >= 2)
             {
-                if (properties[1] is PersonView) _identityInfo = properties[1] as PersonView;
+                if (properties[1] is PersonView) person = properties[1] as PersonView;
             } 
             // The callback is found by type anywhere in the array, not by position.
             Action<GISGMPPaymentView> onSelectedCompleted = properties != null ? properties.FirstOrDefault(x => x is Action<GISGMPPaymentView>) as Action<GISGMPPaymentView> : null;
 
-            var _viewModel = new GISGMPQuittanceEditViewModel(executeType, item, this, context, _identityInfo, onSelectedCompleted);
+            var _viewModel = new GISGMPQuittanceEditViewModel(executeType, item, this, charge, person, onSelectedCompleted);
             viewModel = _viewModel;
             //Tools
             DataBarManager.FillToolBar(bmPayment, _viewModel.BarsPayment);           
@@ -129,19 +130,19 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                   // The four status texts matched here must equal the view model's status strings
                   // exactly, character for character. Any other status keeps the default row
                   // colour.
-                  if (view.QuittanceStatusText == "Принудительно сквитировано по инициативе АН/ГАН с платежом")
+                  if (view.QuittanceStatusText == GISGMPQuittanceStatusConsts.ForcedQuittanced)
                   {                
                       e.Appearance.BackColor = Color.Yellow;
                   }
-                  if (view.QuittanceStatusText== "Предварительно сквитировано")
+                  if (view.QuittanceStatusText== GISGMPQuittanceStatusConsts.PreliminaryQuittanced)
                   {
                       e.Appearance.BackColor = Color.Yellow;
                   }
-                  if (view.QuittanceStatusText == "Сквитировано")
+                  if (view.QuittanceStatusText == GISGMPQuittanceStatusConsts.Quittanced)
                   {
                       e.Appearance.BackColor = Color.Yellow;
                   }
-                  if (view.QuittanceStatusText == "Сквитировано с отсутствующим в системе платежом")
+                  if (view.QuittanceStatusText == GISGMPQuittanceStatusConsts.QuittancedWithoutPayment)
                   {
                       e.Appearance.BackColor = Color.Yellow;
                   }

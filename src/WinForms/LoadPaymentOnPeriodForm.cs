@@ -39,19 +39,19 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                 var regionDAO = new RegionOptionDAO(unitOfWork);
 
                 gisgmpVersion = regionDAO.Get(221).ValueData;
-                var numEt = regionDAO.Get(80).ValueData;
+                var periodOption = regionDAO.Get(80).ValueData;
                 if (GISGMPHelper.CheckVersionGisGmpFromVersionSmev(gisgmpVersion,
                     false, true, false)) //если актуальная версия ГИС
                 {
-                    if (!string.IsNullOrWhiteSpace(numEt))
+                    if (!string.IsNullOrWhiteSpace(periodOption))
                     {
-                        double num;
-                        if (double.TryParse(numEt, out num))
+                        double minutes;
+                        if (double.TryParse(periodOption, out minutes))
                         {
                             // With the current service version the window is never shorter than 60
                             // minutes. An option of 30 becomes 60 and 90 stays 90. A value that
                             // does not parse keeps the designer default of 2.
-                            edPeriod.Value = (decimal)num > 60 ? (decimal)num : 60;
+                            edPeriod.Value = (decimal)minutes > 60 ? (decimal)minutes : 60;
                         }
                     }
                     else
@@ -70,22 +70,22 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                 }
                 else
                 {
-                    if (!string.IsNullOrWhiteSpace(numEt))
+                    if (!string.IsNullOrWhiteSpace(periodOption))
                     {
-                        double num;
-                        if (double.TryParse(numEt, out num))
+                        double minutes;
+                        if (double.TryParse(periodOption, out minutes))
                         {
                             // For other versions the option is taken as is, with no lower bound.
                             // The spin editor's own range of 1 to 9999 is left to handle the
                             // value.
-                            edPeriod.Value = (decimal) num;
+                            edPeriod.Value = (decimal) minutes;
                         }
                     }
                 }
             }
         }
 
-        private void simpleButton1_Click(object sender, EventArgs e)
+        private void btnCancel_Click(object sender, EventArgs e)
         {
             Close();
         }
@@ -117,7 +117,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                 }
                 else
                 {
-                    var date = dtEndDate.EditValueWithTime.Value - dtBeginDate.EditValueWithTime.Value;
+                    var range = dtEndDate.EditValueWithTime.Value - dtBeginDate.EditValueWithTime.Value;
 
                     var min = Convert.ToInt32(edPeriod.Value);
 
@@ -125,12 +125,12 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                     // count, and the total must stay under 100. For example, 24 h with 60 min
                     // windows is 24 requests, and with 80 already open that gives 104, so the load
                     // is refused. A partial last window counts only as a fraction here.
-                    if (date.TotalMinutes / min + countQueries >= 100)
+                    if (range.TotalMinutes / min + countQueries >= 100)
                     {
                         ShowMessage("Лимит необработанных запросов за период будет превышен! Измените даты или уменьшите период!", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                         return;
                     }
-                    Doo();
+                    StartLoad();
                 }
             }
             catch (System.Exception ex)
@@ -209,7 +209,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
 
                     DateTime? dtStart = null;
                     var dtCurrent = beginDate;
-                    var isHaveWarning = string.Empty;
+                    var warnings = string.Empty;
 
                     using (var unitOfWork = new UnitOfWork(false))
                     {
@@ -265,7 +265,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                             {
                                 // A failed window is recorded and the loop goes on to the next
                                 // one, so one bad window does not lose the others.
-                                isHaveWarning += string.Format("Не удалось загрузить за период с {0:dd.MM.yyyy HH-mm} по {1:dd.MM.yyyy HH-mm}. {2}" + Environment.NewLine, dtStart, dtCurrent, ExceptionHelper.GetFullMessage(ex));
+                                warnings += string.Format("Не удалось загрузить за период с {0:dd.MM.yyyy HH-mm} по {1:dd.MM.yyyy HH-mm}. {2}" + Environment.NewLine, dtStart, dtCurrent, ExceptionHelper.GetFullMessage(ex));
                             }
 
                             // Progress is the share of elapsed hours. For example, 6 h done of a
@@ -285,14 +285,14 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                                                   Environment.NewLine + "{3}",
                                                   listNewAddedPayments == null ? 0 : listNewAddedPayments.Count,
                                                   listNewAddedQuittances == null ? 0 : listNewAddedQuittances.Count,
-                                                  countNewAddedPayment, isHaveWarning.Length > 3400 ? isHaveWarning.Substring(0, 3400) + "..." : isHaveWarning));
+                                                  countNewAddedPayment, warnings.Length > 3400 ? warnings.Substring(0, 3400) + "..." : warnings));
                     }
                     else
                     {
                         ShowMessage(string.Format(
                         "Запрос платежей за период {0} - {1} завершен" +
-                        (string.IsNullOrEmpty(isHaveWarning) ? ". Ожидайте получение ответа." : " с ошибкой." + Environment.NewLine + "{2}")
-                        , beginDate, endDate, isHaveWarning));
+                        (string.IsNullOrEmpty(warnings) ? ". Ожидайте получение ответа." : " с ошибкой." + Environment.NewLine + "{2}")
+                        , beginDate, endDate, warnings));
                     }
                 }
                 catch (System.Exception ex)
@@ -339,7 +339,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             edPeriod.Properties.ReadOnly = !isEnabled;
         }
 
-        private void Doo()
+        private void StartLoad()
         {
             ChangeEnabled(false);
 
@@ -352,7 +352,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             }
             else
             {
-                var thread = new GISGMPPaymentLoader
+                var loader = new GISGMPPaymentLoader
                 {
                     beginDate = dtBeginDate.EditValueWithTime.Value,
                     endDate = dtEndDate.EditValueWithTime.Value,
@@ -360,7 +360,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                     isLoadingPayments = cbPayments.Checked,
                     isLoadingQuittances = cbQuittances.Checked
                 };
-                backgroundWorker1.RunWorkerAsync(thread);
+                backgroundWorker1.RunWorkerAsync(loader);
             }
         }
 
@@ -377,7 +377,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
 
                 DateTime? dtStart = null;
                 var dtCurrent = beginDate;
-                var isHaveWarning = string.Empty;
+                var warnings = string.Empty;
                 using (var unitOfWork = new UnitOfWork(false))
                 {
                     while (dtCurrent < endDate)
@@ -422,7 +422,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                         {
                             // Unlike the worker path, the exception text is dropped and only the
                             // failed window's dates are reported.
-                            isHaveWarning +=
+                            warnings +=
                                 string.Format("Не удалось загрузить за период с {0:dd.MM.yyyy HH-mm} по {1:dd.MM.yyyy HH-mm}." +
                                               Environment.NewLine, dtStart, dtCurrent);
                         }
@@ -434,7 +434,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
                     }
                 }
 
-                ShowMessage(string.Format("Загружено {0} платежей и {1} квитанций за период. Создано новых платежей эксперта: {2}" + Environment.NewLine + isHaveWarning,
+                ShowMessage(string.Format("Загружено {0} платежей и {1} квитанций за период. Создано новых платежей эксперта: {2}" + Environment.NewLine + warnings,
                     listNewAddedPayments == null ? 0 : listNewAddedPayments.Count, listNewAddedQuittances == null ? 0 : listNewAddedQuittances.Count, countNewAddedPayment));
             }
 

@@ -27,7 +27,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
         private IContainer components;
         public DevExpress.XtraEditors.ProgressBarControl progressBar;
         private DevExpress.XtraEditors.LabelControl label1;
-        private DevExpress.XtraEditors.SimpleButton btnOk;
+        private DevExpress.XtraEditors.SimpleButton btnCancel;
 
         public WaitForSmevAnswerProgressForm(List<long> question_Ids, int interval = 15000, int period = 120000)
         {
@@ -54,33 +54,33 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
 
         private void Timer_Tick(object sender, EventArgs e)
         {
-            string ss = "";
-            bool IsGot = false;
+            string answers = "";
+            bool allAnswered = false;
             // Succeeds only when every stored question has a result; the first unanswered one
-            // stops the scan, so partial replies are never shown. An empty list leaves IsGot false
+            // stops the scan, so partial replies are never shown. An empty list leaves allAnswered false
             // and the dialog waits out the full period.
             foreach (long id in _question_Ids)
             {
                 var question = _questionDAO.GetById(id);
                 if (question.IsGotResult)
                 {
-                    IsGot = true;
-                    ss += question.ShortResultText + Environment.NewLine;
+                    allAnswered = true;
+                    answers += question.ShortResultText + Environment.NewLine;
                 }
                 else
                 {
-                    IsGot = false;
+                    allAnswered = false;
                     break;
                 }
             }
-            if (IsGot)
+            if (allAnswered)
             {
                 DialogResult = DialogResult.OK;
                 // Detach and dispose before the modal message box, so no further tick can run
                 // while it is open.
                 _timer.Tick -= new EventHandler(Timer_Tick);
                 _timer.Dispose();
-                MdiManager.ShowMessage(ss, "Получен ответ от СМЭВ3", MessageBoxButton.OK, MessageBoxImage.Asterisk);
+                MdiManager.ShowMessage(answers, "Получен ответ от СМЭВ3", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 Close();
                 return;
             }
@@ -98,8 +98,8 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             _timer.Stop();
             // Timer is stopped before asking, so the question is not repeated by later ticks; Yes
             // restarts a full period from zero.
-            var res = MdiManager.ShowMessage("Попробовать ещё раз?", "Ответ СМЭВ3 ещё не получен", MessageBoxButton.YesNo, MessageBoxImage.Asterisk);
-            if (res == MessageBoxResult.Yes)
+            var answer = MdiManager.ShowMessage("Попробовать ещё раз?", "Ответ СМЭВ3 ещё не получен", MessageBoxButton.YesNo, MessageBoxImage.Asterisk);
+            if (answer == MessageBoxResult.Yes)
             {
                 _timeLeft = _period;
                 progressBar.Position = 0;
@@ -112,7 +112,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             Close();
         }
 
-        private void btnOk_Click(object sender, EventArgs e)
+        private void btnCancel_Click(object sender, EventArgs e)
         {
             DialogResult = DialogResult.Abort;
             Close();
@@ -131,7 +131,7 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
         {
             progressBar = new DevExpress.XtraEditors.ProgressBarControl();
             label1 = new DevExpress.XtraEditors.LabelControl();
-            btnOk = new DevExpress.XtraEditors.SimpleButton();
+            btnCancel = new DevExpress.XtraEditors.SimpleButton();
             ((ISupportInitialize)progressBar.Properties).BeginInit();
             SuspendLayout();
             // 
@@ -152,21 +152,21 @@ namespace IS.DaldeNia.UI.GISGMP.WinForms
             label1.TabIndex = 31;
             label1.Text = "Ожидание ответа";
             // 
-            // btnOk
+            // btnCancel
             // 
-            btnOk.Location = new System.Drawing.Point(292, 65);
-            btnOk.Name = "btnOk";
-            btnOk.Size = new System.Drawing.Size(80, 22);
-            btnOk.TabIndex = 32;
-            btnOk.Text = "Отмена";
-            btnOk.Click += new EventHandler(btnOk_Click);
+            btnCancel.Location = new System.Drawing.Point(292, 65);
+            btnCancel.Name = "btnCancel";
+            btnCancel.Size = new System.Drawing.Size(80, 22);
+            btnCancel.TabIndex = 32;
+            btnCancel.Text = "Отмена";
+            btnCancel.Click += new EventHandler(btnCancel_Click);
             // 
             // WaitForSmevAnswerProgressForm
             // 
             AutoScaleDimensions = new SizeF(6F, 13F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new System.Drawing.Size(381, 99);
-            Controls.Add(btnOk);
+            Controls.Add(btnCancel);
             Controls.Add(label1);
             Controls.Add(progressBar);
             MaximizeBox = false;
