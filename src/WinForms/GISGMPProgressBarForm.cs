@@ -6,8 +6,9 @@ using DevExpress.XtraEditors;
 using IS.DaldeNia.UI.Common;
 using IS.DaldeNia.UI.Common.WinForms;
 
-// The view model pieces (GISGMPChargeDataViewModel.5.cs and .6.cs) name this form without a using
-// of IS.DaldeNia.UI.GISGMP.WinForms, so it lives in the module's own namespace, which both find.
+// The view model pieces (GISGMPChargeDataViewModel.GisGmpRequests.cs and .SendAndBindCharges.cs)
+// name this form without a using of IS.DaldeNia.UI.GISGMP.WinForms, so it lives in the module's
+// own namespace, which both find.
 namespace IS.DaldeNia.UI.GISGMP
 {
     /// <summary>
