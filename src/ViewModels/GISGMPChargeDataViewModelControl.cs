@@ -136,30 +136,30 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 				{
 					using (IS.DaldeNia.DAL.Common.UnitOfWork unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork(false))
 					{
-						IS.DaldeNia.DAL.GISGMP.GISGMPQuittanceDAO iSGMPQuittanceDAO = new IS.DaldeNia.DAL.GISGMP.GISGMPQuittanceDAO(unitOfWork);
-						System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPQuittance> paymentIdentifireByCharge = iSGMPQuittanceDAO.GetPaymentIdentifireByCharge(this.SelectedItem.BillSupplierBillID);
-						string text = "Отправить запрос отмены квитирования";
+						IS.DaldeNia.DAL.GISGMP.GISGMPQuittanceDAO quittanceDAO = new IS.DaldeNia.DAL.GISGMP.GISGMPQuittanceDAO(unitOfWork);
+						System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPQuittance> quittances = quittanceDAO.GetPaymentIdentifireByCharge(this.SelectedItem.BillSupplierBillID);
+						string message = "Отправить запрос отмены квитирования";
 						// Only the first quittance is inspected to choose the wording; with none
 						// stored the cancellation is asked for as one without payment.
-						if (string.IsNullOrWhiteSpace(paymentIdentifireByCharge.FirstOrDefault()?.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier) || paymentIdentifireByCharge[0].PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier == "Сквитировано без платежа")
+						if (string.IsNullOrWhiteSpace(quittances.FirstOrDefault()?.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier) || quittances[0].PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier == "Сквитировано без платежа")
 						{
-							text += " без платежа";
+							message += " без платежа";
 						}
-						if (base._view.ShowMessage(text + "?", System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Question) == System.Windows.MessageBoxResult.Yes)
+						if (base._view.ShowMessage(message + "?", System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Question) == System.Windows.MessageBoxResult.Yes)
 						{
 							try
 							{
 								// Identifiers marked as reconciled without a payment are excluded
 								// from the annulment request, while all quittances are flagged
 								// below whatever their identifier.
-								new IS.DaldeNia.DAL.SMEV.SMEVAgent().SendAnnulmentQuittance(this.SelectedItem.BillSupplierBillID, (from x in paymentIdentifireByCharge.Where((IS.DaldeNia.Core.Data.GISGMPQuittance x) => x.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier != "Сквитировано без платежа").ToList()
+								new IS.DaldeNia.DAL.SMEV.SMEVAgent().SendAnnulmentQuittance(this.SelectedItem.BillSupplierBillID, (from x in quittances.Where((IS.DaldeNia.Core.Data.GISGMPQuittance x) => x.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier != "Сквитировано без платежа").ToList()
 								select x.PaymentIdentificationDataPaymentIdentificationDataTypeSystemIdentifier).ToArray<string>());
-								foreach (IS.DaldeNia.Core.Data.GISGMPQuittance gISGMPQuittance in paymentIdentifireByCharge)
+								foreach (IS.DaldeNia.Core.Data.GISGMPQuittance quittance in quittances)
 								{
 									// The annulment flag is set to false and saved one quittance
 									// at a time, immediately after the request is sent; a failure
 									// on a later item leaves earlier ones saved.
-									iSGMPQuittanceDAO.GetQuittanceForAnnulment(gISGMPQuittance.SupplierBillID).Annulment = new bool?(false);
+									quittanceDAO.GetQuittanceForAnnulment(quittance.SupplierBillID).Annulment = new bool?(false);
 									unitOfWork.SaveChangesWithoutCheck();
 								}
 								base._view.ShowMessage("Запрос отмены квитирования отправлен. Ожидайте подтверждение.", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
@@ -191,15 +191,15 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 
 		private SMEVAgent GetSmevAgent()
 		{
-			SMEVAgent sMEVAgent = new SMEVAgent();
+			SMEVAgent smevAgent = new SMEVAgent();
 			IS.DaldeNia.Core.Data.SMEVQuestion smevQuestion = new IS.DaldeNia.Core.Data.SMEVQuestion();
 			// The version check fills the question object with the reason on failure, and that
 			// text becomes the exception message.
-			if (!sMEVAgent.CheckServiceVersion(ref smevQuestion))
+			if (!smevAgent.CheckServiceVersion(ref smevQuestion))
 			{
 				throw new System.ApplicationException(smevQuestion.ResultText);
 			}
-			return sMEVAgent;
+			return smevAgent;
 		}
 
 		private void Cancellation()
@@ -213,7 +213,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 				IS.DaldeNia.UI.Common.MdiManager.SetWaitCursor();
 				// The service version is checked before any database work, so a version mismatch
 				// aborts the annulment with nothing loaded or changed.
-				SMEVAgent sMEVAgent = this.GetSmevAgent();
+				SMEVAgent smevAgent = this.GetSmevAgent();
 				using (IS.DaldeNia.DAL.Common.UnitOfWork unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork(false))
 				{
 					try
@@ -224,16 +224,16 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                         if (new GISGMPChargeCommand().GISGMPChargeCancellation(this.SelectedItem.Id, out description))
                         {
 							IS.DaldeNia.Core.Data.GISGMPCharge charge = new IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO(unitOfWork).GetById(this.SelectedItem.Id);
-							IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL ePGUStatementViewBLL = new IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL(IS.DaldeNia.Platform.DAL.Common.Current.UserRights, unitOfWork);
-							IS.DaldeNia.Core.Data.EPGUStatementView byPguId = ePGUStatementViewBLL.GetByPguId(charge.PguId);
+							IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL epguBll = new IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL(IS.DaldeNia.Platform.DAL.Common.Current.UserRights, unitOfWork);
+							IS.DaldeNia.Core.Data.EPGUStatementView statement = epguBll.GetByPguId(charge.PguId);
 							// When the linked portal statement already has a final status, no
 							// callback is passed, so the waiting-for-payment status is not set
 							// again after sending.
-							bool statusSendFinal = ePGUStatementViewBLL.CheckEndStatus(byPguId, IS.DaldeNia.Platform.DAL.Common.Current.RegionCode, false);
+							bool statusSendFinal = epguBll.CheckEndStatus(statement, IS.DaldeNia.Platform.DAL.Common.Current.RegionCode, false);
 							// A false result means the service accepted the charge but has not
 							// processed it yet, which is reported as information rather than as an
 							// error.
-							if (!sMEVAgent.AddCharge(charge, statusSendFinal ? null : new IS.DaldeNia.Platform.Common.Delegates.CreateEpguStatus8WithSend(IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO.SetStatusWaitForPayment)))
+							if (!smevAgent.AddCharge(charge, statusSendFinal ? null : new IS.DaldeNia.Platform.Common.Delegates.CreateEpguStatus8WithSend(IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO.SetStatusWaitForPayment)))
 							{
 								IS.DaldeNia.UI.Common.MdiManager.ShowMessage("Начисление отправлено на сервис ГИС ГМП, но пока не обработано.\r\nДля проверки статуса обработки повторно нажмите кнопку 'Отправить начисление'.", "Отправка начисления", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
 							}
@@ -270,32 +270,32 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 			{
 				// The charge is read through the view model's own DAO, outside the unit of work
 				// that saves the payment, so only the new payment is written there.
-				IS.DaldeNia.Core.Data.GISGMPCharge gISGMPCharge = this.GetDAO<IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO>().GetById(this.SelectedItem.Id);
+				IS.DaldeNia.Core.Data.GISGMPCharge charge = this.GetDAO<IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO>().GetById(this.SelectedItem.Id);
 				using (IS.DaldeNia.DAL.Common.UnitOfWork unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork(false))
 				{
 					IS.DaldeNia.DAL.Payment.KnownPaymentDAO knownPaymentDAO = new IS.DaldeNia.DAL.Payment.KnownPaymentDAO(unitOfWork);
 					IS.DaldeNia.Platform.Core.Data.KnownPayment knownPayment = knownPaymentDAO.Create();
 					knownPayment.Inspectorate_Id = new long?(IS.DaldeNia.Platform.DAL.Common.Current.Inspectorate_Id);
-					knownPayment.KBK = gISGMPCharge.KBK;
+					knownPayment.KBK = charge.KBK;
 					// The payment amount is the charge amount minus the residual sum when one has
 					// been loaded, for example 1000 charged with 400 residual gives a payment of
 					// 600; without a residual the full amount is used.
-					knownPayment.MoneySum = new decimal?(gISGMPCharge.DutyResidueSum.HasValue ? (gISGMPCharge.Money - gISGMPCharge.DutyResidueSum.Value) : gISGMPCharge.Money);
-					if (!string.IsNullOrWhiteSpace(gISGMPCharge.OKATO))
+					knownPayment.MoneySum = new decimal?(charge.DutyResidueSum.HasValue ? (charge.Money - charge.DutyResidueSum.Value) : charge.Money);
+					if (!string.IsNullOrWhiteSpace(charge.OKATO))
 					{
-						knownPayment.OKATO = new IS.DaldeNia.Platform.DAL.Common.OkatoDAO(unitOfWork).GetAll().Where((IS.DaldeNia.Platform.Core.Data.OKATO x) => x.Code == gISGMPCharge.OKATO).FirstOrDefault<IS.DaldeNia.Platform.Core.Data.OKATO>();
+						knownPayment.OKATO = new IS.DaldeNia.Platform.DAL.Common.OkatoDAO(unitOfWork).GetAll().Where((IS.DaldeNia.Platform.Core.Data.OKATO x) => x.Code == charge.OKATO).FirstOrDefault<IS.DaldeNia.Platform.Core.Data.OKATO>();
 					}
                     // The payment group id 3 matches the group used to filter penalty KBKs and
                     // checkup action types in ChargeForOperation.
                     knownPayment.PaymentGroup_Id = new long?(3L);
-					knownPayment.Person_Id = gISGMPCharge.Person_Id;
+					knownPayment.Person_Id = charge.Person_Id;
 					knownPayment.PaymentDocumentType_Id = new long?(2L);
 					knownPayment.PresentationDate = new System.DateTime?(System.DateTime.Now);
 					knownPayment.PaymentDate = new System.DateTime?(System.DateTime.Now);
 					// The payment number is built from the current region, inspectorate and
 					// workplace codes at save time.
 					knownPayment.Number = IS.DaldeNia.Platform.Core.Data.DomainObject.GetNumber(IS.DaldeNia.Platform.DAL.Common.Current.RegionCode, IS.DaldeNia.Platform.DAL.Common.Current.InspectorateCode, IS.DaldeNia.Platform.DAL.Common.Current.WorkplaceCode, 1).ToString();
-					knownPayment.Purpose = gISGMPCharge.BudgetIndexPurpose;
+					knownPayment.Purpose = charge.BudgetIndexPurpose;
 					unitOfWork.SaveChanges();
 					base._view.ShowMessage("Платеж по начислению ГИС ГМП успешно создан", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
 				}
@@ -314,24 +314,24 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 				try
 				{
 					IS.DaldeNia.UI.Common.MdiManager.SetWaitCursor();
-					SMEVAgent sMEVAgent = new SMEVAgent();
+					SMEVAgent smevAgent = new SMEVAgent();
 					using (IS.DaldeNia.DAL.Common.UnitOfWork unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork(false))
 					{
 						try
 						{
 							IS.DaldeNia.Core.Data.GISGMPCharge charge = new IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO(unitOfWork).GetById(this.SelectedItem.Id);
-							System.Collections.Generic.List<string> list = sMEVAgent.RequestChargeQuittanceStatus(charge);
-							if (list.Count > 0)
+							System.Collections.Generic.List<string> result = smevAgent.RequestChargeQuittanceStatus(charge);
+							if (result.Count > 0)
 							{
 								// The first returned value is parsed as the reconciliation status
 								// byte and the second as the residual sum with invariant culture,
 								// so a decimal point is expected rather than a comma; a shorter
 								// list leaves the missing fields unchanged.
-								charge.QuittanceStatus = new byte?(byte.Parse(list[0]));
+								charge.QuittanceStatus = new byte?(byte.Parse(result[0]));
 							}
-							if (list.Count > 1)
+							if (result.Count > 1)
 							{
-								charge.DutyResidueSum = new decimal?(decimal.Parse(list[1], System.Globalization.CultureInfo.InvariantCulture));
+								charge.DutyResidueSum = new decimal?(decimal.Parse(result[1], System.Globalization.CultureInfo.InvariantCulture));
 							}
 							unitOfWork.SaveChanges();
 						}
@@ -348,12 +348,12 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 				}
 				return;
 			}
-			int num = 0;
-			int num2 = ((System.Windows.Data.CollectionView)this.DataCollection).SourceCollection.Cast<IS.DaldeNia.Core.Data.GISGMPChargeView>().Count((IS.DaldeNia.Core.Data.GISGMPChargeView x) => x.IsChecked);
+			int processedCount = 0;
+			int checkedCount = ((System.Windows.Data.CollectionView)this.DataCollection).SourceCollection.Cast<IS.DaldeNia.Core.Data.GISGMPChargeView>().Count((IS.DaldeNia.Core.Data.GISGMPChargeView x) => x.IsChecked);
 			// The "as" cast yields null if the source collection is not a List, and the foreach
 			// would then throw; the count above works on any collection.
-			System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPChargeView> list2 = ((System.Windows.Data.CollectionView)this.DataCollection).SourceCollection as System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPChargeView>;
-			foreach (IS.DaldeNia.Core.Data.GISGMPChargeView current in list2)
+			System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPChargeView> charges = ((System.Windows.Data.CollectionView)this.DataCollection).SourceCollection as System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPChargeView>;
+			foreach (IS.DaldeNia.Core.Data.GISGMPChargeView current in charges)
 			{
 				// Ticked rows whose validity date is today or earlier are skipped and not counted,
 				// so the final message reports them as expired; a null validity date is treated as
@@ -363,26 +363,26 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 					try
 					{
 						IS.DaldeNia.UI.Common.MdiManager.SetWaitCursor();
-						SMEVAgent sMEVAgent2 = new SMEVAgent();
-						using (IS.DaldeNia.DAL.Common.UnitOfWork unitOfWork2 = new IS.DaldeNia.DAL.Common.UnitOfWork(false))
+						SMEVAgent smevAgent = new SMEVAgent();
+						using (IS.DaldeNia.DAL.Common.UnitOfWork unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork(false))
 						{
 							try
 							{
-								IS.DaldeNia.Core.Data.GISGMPCharge charge2 = new IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO(unitOfWork2).GetById(current.Id);
-								System.Collections.Generic.List<string> list3 = sMEVAgent2.RequestChargeQuittanceStatus(charge2);
-								if (list3.Count > 0)
+								IS.DaldeNia.Core.Data.GISGMPCharge charge = new IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO(unitOfWork).GetById(current.Id);
+								System.Collections.Generic.List<string> result = smevAgent.RequestChargeQuittanceStatus(charge);
+								if (result.Count > 0)
 								{
-									charge2.QuittanceStatus = new byte?(byte.Parse(list3[0]));
+									charge.QuittanceStatus = new byte?(byte.Parse(result[0]));
 								}
-								if (list3.Count > 1)
+								if (result.Count > 1)
 								{
-									charge2.DutyResidueSum = new decimal?(decimal.Parse(list3[1], System.Globalization.CultureInfo.InvariantCulture));
+									charge.DutyResidueSum = new decimal?(decimal.Parse(result[1], System.Globalization.CultureInfo.InvariantCulture));
 								}
-								unitOfWork2.SaveChanges();
+								unitOfWork.SaveChanges();
 							}
-							catch (System.Exception innerException2)
+							catch (System.Exception innerException)
 							{
-								throw new System.ApplicationException("Ошибка при загрузке статуса квитирования начисления №" + current.Id.ToString(), innerException2);
+								throw new System.ApplicationException("Ошибка при загрузке статуса квитирования начисления №" + current.Id.ToString(), innerException);
 							}
 						}
 					}
@@ -392,16 +392,16 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 						// The counter is incremented in finally, so a row that throws still counts
 						// as processed even though the exception leaves the loop and the summary
 						// message is never shown.
-						num++;
+						processedCount++;
 					}
 				}
 			}
 			base.RefreshCollection();
 			base._view.ShowMessage(string.Format("Запрошены статусы квитирования для {0} начислений\r\nОбработано начислений: {1}\r\nНе обработано начислений (прошел срок действия): {2} ", new object[]
 			{
-				num2,
-				num,
-				num2 - num
+				checkedCount,
+				processedCount,
+				checkedCount - processedCount
 			}), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
 		}
 
@@ -461,8 +461,8 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			if (item != null)
 			{
-				IS.DaldeNia.Core.Data.GISGMPChargeView byId = Client.GetById(item.Id);
-				CollectionHelper.RefreshItem(DataCollection, byId);
+				IS.DaldeNia.Core.Data.GISGMPChargeView charge = Client.GetById(item.Id);
+				CollectionHelper.RefreshItem(DataCollection, charge);
 				base.OnRefreshParent();
 				base.OnCollectionRefreshed();
 			}
@@ -722,29 +722,29 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		/// </summary>
 		private IS.DaldeNia.Core.Data.GISGMPCharge ChargeForOperation(long operationTypeId)
 		{
-			System.Collections.Generic.List<IS.DaldeNia.Platform.Core.Data.PaidActionType> list;
+			System.Collections.Generic.List<IS.DaldeNia.Platform.Core.Data.PaidActionType> paidActionTypes;
 			if (operationTypeId == IS.DaldeNia.Core.Data.Consts.PlatformOperationTypeConsts.ProtocolResolution)
 			{
-				System.Collections.Generic.List<IS.DaldeNia.Platform.Core.Data.PaidActionType> forPenalty = base.GetDAO<IS.DaldeNia.Platform.DAL.Common.PaidActionTypeDAO>().GetForPenalty();
-				list = new System.Collections.Generic.List<IS.DaldeNia.Platform.Core.Data.PaidActionType>();
+				System.Collections.Generic.List<IS.DaldeNia.Platform.Core.Data.PaidActionType> penaltyTypes = base.GetDAO<IS.DaldeNia.Platform.DAL.Common.PaidActionTypeDAO>().GetForPenalty();
+				paidActionTypes = new System.Collections.Generic.List<IS.DaldeNia.Platform.Core.Data.PaidActionType>();
 				// For penalties, the first payment type whose KBK is marked as default wins;
 				// otherwise the first penalty type is used, and an empty list falls through to the
 				// fallback below.
-				if (forPenalty.Count > 0)
+				if (penaltyTypes.Count > 0)
 				{
 					IS.DaldeNia.Platform.DAL.Common.KbkDAO kbkDAO = base.GetDAO<IS.DaldeNia.Platform.DAL.Common.KbkDAO>();
-					foreach (IS.DaldeNia.Platform.Core.Data.PaidActionType current in forPenalty)
+					foreach (IS.DaldeNia.Platform.Core.Data.PaidActionType current in penaltyTypes)
 					{
-						IS.DaldeNia.Platform.Core.Data.KBK kBKOnCode = kbkDAO.GetKBKOnCode(current.KBK);
-						if (!string.IsNullOrEmpty(current.KBK) && kBKOnCode != null && kBKOnCode.IsDefault)
+						IS.DaldeNia.Platform.Core.Data.KBK kbk = kbkDAO.GetKBKOnCode(current.KBK);
+						if (!string.IsNullOrEmpty(current.KBK) && kbk != null && kbk.IsDefault)
 						{
-							list.Add(current);
+							paidActionTypes.Add(current);
 							break;
 						}
 					}
-					if (list.Count == 0)
+					if (paidActionTypes.Count == 0)
 					{
-						list.Add(forPenalty[0]);
+						paidActionTypes.Add(penaltyTypes[0]);
 					}
 				}
 			}
@@ -752,52 +752,52 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 			{
 				if (operationTypeId == 8L)
 				{
-					list = base.GetDAO<IS.DaldeNia.Platform.DAL.Common.PaidActionTypeDAO>().GetForCarRegistration();
+					paidActionTypes = base.GetDAO<IS.DaldeNia.Platform.DAL.Common.PaidActionTypeDAO>().GetForCarRegistration();
 				}
 				else
 				{
 					if (operationTypeId == 19L || operationTypeId == 17L)
 					{
-						list = base.GetDAO<IS.DaldeNia.Platform.DAL.Common.PaidActionTypeDAO>().GetForIssueOrReplaceUTM();
+						paidActionTypes = base.GetDAO<IS.DaldeNia.Platform.DAL.Common.PaidActionTypeDAO>().GetForIssueOrReplaceUTM();
 					}
 					else
 					{
 						if (operationTypeId == IS.DaldeNia.Core.Data.Consts.PlatformOperationTypeConsts.CheckupOperation)
 						{
-							list = this.GetDAO<IS.DaldeNia.Platform.DAL.Common.PaidActionTypeDAO>().GetAllByActionTypeId(IS.DaldeNia.Core.Data.Consts.PlatformActionTypeConsts.IssueCheckup).Where((IS.DaldeNia.Platform.Core.Data.PaidActionType x) => x.PaymentGroup_Id == 3L).ToList<IS.DaldeNia.Platform.Core.Data.PaidActionType>();
+							paidActionTypes = this.GetDAO<IS.DaldeNia.Platform.DAL.Common.PaidActionTypeDAO>().GetAllByActionTypeId(IS.DaldeNia.Core.Data.Consts.PlatformActionTypeConsts.IssueCheckup).Where((IS.DaldeNia.Platform.Core.Data.PaidActionType x) => x.PaymentGroup_Id == 3L).ToList<IS.DaldeNia.Platform.Core.Data.PaidActionType>();
 						}
 						else
 						{
-							list = base.GetDAO<IS.DaldeNia.Platform.DAL.Common.PaidActionTypeDAO>().GetByOperationTypeId(operationTypeId);
+							paidActionTypes = base.GetDAO<IS.DaldeNia.Platform.DAL.Common.PaidActionTypeDAO>().GetByOperationTypeId(operationTypeId);
 						}
 					}
 				}
 			}
 			string code;
-			decimal num;
-			if (list.Count > 0)
+			decimal money;
+			if (paidActionTypes.Count > 0)
 			{
-				code = list[0].KBK;
+				code = paidActionTypes[0].KBK;
 				// The amount is the sum of all prices, with missing prices counted as zero, for
 				// example prices 500, none and 300 give 800, provided every type shares the first
 				// KBK.
-				num = ((list[0].Price != null) ? list[0].Price.Value : 0m);
-				for (int i = 1; i < list.Count; i++)
+				money = ((paidActionTypes[0].Price != null) ? paidActionTypes[0].Price.Value : 0m);
+				for (int i = 1; i < paidActionTypes.Count; i++)
 				{
-					if (code != list[i].KBK)
+					if (code != paidActionTypes[i].KBK)
 					{
 						base._view.ShowMessage(string.Format("По данной операции у нескольких видов платежей отличаются КБК. Вам необходимо создать по каждому виду платежа отдельное начисление вручную.", new object[0]), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
 						return null;
 					}
-					if (list[i].Price != null)
+					if (paidActionTypes[i].Price != null)
 					{
-						num += list[i].Price.Value;
+						money += paidActionTypes[i].Price.Value;
 					}
 				}
 			}
 			else
 			{
-				num = 0m;
+				money = 0m;
 				// With no payment types the amount is zero and the KBK is the first one in payment
 				// group 3; First throws if that group has none.
 				code = base.GetDAO<IS.DaldeNia.Platform.DAL.Common.KbkDAO>().GetAll().Where((IS.DaldeNia.Platform.Core.Data.KBK x) => x.PaymentGroup_Id == 3L).First<IS.DaldeNia.Platform.Core.Data.KBK>().Code;
@@ -810,7 +810,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 				BillBillFor = name,
 				BillBillDate = new System.DateTime?(System.DateTime.Now),
 				KBK = code,
-				Money = num
+				Money = money
 			};
 		}
 
@@ -818,7 +818,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			if (this.SelectedItem != null)
 			{
-				SMEVAgent sMEVAgent = new SMEVAgent();
+				SMEVAgent smevAgent = new SMEVAgent();
 				// The unit of work is opened but never used by name; the request goes through the
 				// agent.
 				using (new IS.DaldeNia.DAL.Common.UnitOfWork(false))
@@ -827,11 +827,11 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 					{
 						// Charges are requested by the selected row's unified payer identifier, so
 						// they cover the whole person rather than just that charge.
-						int num = sMEVAgent.RequestCharges(new System.Collections.Generic.List<string>
+						int loadedCount = smevAgent.RequestCharges(new System.Collections.Generic.List<string>
 						{
 							this.SelectedItem.UnifiedPayerIdentifier
 						});
-						base._view.ShowMessage(string.Format("Загружено {0} начислений по выбранному лицу. Информацию о начислениях смотрите в логах.", num), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
+						base._view.ShowMessage(string.Format("Загружено {0} начислений по выбранному лицу. Информацию о начислениях смотрите в логах.", loadedCount), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
 					}
 					catch (System.Exception innerException)
 					{
@@ -843,8 +843,8 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 
 		private void LoadGISGMPPaymentByCharge()
 		{
-			IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL ePGUStatementViewBLL = new IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL(IS.DaldeNia.Platform.DAL.Common.Current.UserRights, this._context);
-			IS.DaldeNia.BLL.GISGMP.GISGMPPaymentBLL gISGMPPaymentBLL = new IS.DaldeNia.BLL.GISGMP.GISGMPPaymentBLL(IS.DaldeNia.Platform.DAL.Common.Current.UserRights, this._context, this.GetDAO<IS.DaldeNia.DAL.Common.RegionOptionDAO>());
+			IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL epguBll = new IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL(IS.DaldeNia.Platform.DAL.Common.Current.UserRights, this._context);
+			IS.DaldeNia.BLL.GISGMP.GISGMPPaymentBLL paymentBll = new IS.DaldeNia.BLL.GISGMP.GISGMPPaymentBLL(IS.DaldeNia.Platform.DAL.Common.Current.UserRights, this._context, this.GetDAO<IS.DaldeNia.DAL.Common.RegionOptionDAO>());
 			if (((System.Windows.Data.CollectionView)this.DataCollection).SourceCollection.Cast<IS.DaldeNia.Core.Data.GISGMPChargeView>().Count((IS.DaldeNia.Core.Data.GISGMPChargeView x) => x.IsChecked) == 0)
 			{
 				if (this.SelectedItem != null)
@@ -852,15 +852,15 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 					try
 					{
 						IS.DaldeNia.UI.Common.MdiManager.SetWaitCursor();
-						IS.DaldeNia.Core.Data.EPGUStatementView byPguId = ePGUStatementViewBLL.GetByPguId(this.SelectedItem.PguId);
-						bool statusSendFinal = ePGUStatementViewBLL.CheckEndStatus(byPguId, IS.DaldeNia.Platform.DAL.Common.Current.RegionCode, false);
+						IS.DaldeNia.Core.Data.EPGUStatementView statement = epguBll.GetByPguId(this.SelectedItem.PguId);
+						bool statusSendFinal = epguBll.CheckEndStatus(statement, IS.DaldeNia.Platform.DAL.Common.Current.RegionCode, false);
 						System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPQuittance> quittances;
-						System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPPayment> list;
-						int num;
+						System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPPayment> payments;
+						int numCreatedPayments;
 						// The single-row load passes true as the last flag, where the ticked-row
 						// loop below passes false, so the two paths differ only there for the same
 						// charge.
-						gISGMPPaymentBLL.LoadGISGMPPaymentByCharge(null, null, this.SelectedItem.BillSupplierBillID, statusSendFinal, out quittances, out list, out num, new bool?(true), new bool?(true), null);
+						paymentBll.LoadGISGMPPaymentByCharge(null, null, this.SelectedItem.BillSupplierBillID, statusSendFinal, out quittances, out payments, out numCreatedPayments, new bool?(true), new bool?(true), null);
 						this.RefreshCollection(null);
 						// Region option 70 set to "1", or a service version passing this check,
 						// means responses arrive later, so only "wait for the answer" is reported.
@@ -870,7 +870,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 						}
 						else if (IS.Core.Data.GISGMPHelper.CheckVersionGisGmpFromVersionSmev(this.GisGmpVersion, true, false, false))
 						{
-							if (list == null || list.Count == 0)
+							if (payments == null || payments.Count == 0)
 							{
 								base._view.ShowMessage("Платежи по начислению отсутствуют.", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
 							}
@@ -878,10 +878,10 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 							{
 								base._view.ShowMessage(string.Format("Загружено {0} платежей и {1} квитанций по начислению №{2}. Создано новых платежей эксперта: {3}", new object[]
 								{
-									(list == null) ? 0 : list.Count,
+									(payments == null) ? 0 : payments.Count,
 									(quittances == null) ? 0 : quittances.Count,
 									this.SelectedItem.BillSupplierBillID,
-									num
+									numCreatedPayments
 								}), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
 							}
 						}
@@ -902,7 +902,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 				}
 				return;
 			}
-			string str = string.Empty;
+			string report = string.Empty;
 			IS.DaldeNia.UI.Common.MdiManager.SetWaitCursor();
 			// Per-row errors are collected into the summary text instead of stopping the loop, so
 			// one failed charge does not block the others.
@@ -910,23 +910,23 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 			{
 				try
 				{
-					IS.DaldeNia.Core.Data.EPGUStatementView byPguId2 = ePGUStatementViewBLL.GetByPguId(current.PguId);
-					bool statusSendFinal2 = ePGUStatementViewBLL.CheckEndStatus(byPguId2, IS.DaldeNia.Platform.DAL.Common.Current.RegionCode, false);
-					System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPQuittance> list2;
-					System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPPayment> list3;
-					int num2;
-					gISGMPPaymentBLL.LoadGISGMPPaymentByCharge(null, null, current.BillSupplierBillID, statusSendFinal2, out list2, out list3, out num2, new bool?(true), new bool?(false), null);
+					IS.DaldeNia.Core.Data.EPGUStatementView statement = epguBll.GetByPguId(current.PguId);
+					bool statusSendFinal = epguBll.CheckEndStatus(statement, IS.DaldeNia.Platform.DAL.Common.Current.RegionCode, false);
+					System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPQuittance> quittances;
+					System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPPayment> payments;
+					int numCreatedPayments;
+					paymentBll.LoadGISGMPPaymentByCharge(null, null, current.BillSupplierBillID, statusSendFinal, out quittances, out payments, out numCreatedPayments, new bool?(true), new bool?(false), null);
 					// The same version flags as the single-row path: the asynchronous version only
 					// gets a "wait for the answer" line.
 					if (this.GetDAO<IS.DaldeNia.DAL.Common.RegionOptionDAO>().Get(70L).ValueData == "1" || IS.Core.Data.GISGMPHelper.CheckVersionGisGmpFromVersionSmev(this.GetDAO<IS.DaldeNia.DAL.Common.RegionOptionDAO>().Get(221L).ValueData, false, true, false))
 					{
-						str = str + "Запрос платежей по начислению " + current.BillSupplierBillID + " завершен. Ожидайте получение ответа." + System.Environment.NewLine;
+						report = report + "Запрос платежей по начислению " + current.BillSupplierBillID + " завершен. Ожидайте получение ответа." + System.Environment.NewLine;
 					}
 					else
 					{
-						if (list3 == null || list3.Count == 0)
+						if (payments == null || payments.Count == 0)
 						{
-							str += string.Concat(new object[]
+							report += string.Concat(new object[]
 							{
 								"Платежи по начислению ",
 								current.BillSupplierBillID,
@@ -936,26 +936,26 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 						}
 						else
 						{
-							str += string.Format("Загружено {0} платежей и {1} квитанций по начислению №{2}. Создано новых платежей эксперта: {3}" + System.Environment.NewLine, new object[]
+							report += string.Format("Загружено {0} платежей и {1} квитанций по начислению №{2}. Создано новых платежей эксперта: {3}" + System.Environment.NewLine, new object[]
 							{
-								(list3 == null) ? 0 : list3.Count,
-								(list2 == null) ? 0 : list2.Count,
+								(payments == null) ? 0 : payments.Count,
+								(quittances == null) ? 0 : quittances.Count,
 								current.BillSupplierBillID,
-								num2
+								numCreatedPayments
 							});
 						}
 					}
 				}
-				catch (System.Exception ex2)
+				catch (System.Exception ex)
 				{
-					str = str + "Ошибка при загрузке платежей и квитирований по начислению " + current.BillSupplierBillID + ": " + ex2.Message + "." + System.Environment.NewLine;
+					report = report + "Ошибка при загрузке платежей и квитирований по начислению " + current.BillSupplierBillID + ": " + ex.Message + "." + System.Environment.NewLine;
 				}
 			}
 			this.RefreshCollection(null);
 			IS.DaldeNia.UI.Common.MdiManager.SetDefaultCursor();
-			if (!string.IsNullOrWhiteSpace(str))
+			if (!string.IsNullOrWhiteSpace(report))
 			{
-				base._view.ShowMessage(str, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
+				base._view.ShowMessage(report, System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
 			}
 		}
 
@@ -966,8 +966,8 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 				try
 				{
 					IS.DaldeNia.UI.Common.MdiManager.SetWaitCursor();
-					int num = base.GetDAO<IS.DaldeNia.DAL.GISGMP.GISGMPPaymentDAO>().LoadGISGMPChargeStatus(this.SelectedItem.BillSupplierBillID);
-					base._view.ShowMessage(string.Format("Загружено {0} статусов начислений по начислению №{1}.", num, this.SelectedItem.BillSupplierBillID), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
+					int loadedCount = base.GetDAO<IS.DaldeNia.DAL.GISGMP.GISGMPPaymentDAO>().LoadGISGMPChargeStatus(this.SelectedItem.BillSupplierBillID);
+					base._view.ShowMessage(string.Format("Загружено {0} статусов начислений по начислению №{1}.", loadedCount, this.SelectedItem.BillSupplierBillID), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
 				}
 				catch (System.Exception ex)
 				{
@@ -989,29 +989,29 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 			try
 			{
 				IS.DaldeNia.UI.Common.MdiManager.SetWaitCursor();
-				IS.DaldeNia.DAL.SMEV.SMEVAgent sMEVAgent = new IS.DaldeNia.DAL.SMEV.SMEVAgent();
+				IS.DaldeNia.DAL.SMEV.SMEVAgent smevAgent = new IS.DaldeNia.DAL.SMEV.SMEVAgent();
 				using (IS.DaldeNia.DAL.Common.UnitOfWork unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork(false))
 				{
-					IS.DaldeNia.Core.Data.GISGMPCharge gISGMPCharge = new IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO(unitOfWork).GetById(this.SelectedItem.Id);
+					IS.DaldeNia.Core.Data.GISGMPCharge charge = new IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO(unitOfWork).GetById(this.SelectedItem.Id);
 					// An already sent charge is resent only after the user confirms; declining
 					// returns before anything is changed.
-					if (gISGMPCharge.IsSended && IS.DaldeNia.UI.Common.MdiManager.ShowMessage("Начисление уже отправлено на сервис ГИС ГМП.\r\nОтправить заново?", "Отправка начисления", System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Exclamation) != System.Windows.MessageBoxResult.Yes)
+					if (charge.IsSended && IS.DaldeNia.UI.Common.MdiManager.ShowMessage("Начисление уже отправлено на сервис ГИС ГМП.\r\nОтправить заново?", "Отправка начисления", System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Exclamation) != System.Windows.MessageBoxResult.Yes)
 					{
 						return;
 					}
-					string empty;
+					string errors;
 					// The business command must accept the resend before the charge is passed to
 					// the agent; on refusal its description is shown instead.
-					if (!new IS.DaldeNia.BLL.GISGMP.GISGMPChargeCommand().ReSendCharge(gISGMPCharge.Id, out empty))
+					if (!new IS.DaldeNia.BLL.GISGMP.GISGMPChargeCommand().ReSendCharge(charge.Id, out errors))
 					{
-						IS.DaldeNia.UI.Common.MdiManager.ShowMessage(empty, "Отправка начисления", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Exclamation);
+						IS.DaldeNia.UI.Common.MdiManager.ShowMessage(errors, "Отправка начисления", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Exclamation);
 					}
 					else
 					{
-						IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL ePGUStatementViewBLL = new IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL(IS.DaldeNia.Platform.DAL.Common.Current.UserRights, unitOfWork);
-						IS.DaldeNia.Core.Data.EPGUStatementView byPguId = ePGUStatementViewBLL.GetByPguId(gISGMPCharge.PguId);
-						bool statusSendFinal = ePGUStatementViewBLL.CheckEndStatus(byPguId, IS.DaldeNia.Platform.DAL.Common.Current.RegionCode, false);
-						sMEVAgent.AddCharge(gISGMPCharge, statusSendFinal ? null : new IS.DaldeNia.Platform.Common.Delegates.CreateEpguStatus8WithSend(IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO.SetStatusWaitForPayment));
+						IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL epguBll = new IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL(IS.DaldeNia.Platform.DAL.Common.Current.UserRights, unitOfWork);
+						IS.DaldeNia.Core.Data.EPGUStatementView statement = epguBll.GetByPguId(charge.PguId);
+						bool statusSendFinal = epguBll.CheckEndStatus(statement, IS.DaldeNia.Platform.DAL.Common.Current.RegionCode, false);
+						smevAgent.AddCharge(charge, statusSendFinal ? null : new IS.DaldeNia.Platform.Common.Delegates.CreateEpguStatus8WithSend(IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO.SetStatusWaitForPayment));
 					}
 				}
 			}
@@ -1032,7 +1032,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 				IS.DaldeNia.UI.Common.MdiManager.SetWaitCursor();
 				try
 				{
-					IS.DaldeNia.DAL.SMEV.SMEVAgent sMEVAgent = new IS.DaldeNia.DAL.SMEV.SMEVAgent();
+					IS.DaldeNia.DAL.SMEV.SMEVAgent smevAgent = new IS.DaldeNia.DAL.SMEV.SMEVAgent();
 					// Unsent charges are captured into a list first, so refreshes during sending
 					// do not change the set being iterated.
 					foreach (IS.DaldeNia.Core.Data.GISGMPChargeView current in (
@@ -1045,10 +1045,10 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 							try
 							{
 								IS.DaldeNia.Core.Data.GISGMPCharge charge = new IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO(unitOfWork).GetById(current.Id);
-								IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL ePGUStatementViewBLL = new IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL(IS.DaldeNia.Platform.DAL.Common.Current.UserRights, unitOfWork);
-								IS.DaldeNia.Core.Data.EPGUStatementView byPguId = ePGUStatementViewBLL.GetByPguId(charge.PguId);
-								bool statusSendFinal = ePGUStatementViewBLL.CheckEndStatus(byPguId, IS.DaldeNia.Platform.DAL.Common.Current.RegionCode, false);
-								sMEVAgent.AddCharge(charge, statusSendFinal ? null : new IS.DaldeNia.Platform.Common.Delegates.CreateEpguStatus8WithSend(IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO.SetStatusWaitForPayment));
+								IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL epguBll = new IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL(IS.DaldeNia.Platform.DAL.Common.Current.UserRights, unitOfWork);
+								IS.DaldeNia.Core.Data.EPGUStatementView statement = epguBll.GetByPguId(charge.PguId);
+								bool statusSendFinal = epguBll.CheckEndStatus(statement, IS.DaldeNia.Platform.DAL.Common.Current.RegionCode, false);
+								smevAgent.AddCharge(charge, statusSendFinal ? null : new IS.DaldeNia.Platform.Common.Delegates.CreateEpguStatus8WithSend(IS.DaldeNia.DAL.GISGMP.GISGMPChargeDAO.SetStatusWaitForPayment));
 							}
 							catch (System.Exception innerException)
 							{
