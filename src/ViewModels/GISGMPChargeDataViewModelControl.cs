@@ -89,7 +89,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(RequestGISGMPQuittanceChargeStatus), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Загрузить статус квитирования" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(RequestGISGMPQuittanceChargeStatus, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Загрузить статус квитирования" };
 			}
 		}
 
@@ -97,7 +97,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(QuittanceWithoutPayment), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Принудительное квитирование без платежей" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(QuittanceWithoutPayment, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Принудительное квитирование без платежей" };
 			}
 		}
 
@@ -106,7 +106,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(ReSendCharge), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Переотправить начисление" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(ReSendCharge, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Переотправить начисление" };
 			}
 		}
 
@@ -114,7 +114,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(CreatePaymentByGISGMPCharge), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Создать платеж по начислению" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(CreatePaymentByGISGMPCharge, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Создать платеж по начислению" };
 			}
 		}
 
@@ -122,7 +122,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(CancelQuittance), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Отмена квитирования" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(CancelQuittance, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Отмена квитирования" };
 			}
 		}
 
@@ -159,7 +159,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 									// The annulment flag is set to false and saved one quittance
 									// at a time, immediately after the request is sent; a failure
 									// on a later item leaves earlier ones saved.
-									quittanceDAO.GetQuittanceForAnnulment(quittance.SupplierBillID).Annulment = new bool?(false);
+									quittanceDAO.GetQuittanceForAnnulment(quittance.SupplierBillID).Annulment = false;
 									unitOfWork.SaveChangesWithoutCheck();
 								}
 								base._view.ShowMessage("Запрос отмены квитирования отправлен. Ожидайте подтверждение.", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
@@ -185,7 +185,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(Cancellation), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("UP")) { Caption = "Аннулировать" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(Cancellation, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("UP")) { Caption = "Аннулировать" };
 			}
 		}
 
@@ -266,7 +266,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 			}
 			// A payment can be created only after the reconciliation status or the bill status has
 			// been loaded and equals zero; null statuses fall through to the error message below.
-			if ((this.SelectedItem.QuittanceStatus != null && (int?)this.SelectedItem.QuittanceStatus == 0) || (this.SelectedItem.BillStatus != null && (int?)this.SelectedItem.BillStatus == 0))
+			if ((this.SelectedItem.QuittanceStatus != null && this.SelectedItem.QuittanceStatus == 0) || (this.SelectedItem.BillStatus != null && this.SelectedItem.BillStatus == 0))
 			{
 				// The charge is read through the view model's own DAO, outside the unit of work
 				// that saves the payment, so only the new payment is written there.
@@ -275,23 +275,23 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 				{
 					IS.DaldeNia.DAL.Payment.KnownPaymentDAO knownPaymentDAO = new IS.DaldeNia.DAL.Payment.KnownPaymentDAO(unitOfWork);
 					IS.DaldeNia.Platform.Core.Data.KnownPayment knownPayment = knownPaymentDAO.Create();
-					knownPayment.Inspectorate_Id = new long?(IS.DaldeNia.Platform.DAL.Common.Current.Inspectorate_Id);
+					knownPayment.Inspectorate_Id = IS.DaldeNia.Platform.DAL.Common.Current.Inspectorate_Id;
 					knownPayment.KBK = charge.KBK;
 					// The payment amount is the charge amount minus the residual sum when one has
 					// been loaded, for example 1000 charged with 400 residual gives a payment of
 					// 600; without a residual the full amount is used.
-					knownPayment.MoneySum = new decimal?(charge.DutyResidueSum.HasValue ? (charge.Money - charge.DutyResidueSum.Value) : charge.Money);
+					knownPayment.MoneySum = charge.DutyResidueSum.HasValue ? (charge.Money - charge.DutyResidueSum.Value) : charge.Money;
 					if (!string.IsNullOrWhiteSpace(charge.OKATO))
 					{
 						knownPayment.OKATO = new IS.DaldeNia.Platform.DAL.Common.OkatoDAO(unitOfWork).GetAll().Where((IS.DaldeNia.Platform.Core.Data.OKATO x) => x.Code == charge.OKATO).FirstOrDefault<IS.DaldeNia.Platform.Core.Data.OKATO>();
 					}
                     // The payment group id 3 matches the group used to filter penalty KBKs and
                     // checkup action types in ChargeForOperation.
-                    knownPayment.PaymentGroup_Id = new long?(3L);
+                    knownPayment.PaymentGroup_Id = 3L;
 					knownPayment.Person_Id = charge.Person_Id;
-					knownPayment.PaymentDocumentType_Id = new long?(2L);
-					knownPayment.PresentationDate = new System.DateTime?(System.DateTime.Now);
-					knownPayment.PaymentDate = new System.DateTime?(System.DateTime.Now);
+					knownPayment.PaymentDocumentType_Id = 2L;
+					knownPayment.PresentationDate = System.DateTime.Now;
+					knownPayment.PaymentDate = System.DateTime.Now;
 					// The payment number is built from the current region, inspectorate and
 					// workplace codes at save time.
 					knownPayment.Number = IS.DaldeNia.Platform.Core.Data.DomainObject.GetNumber(IS.DaldeNia.Platform.DAL.Common.Current.RegionCode, IS.DaldeNia.Platform.DAL.Common.Current.InspectorateCode, IS.DaldeNia.Platform.DAL.Common.Current.WorkplaceCode, 1).ToString();
@@ -309,7 +309,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 			// With no rows ticked, only the selected charge is queried and errors propagate; once
 			// any row is ticked, the selection is ignored and every ticked row is processed
 			// instead.
-			if (((System.Windows.Data.CollectionView)this.DataCollection).SourceCollection.Cast<IS.DaldeNia.Core.Data.GISGMPChargeView>().Count((IS.DaldeNia.Core.Data.GISGMPChargeView x) => x.IsChecked) == 0 && this.SelectedItem != null)
+			if (this.DataCollection.SourceCollection.Cast<IS.DaldeNia.Core.Data.GISGMPChargeView>().Count((IS.DaldeNia.Core.Data.GISGMPChargeView x) => x.IsChecked) == 0 && this.SelectedItem != null)
 			{
 				try
 				{
@@ -327,11 +327,11 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 								// byte and the second as the residual sum with invariant culture,
 								// so a decimal point is expected rather than a comma; a shorter
 								// list leaves the missing fields unchanged.
-								charge.QuittanceStatus = new byte?(byte.Parse(result[0]));
+								charge.QuittanceStatus = byte.Parse(result[0]);
 							}
 							if (result.Count > 1)
 							{
-								charge.DutyResidueSum = new decimal?(decimal.Parse(result[1], System.Globalization.CultureInfo.InvariantCulture));
+								charge.DutyResidueSum = decimal.Parse(result[1], System.Globalization.CultureInfo.InvariantCulture);
 							}
 							unitOfWork.SaveChanges();
 						}
@@ -349,10 +349,10 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 				return;
 			}
 			int processedCount = 0;
-			int checkedCount = ((System.Windows.Data.CollectionView)this.DataCollection).SourceCollection.Cast<IS.DaldeNia.Core.Data.GISGMPChargeView>().Count((IS.DaldeNia.Core.Data.GISGMPChargeView x) => x.IsChecked);
+			int checkedCount = this.DataCollection.SourceCollection.Cast<IS.DaldeNia.Core.Data.GISGMPChargeView>().Count((IS.DaldeNia.Core.Data.GISGMPChargeView x) => x.IsChecked);
 			// The "as" cast yields null if the source collection is not a List, and the foreach
 			// would then throw; the count above works on any collection.
-			System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPChargeView> charges = ((System.Windows.Data.CollectionView)this.DataCollection).SourceCollection as System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPChargeView>;
+			System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPChargeView> charges = this.DataCollection.SourceCollection as System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPChargeView>;
 			foreach (IS.DaldeNia.Core.Data.GISGMPChargeView current in charges)
 			{
 				// Ticked rows whose validity date is today or earlier are skipped and not counted,
@@ -372,11 +372,11 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 								System.Collections.Generic.List<string> result = smevAgent.RequestChargeQuittanceStatus(charge);
 								if (result.Count > 0)
 								{
-									charge.QuittanceStatus = new byte?(byte.Parse(result[0]));
+									charge.QuittanceStatus = byte.Parse(result[0]);
 								}
 								if (result.Count > 1)
 								{
-									charge.DutyResidueSum = new decimal?(decimal.Parse(result[1], System.Globalization.CultureInfo.InvariantCulture));
+									charge.DutyResidueSum = decimal.Parse(result[1], System.Globalization.CultureInfo.InvariantCulture);
 								}
 								unitOfWork.SaveChanges();
 							}
@@ -486,7 +486,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(Quittance), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Квитировать" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(Quittance, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Квитировать" };
 			}
 		}
 
@@ -494,7 +494,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(SendGISGMPCharge), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Отправить все начисления", LargeGlyph = IS.DaldeNia.UI.Common.ViewModels.BarIconHelper.GetGlyph("/Images/Icons32/exportmany_32.png"), SmallGlyph = IS.DaldeNia.UI.Common.ViewModels.BarIconHelper.GetGlyph("/Images/Icons32/exportmany_32.png") };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(SendGISGMPCharge, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Отправить все начисления", LargeGlyph = IS.DaldeNia.UI.Common.ViewModels.BarIconHelper.GetGlyph("/Images/Icons32/exportmany_32.png"), SmallGlyph = IS.DaldeNia.UI.Common.ViewModels.BarIconHelper.GetGlyph("/Images/Icons32/exportmany_32.png") };
 			}
 		}
 
@@ -502,7 +502,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(SendOneGISGMPCharge), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Отправить начисление", LargeGlyph = IS.DaldeNia.UI.Common.ViewModels.BarIconHelper.GetGlyph("/Images/Icons32/export_32.png"), SmallGlyph = IS.DaldeNia.UI.Common.ViewModels.BarIconHelper.GetGlyph("/Images/Icons32/export_32.png") };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(SendOneGISGMPCharge, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Отправить начисление", LargeGlyph = IS.DaldeNia.UI.Common.ViewModels.BarIconHelper.GetGlyph("/Images/Icons32/export_32.png"), SmallGlyph = IS.DaldeNia.UI.Common.ViewModels.BarIconHelper.GetGlyph("/Images/Icons32/export_32.png") };
 			}
 		}
 
@@ -510,7 +510,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(LoadGISGMPCharge), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Загрузить начисления по выбранному лицу" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(LoadGISGMPCharge, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Загрузить начисления по выбранному лицу" };
 			}
 		}
 
@@ -518,7 +518,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(LoadGISGMPPaymentByCharge), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Загрузить платежи и квитанции по выбранному начислению" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(LoadGISGMPPaymentByCharge, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Загрузить платежи и квитанции по выбранному начислению" };
 			}
 		}
 
@@ -526,7 +526,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(LoadGISGMPChargeStatus), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Загрузить статус начисления по выбранному начислению" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(LoadGISGMPChargeStatus, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Загрузить статус начисления по выбранному начислению" };
 			}
 		}
 
@@ -534,7 +534,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(AddChargeRegistration), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Добавить начисление по регистрации" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(AddChargeRegistration, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Добавить начисление по регистрации" };
 			}
 		}
 
@@ -542,7 +542,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(AddChargeDeregistration), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Добавить начисление по снятию с учета" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(AddChargeDeregistration, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Добавить начисление по снятию с учета" };
 			}
 		}
 
@@ -550,7 +550,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(AddChargeDeregistrationWriteoff), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Добавить начисление по снятию с учета с типом списание" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(AddChargeDeregistrationWriteoff, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Добавить начисление по снятию с учета с типом списание" };
 			}
 		}
 
@@ -558,7 +558,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(AddChargeIssueUTM), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Добавить начисление по выдаче УТМ" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(AddChargeIssueUTM, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Добавить начисление по выдаче УТМ" };
 			}
 		}
 
@@ -566,7 +566,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(AddChargeChangeUTM), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Добавить начисление по замене УТМ" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(AddChargeChangeUTM, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Добавить начисление по замене УТМ" };
 			}
 		}
 
@@ -574,7 +574,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(AddChargeCheckup), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Добавить начисление по ТО" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(AddChargeCheckup, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Добавить начисление по ТО" };
 			}
 		}
 
@@ -582,7 +582,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(new System.Action(AddChargePenalty), base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Добавить начисление по оплате штрафа" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyCommand(AddChargePenalty, base.UserHasRights<IS.DaldeNia.Core.Data.GISGMPCharge>("IN")) { Caption = "Добавить начисление по оплате штрафа" };
 			}
 		}
 
@@ -590,7 +590,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-                return new IS.DaldeNia.UI.Common.ViewModels.MyParentCommand(IS.DaldeNia.UI.Common.ViewModels.MyParentCommandType.Simple, new System.Action(ChargeHistory), true) { LargeGlyph = IS.DaldeNia.UI.Common.ViewModels.BarIconHelper.GetGlyph("/Images/Icons32/history_32.png"), SmallGlyph = IS.DaldeNia.UI.Common.ViewModels.BarIconHelper.GetGlyph("/Images/Icons16/history_16.png"), Caption = "История начислений ГИС ГМП" };
+                return new IS.DaldeNia.UI.Common.ViewModels.MyParentCommand(IS.DaldeNia.UI.Common.ViewModels.MyParentCommandType.Simple, ChargeHistory, true) { LargeGlyph = IS.DaldeNia.UI.Common.ViewModels.BarIconHelper.GetGlyph("/Images/Icons32/history_32.png"), SmallGlyph = IS.DaldeNia.UI.Common.ViewModels.BarIconHelper.GetGlyph("/Images/Icons16/history_16.png"), Caption = "История начислений ГИС ГМП" };
 			}
 		}
 
@@ -786,7 +786,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 				{
 					if (code != paidActionTypes[i].KBK)
 					{
-						base._view.ShowMessage(string.Format("По данной операции у нескольких видов платежей отличаются КБК. Вам необходимо создать по каждому виду платежа отдельное начисление вручную.", new object[0]), System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
+						base._view.ShowMessage("По данной операции у нескольких видов платежей отличаются КБК. Вам необходимо создать по каждому виду платежа отдельное начисление вручную.", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Asterisk);
 						return null;
 					}
 					if (paidActionTypes[i].Price != null)
@@ -805,10 +805,10 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 			string name = base.GetDAO<IS.DaldeNia.DAL.Operation.OperationTypeDAO>().GetById(operationTypeId).Name;
 			return new IS.DaldeNia.Core.Data.GISGMPCharge
 			{
-				Person_Id = new long?(this._person.Id),
+				Person_Id = this._person.Id,
 				Inspectorate_Id = Current.Inspectorate_Id,
 				BillBillFor = name,
-				BillBillDate = new System.DateTime?(System.DateTime.Now),
+				BillBillDate = System.DateTime.Now,
 				KBK = code,
 				Money = money
 			};
@@ -845,7 +845,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL epguBll = new IS.DaldeNia.BLL.EPGU.EPGUStatementViewBLL(IS.DaldeNia.Platform.DAL.Common.Current.UserRights, this._context);
 			IS.DaldeNia.BLL.GISGMP.GISGMPPaymentBLL paymentBll = new IS.DaldeNia.BLL.GISGMP.GISGMPPaymentBLL(IS.DaldeNia.Platform.DAL.Common.Current.UserRights, this._context, this.GetDAO<IS.DaldeNia.DAL.Common.RegionOptionDAO>());
-			if (((System.Windows.Data.CollectionView)this.DataCollection).SourceCollection.Cast<IS.DaldeNia.Core.Data.GISGMPChargeView>().Count((IS.DaldeNia.Core.Data.GISGMPChargeView x) => x.IsChecked) == 0)
+			if (this.DataCollection.SourceCollection.Cast<IS.DaldeNia.Core.Data.GISGMPChargeView>().Count((IS.DaldeNia.Core.Data.GISGMPChargeView x) => x.IsChecked) == 0)
 			{
 				if (this.SelectedItem != null)
 				{
@@ -860,7 +860,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 						// The single-row load passes true as the last flag, where the ticked-row
 						// loop below passes false, so the two paths differ only there for the same
 						// charge.
-						paymentBll.LoadGISGMPPaymentByCharge(null, null, this.SelectedItem.BillSupplierBillID, statusSendFinal, out quittances, out payments, out numCreatedPayments, new bool?(true), new bool?(true), null);
+						paymentBll.LoadGISGMPPaymentByCharge(null, null, this.SelectedItem.BillSupplierBillID, statusSendFinal, out quittances, out payments, out numCreatedPayments, true, true, null);
 						this.RefreshCollection(null);
 						// Region option 70 set to "1", or a service version passing this check,
 						// means responses arrive later, so only "wait for the answer" is reported.
@@ -906,7 +906,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 			IS.DaldeNia.UI.Common.MdiManager.SetWaitCursor();
 			// Per-row errors are collected into the summary text instead of stopping the loop, so
 			// one failed charge does not block the others.
-			foreach (IS.DaldeNia.Core.Data.GISGMPChargeView current in ((System.Windows.Data.CollectionView)this.DataCollection).SourceCollection.Cast<IS.DaldeNia.Core.Data.GISGMPChargeView>().Where((IS.DaldeNia.Core.Data.GISGMPChargeView x) => x.IsChecked))
+			foreach (IS.DaldeNia.Core.Data.GISGMPChargeView current in this.DataCollection.SourceCollection.Cast<IS.DaldeNia.Core.Data.GISGMPChargeView>().Where((IS.DaldeNia.Core.Data.GISGMPChargeView x) => x.IsChecked))
 			{
 				try
 				{
@@ -915,7 +915,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 					System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPQuittance> quittances;
 					System.Collections.Generic.List<IS.DaldeNia.Core.Data.GISGMPPayment> payments;
 					int numCreatedPayments;
-					paymentBll.LoadGISGMPPaymentByCharge(null, null, current.BillSupplierBillID, statusSendFinal, out quittances, out payments, out numCreatedPayments, new bool?(true), new bool?(false), null);
+					paymentBll.LoadGISGMPPaymentByCharge(null, null, current.BillSupplierBillID, statusSendFinal, out quittances, out payments, out numCreatedPayments, true, false, null);
 					// The same version flags as the single-row path: the asynchronous version only
 					// gets a "wait for the answer" line.
 					if (this.GetDAO<IS.DaldeNia.DAL.Common.RegionOptionDAO>().Get(70L).ValueData == "1" || IS.Core.Data.GISGMPHelper.CheckVersionGisGmpFromVersionSmev(this.GetDAO<IS.DaldeNia.DAL.Common.RegionOptionDAO>().Get(221L).ValueData, false, true, false))
@@ -1036,7 +1036,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 					// Unsent charges are captured into a list first, so refreshes during sending
 					// do not change the set being iterated.
 					foreach (IS.DaldeNia.Core.Data.GISGMPChargeView current in (
-						from x in ((System.Windows.Data.CollectionView)this.DataCollection).SourceCollection.Cast<IS.DaldeNia.Core.Data.GISGMPChargeView>()
+						from x in this.DataCollection.SourceCollection.Cast<IS.DaldeNia.Core.Data.GISGMPChargeView>()
 						where !x.IsSended
 						select x).ToList<IS.DaldeNia.Core.Data.GISGMPChargeView>())
 					{
@@ -1075,7 +1075,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyParentCommand(IS.DaldeNia.UI.Common.ViewModels.MyParentCommandType.Simple, new System.Action(CheckAllCharges)) { Caption = "Отметить все начисления" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyParentCommand(IS.DaldeNia.UI.Common.ViewModels.MyParentCommandType.Simple, CheckAllCharges) { Caption = "Отметить все начисления" };
 			}
 		}
 
@@ -1083,7 +1083,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyParentCommand(IS.DaldeNia.UI.Common.ViewModels.MyParentCommandType.Simple, new System.Action(CheckAllVissibleCharges)) { Caption = "Отметить видимые начисления" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyParentCommand(IS.DaldeNia.UI.Common.ViewModels.MyParentCommandType.Simple, CheckAllVissibleCharges) { Caption = "Отметить видимые начисления" };
 			}
 		}
 
@@ -1091,7 +1091,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyParentCommand(IS.DaldeNia.UI.Common.ViewModels.MyParentCommandType.Simple, new System.Action(UncheckAllCharges)) { Caption = "Снять отметки со всех начислений" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyParentCommand(IS.DaldeNia.UI.Common.ViewModels.MyParentCommandType.Simple, UncheckAllCharges) { Caption = "Снять отметки со всех начислений" };
 			}
 		}
 
@@ -1099,7 +1099,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 		{
 			get
 			{
-				return new IS.DaldeNia.UI.Common.ViewModels.MyParentCommand(IS.DaldeNia.UI.Common.ViewModels.MyParentCommandType.Simple, new System.Action(CheckNotPayed)) { Caption = "Отметить неоплаченные начисления" };
+				return new IS.DaldeNia.UI.Common.ViewModels.MyParentCommand(IS.DaldeNia.UI.Common.ViewModels.MyParentCommandType.Simple, CheckNotPayed) { Caption = "Отметить неоплаченные начисления" };
 			}
 		}
 
