@@ -750,13 +750,13 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 			}
 			else
 			{
-				if (operationTypeId == 8L)
+				if (operationTypeId == IS.DaldeNia.Core.Data.Consts.PlatformOperationTypeConsts.Registration)
 				{
 					paidActionTypes = base.GetDAO<IS.DaldeNia.Platform.DAL.Common.PaidActionTypeDAO>().GetForCarRegistration();
 				}
 				else
 				{
-					if (operationTypeId == 19L || operationTypeId == 17L)
+					if (operationTypeId == IS.DaldeNia.Core.Data.Consts.PlatformOperationTypeConsts.ChangeUTM || operationTypeId == IS.DaldeNia.Core.Data.Consts.PlatformOperationTypeConsts.IssueUTM)
 					{
 						paidActionTypes = base.GetDAO<IS.DaldeNia.Platform.DAL.Common.PaidActionTypeDAO>().GetForIssueOrReplaceUTM();
 					}
@@ -1157,7 +1157,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 					// Forced reconciliation is refused when the row is already reconciled in one
 					// of these ways and is either not annulled or has a request in progress, state
 					// 1 or 2.
-					if (!string.IsNullOrWhiteSpace(this.SelectedItem.QuittanceStatusText) && (this.SelectedItem.QuittanceStatusText.Equals("Сквитировано с отсутствующим в системе платежом") || this.SelectedItem.QuittanceStatusText.Equals("Сквитировано") || this.SelectedItem.QuittanceStatusText.Equals("Предварительно сквитировано") || this.SelectedItem.QuittanceStatusText.Equals("Принудительно сквитировано по инициативе АН/ГАН с платежом")) && (this.SelectedItem.Annulment != true || this.SelectedItem.StatusProcessingQuittance == 2 || this.SelectedItem.StatusProcessingQuittance == 1))
+					if (!string.IsNullOrWhiteSpace(this.SelectedItem.QuittanceStatusText) && (this.SelectedItem.QuittanceStatusText.Equals("Сквитировано с отсутствующим в системе платежом") || this.SelectedItem.QuittanceStatusText.Equals("Сквитировано") || this.SelectedItem.QuittanceStatusText.Equals("Предварительно сквитировано") || this.SelectedItem.QuittanceStatusText.Equals("Принудительно сквитировано по инициативе АН/ГАН с платежом")) && (this.SelectedItem.Annulment != true || this.SelectedItem.StatusProcessingQuittance == (int)IS.DaldeNia.Core.Data.StatusProcessingQuittanceEnum.InProcessing || this.SelectedItem.StatusProcessingQuittance == (int)IS.DaldeNia.Core.Data.StatusProcessingQuittanceEnum.Order))
 					{
 						base._view.ShowMessage("Начисление уже сквитировано с отсутствующим платежом, либо запрос находится в обработке.", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Exclamation);
 						return;
