@@ -292,15 +292,15 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                                     try
                                     {
                                         var dao = new GISGMPChargeDAO(unitOfWork);
-                                        GISGMPCharge gISGMPCharge = dao.GetById(currentGISGMPCharge.Id);
-                                        List<string> result = smevAgent.RequestChargeQuittanceStatus(gISGMPCharge);
+                                        GISGMPCharge charge = dao.GetById(currentGISGMPCharge.Id);
+                                        List<string> result = smevAgent.RequestChargeQuittanceStatus(charge);
                                         if (result.Count > 0)
                                         {
-                                            gISGMPCharge.QuittanceStatus = byte.Parse(result[0]);
+                                            charge.QuittanceStatus = byte.Parse(result[0]);
                                         }
                                         if (result.Count > 1)
                                         {
-                                            gISGMPCharge.DutyResidueSum = decimal.Parse(result[1], CultureInfo.InvariantCulture);
+                                            charge.DutyResidueSum = decimal.Parse(result[1], CultureInfo.InvariantCulture);
                                         }
                                         unitOfWork.SaveChanges();
                                     }
@@ -498,12 +498,12 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                         MdiManager.ShowMessage(errors, "Отправка начисления", MessageBoxButton.OK, MessageBoxImage.Warning);
                         return;
                     }
-                    EPGUStatementViewBLL ePGUStatementViewDAO = new EPGUStatementViewBLL(Current.UserRights, unitOfWork);
-                    EPGUStatementView currentEPGUStatement = ePGUStatementViewDAO.GetByPguId(gisgmpCharge.PguId);
+                    EPGUStatementViewBLL epguBll = new EPGUStatementViewBLL(Current.UserRights, unitOfWork);
+                    EPGUStatementView currentEPGUStatement = epguBll.GetByPguId(gisgmpCharge.PguId);
                     // When the linked EPGU statement is in an end status, AddCharge gets a null
                     // callback, so the charge is not moved to waiting for payment.
-                    bool isRefund = ePGUStatementViewDAO.CheckEndStatus(currentEPGUStatement, Current.RegionCode);
-                    smevAgent.AddCharge(gisgmpCharge, !isRefund ? GISGMPChargeDAO.SetStatusWaitForPayment : (CreateEpguStatus8WithSend)null);
+                    bool isFinish = epguBll.CheckEndStatus(currentEPGUStatement, Current.RegionCode);
+                    smevAgent.AddCharge(gisgmpCharge, !isFinish ? GISGMPChargeDAO.SetStatusWaitForPayment : (CreateEpguStatus8WithSend)null);
                 }
             }
             catch (Exception e)
@@ -547,13 +547,13 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                             // command.
                             GISGMPCharge gisgmpCharge = new GISGMPChargeDAO(unitOfWork).GetById(SelectedItem.Id);
 
-                            EPGUStatementViewBLL ePGUStatementViewDAO = new EPGUStatementViewBLL(Current.UserRights, unitOfWork);
-                            EPGUStatementView currentEPGUStatement = ePGUStatementViewDAO.GetByPguId(gisgmpCharge.PguId);
-                            bool isRefund = ePGUStatementViewDAO.CheckEndStatus(currentEPGUStatement, Current.RegionCode);
+                            EPGUStatementViewBLL epguBll = new EPGUStatementViewBLL(Current.UserRights, unitOfWork);
+                            EPGUStatementView currentEPGUStatement = epguBll.GetByPguId(gisgmpCharge.PguId);
+                            bool isFinish = epguBll.CheckEndStatus(currentEPGUStatement, Current.RegionCode);
                             // A false result from AddCharge means the service accepted the charge
                             // but has not processed it yet. The user is asked to check again later
                             // rather than being shown an error.
-                            if (!smevAgent.AddCharge(gisgmpCharge, !isRefund ? GISGMPChargeDAO.SetStatusWaitForPayment : (CreateEpguStatus8WithSend)null))
+                            if (!smevAgent.AddCharge(gisgmpCharge, !isFinish ? GISGMPChargeDAO.SetStatusWaitForPayment : (CreateEpguStatus8WithSend)null))
                                 MdiManager.ShowMessage("Начисление отправлено на сервис ГИС ГМП, но пока не обработано." + Environment.NewLine + "Для проверки статуса обработки повторно нажмите кнопку 'Отправить начисление'.", "Отправка начисления", MessageBoxButton.OK, MessageBoxImage.Information);
                         }
                         else
