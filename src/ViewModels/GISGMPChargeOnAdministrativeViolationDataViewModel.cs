@@ -425,7 +425,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                     }
                     // A null Operation_Id or 0 both mean the charge is not yet linked to any
                     // operation.
-                    if (this.SelectedItem.Operation_Id == null || this.SelectedItem.Operation_Id == (long)0.0)
+                    if (this.SelectedItem.Operation_Id == null || this.SelectedItem.Operation_Id == 0)
                     {
                         if (!NotSetedGISGMPChargeOnAdministrativeViolation)
                         {

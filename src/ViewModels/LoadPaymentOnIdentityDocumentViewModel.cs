@@ -32,7 +32,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 			this.view = view;
 			// Only document types whose codes appear in the GIS GMP code mapping, other than code
 			// 28, are offered.
-			IdentityDocumentTypeCollection = ((IdentityDocumentTypeDAO)GetDAO<IdentityDocumentTypeDAO>()).GetAll().Where(x => identityDocumentTypeUsedCodeCollection.Exists(c => c == x.Code)).ToList();
+			IdentityDocumentTypeCollection = GetDAO<IdentityDocumentTypeDAO>().GetAll().Where(x => identityDocumentTypeUsedCodeCollection.Exists(c => c == x.Code)).ToList();
 			// Single throws unless exactly one offered type has the RF passport id, so that type
 			// must have a mapped code. Setting the property here also loads its mask.
 			IdentityDocumentTypeCode = IdentityDocumentTypeCollection.Single(x => x.Id == IdentityDocumentTypeConsts.PassportRF).Code.Value;
@@ -95,7 +95,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 				}
 				// The load is keyed by the new import record's id, and the type is sent as its
 				// numeric code in decimal text.
-				result = new GISGMPPaymentBLL(Current.UserRights, uow, (RegionOptionDAO)GetDAO<RegionOptionDAO>()).LoadGISGMPPaymentByIdentityDocument(
+				result = new GISGMPPaymentBLL(Current.UserRights, uow, GetDAO<RegionOptionDAO>()).LoadGISGMPPaymentByIdentityDocument(
 					(long)result.ItemId, IdentityDocumentNumber, identityDocumentTypeCode.ToString());
 				if (!result.IsSaved)
 				{
