@@ -404,9 +404,9 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
         /// </summary>
         public void AttachCharge()
         {
-            // BillTotalAmount is compared against FineSum scaled by 100. For example, a fine of
-            // 500 must match a bill total of 50000.
-            int percent = 100;
+            // BillTotalAmount is in kopecks and is compared against FineSum scaled by 100. For
+            // example, a fine of 500 must match a bill total of 50000.
+            int kopecksPerRuble = 100;
             if (this.SelectedItem != null)
             {
                 PaidAction paidAction;
@@ -415,23 +415,22 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                     // FirstOrDefault returns null for a fine with no paid action; such a fine
                     // has no KBK, so no charge's KBK matches it below.
                     paidAction = DaoFactory.GetDAO<PaidActionDAO>(uow).Get(_avView.Id).FirstOrDefault();
-                    bool NotSetedGISGMPChargeOnAdministrativeViolation = true;
+                    bool fineHasCharge = true;
                     using (UnitOfWork uow2 = new UnitOfWork(false))
                     {
                         // The value comes from IsExistGISGMPCharge: true means the fine already
-                        // has a charge, despite the variable's name. It is read in its own unit of
-                        // work so the value is fresh.
-                        NotSetedGISGMPChargeOnAdministrativeViolation = DaoFactory.GetDAO<AdministrativeViolationViewDAO>(uow2).GetById(_avView.Id).IsExistGISGMPCharge;
+                        // has a charge. It is read in its own unit of work so the value is fresh.
+                        fineHasCharge = DaoFactory.GetDAO<AdministrativeViolationViewDAO>(uow2).GetById(_avView.Id).IsExistGISGMPCharge;
                     }
                     // A null Operation_Id or 0 both mean the charge is not yet linked to any
                     // operation.
                     if (this.SelectedItem.Operation_Id == null || this.SelectedItem.Operation_Id == 0)
                     {
-                        if (!NotSetedGISGMPChargeOnAdministrativeViolation)
+                        if (!fineHasCharge)
                         {
                             if (paidAction != null && this.SelectedItem.KBK == paidAction.KBK)
                             {
-                                if (this.SelectedItem.BillTotalAmount == _avView.FineSum * percent)
+                                if (this.SelectedItem.BillTotalAmount == _avView.FineSum * kopecksPerRuble)
                                 {
                                     using (UnitOfWork uow3 = new UnitOfWork(false))
                                     {

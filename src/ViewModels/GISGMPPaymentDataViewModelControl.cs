@@ -355,12 +355,12 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                 // passed to the form.
                 if (SelectedItem.Person_Id.HasValue)
                 {
-                    SMEVAgent smeAg = new SMEVAgent();
-                    SMEVQuestion svmq = new SMEVQuestion();
+                    SMEVAgent smevAgent = new SMEVAgent();
+                    SMEVQuestion smevQuestion = new SMEVQuestion();
                     // The service version is checked before the form opens. A failed check throws
                     // with the service's result text instead of showing a message.
-                    if(!smeAg.CheckServiceVersion(ref svmq))
-                        throw new ApplicationException(svmq.ResultText);
+                    if(!smevAgent.CheckServiceVersion(ref smevQuestion))
+                        throw new ApplicationException(smevQuestion.ResultText);
                     
                     _view.GISGMPQuittancePaymentEditForm.Execute(ExecuteType.Create, null, RefreshPaymentCollectionById, SelectedItem,
                         SelectedItem.Person_Id);
