@@ -39,16 +39,16 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
             _refreshPaymentAction = refreshPaymentAction;
 
             GISGMPPaymentCollection = new RangeListCollectionView(new List<GISGMPPaymentView>());
-            var list = GetDAO<IdentityDocumentTypeDAO>().GetAll();
+            var identityTypeList = GetDAO<IdentityDocumentTypeDAO>().GetAll();
 
             // Code 99 is an extra SNILS entry not present in the document type table;
             // IdentityNumberFind treats it separately and sends it with type "14".
-            list.Add(new IdentityDocumentType("СНИЛС", 99, "снлс", "000-000-000 00" ));
+            identityTypeList.Add(new IdentityDocumentType("СНИЛС", 99, "снлс", "000-000-000 00" ));
 
             // Sorting by name is done after adding the extra entry so it lands in alphabetical
             // place.
-            list = list.OrderBy(x => x.Name).ToList();
-            IdentityDocumentTypeList = new ListCollectionView(list);
+            identityTypeList = identityTypeList.OrderBy(x => x.Name).ToList();
+            IdentityDocumentTypeList = new ListCollectionView(identityTypeList);
             // Preselects the type whose Id is 6; if none exists the selection stays null, and
             // typing a number then fails on SelectedIdentityType.Code.
             SelectedIdentityType = IdentityDocumentTypeList.SourceCollection.OfType<IdentityDocumentType>().Where(x => x.Id == 6).SingleOrDefault();
@@ -135,11 +135,11 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 
                 // Physical and juridical persons are loaded by their own DAOs, but both share the
                 // Number used here.
-                var list = GetDAO<GISGMPPaymentDAO>().GetAllByPersonNumberView(person.Number.Value, _isOnlyNotQuttance);
+                var payments = GetDAO<GISGMPPaymentDAO>().GetAllByPersonNumberView(person.Number.Value, _isOnlyNotQuttance);
                 
-                if (list != null && list.Count > 0)
+                if (payments != null && payments.Count > 0)
                 {
-                    CollectionHelper.Refresh(GISGMPPaymentCollection, list, null, true);
+                    CollectionHelper.Refresh(GISGMPPaymentCollection, payments, null, true);
                 }
                 else
                 {
@@ -149,10 +149,10 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
             }
             else
             {
-                var list = GetDAO<GISGMPPaymentDAO>().GetAllViewByPayerIdentifier(GISGMPChargeView.UnifiedPayerIdentifier, _isOnlyNotQuttance);
-                if (list != null && list.Count > 0)
+                var payments = GetDAO<GISGMPPaymentDAO>().GetAllViewByPayerIdentifier(GISGMPChargeView.UnifiedPayerIdentifier, _isOnlyNotQuttance);
+                if (payments != null && payments.Count > 0)
                 {
-                    CollectionHelper.Refresh(GISGMPPaymentCollection, list);
+                    CollectionHelper.Refresh(GISGMPPaymentCollection, payments);
                 }
                 else
                 {
@@ -320,10 +320,10 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
             // The cast assumes the source collection is still a List<GISGMPPaymentView>.
             var listView = (GISGMPPaymentCollection.SourceCollection as List<GISGMPPaymentView>).Where(x => x.IsChecked).ToList();
             var unit = new UnitOfWork(false);
-            var list = new GISGMPPaymentDAO(unit).GetByListView(listView);
+            var payments = new GISGMPPaymentDAO(unit).GetByListView(listView);
 
             // Ticked views that resolve to no stored payments count as none selected.
-            if (list.Count == 0)
+            if (payments.Count == 0)
             {
                 _view.ShowMessage("Не выбраны платежи", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                 return false;
@@ -333,17 +333,17 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
             {
                 if (IS.Core.Data.GISGMPHelper.CheckVersionGisGmpFromVersionSmev(GetDAO<RegionOptionDAO>().Get(GisGmpProtocolVersionOptionId).ValueData, true, false, false))
                 {
-                    Client.SendQuittance(GISGMPChargeView, list);
+                    Client.SendQuittance(GISGMPChargeView, payments);
                 }
                 else
                 {
                     long? smevMessageId;
 
-                    Client.SendQuittanceSmev3(GISGMPChargeView, list, out smevMessageId);
+                    Client.SendQuittanceSmev3(GISGMPChargeView, payments, out smevMessageId);
 
                     // Flags are saved through the same unit the payments were loaded with, so
                     // SaveChangesWithoutCheck persists these entities.
-                    list.ForEach(x => x.IsWaitingForSmevAnswer = true);
+                    payments.ForEach(x => x.IsWaitingForSmevAnswer = true);
                     unit.SaveChangesWithoutCheck();
 
                     _view.ShowMessage("Запрос принудительного квитирования отправлен. Ожидайте получение ответа.", MessageBoxButton.OK, MessageBoxImage.Information);

@@ -57,14 +57,14 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
             // Bars are cleared first so that calling this again does not add the toolbar a second
             // time.
             Bars.Clear();
-            BarModel barMdl_1 = new BarModel();
-            Bars.Add(barMdl_1);
+            BarModel barModel = new BarModel();
+            Bars.Add(barModel);
 
-            barMdl_1.Commands.Add(EditGISGMPRefundCommand);
-            barMdl_1.Commands.Add(DeleteRefundCommand);
-            barMdl_1.Commands.Add(ShowRefundCommand);
-            barMdl_1.Commands.Add(RefreshCommand);
-            barMdl_1.Commands.Add(ColorGroupCommand);
+            barModel.Commands.Add(EditGISGMPRefundCommand);
+            barModel.Commands.Add(DeleteRefundCommand);
+            barModel.Commands.Add(ShowRefundCommand);
+            barModel.Commands.Add(RefreshCommand);
+            barModel.Commands.Add(ColorGroupCommand);
 
             // These entries only carry row colours and captions, with null actions, so they act as
             // a legend.
@@ -76,7 +76,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
             // The history command is shown only when the current version uses the new change
             // scheme.
             if (GISGMPHelper.VersionCheckingForNewChangeScheme(Current.VersionGISGMP))
-                barMdl_1.Commands.Add(RefundHistoryCommand);
+                barModel.Commands.Add(RefundHistoryCommand);
         }
 
         #region Commands
