@@ -7,6 +7,7 @@ using IS.Core.Data;
 using IS.DaldeNia.BLL.Common;
 using IS.DaldeNia.BLL.GISGMP;
 using IS.DaldeNia.Core.Data;
+using IS.DaldeNia.Core.Data.Consts;
 using IS.DaldeNia.DAL.Common;
 using IS.DaldeNia.DAL.GISGMP;
 using IS.DaldeNia.DAL.SMEV;
@@ -541,10 +542,10 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                 // processed. An annulled charge in one of these states with no request pending may
                 // be reconciled again.
                 if (!string.IsNullOrEmpty(SelectedItem.QuittanceStatusText) &&
-                    (SelectedItem.QuittanceStatusText.Equals("Сквитировано с отсутствующим в системе платежом") ||
-                    SelectedItem.QuittanceStatusText.Equals("Сквитировано") ||
-                    SelectedItem.QuittanceStatusText.Equals("Предварительно сквитировано") ||
-                    SelectedItem.QuittanceStatusText.Equals("Принудительно сквитировано по инициативе АН/ГАН с платежом"))
+                    (SelectedItem.QuittanceStatusText.Equals(GISGMPQuittanceStatusConsts.QuittancedWithoutPayment) ||
+                    SelectedItem.QuittanceStatusText.Equals(GISGMPQuittanceStatusConsts.Quittanced) ||
+                    SelectedItem.QuittanceStatusText.Equals(GISGMPQuittanceStatusConsts.PreliminaryQuittanced) ||
+                    SelectedItem.QuittanceStatusText.Equals(GISGMPQuittanceStatusConsts.ForcedQuittanced))
                     && (SelectedItem.Annulment != true
                     || SelectedItem.StatusProcessingQuittance == (int)StatusProcessingQuittanceEnum.Order
                     || SelectedItem.StatusProcessingQuittance == (int)StatusProcessingQuittanceEnum.InProcessing))
@@ -591,7 +592,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                 // Cancellation is only offered for a sent charge with an identifier whose status
                 // text is non-empty and not "Не сквитировано".
                 if (string.IsNullOrWhiteSpace(SelectedItem.BillSupplierBillID) || !SelectedItem.IsSended
-                    || string.IsNullOrEmpty(SelectedItem.QuittanceStatusText) || SelectedItem.QuittanceStatusText == "Не сквитировано")
+                    || string.IsNullOrEmpty(SelectedItem.QuittanceStatusText) || SelectedItem.QuittanceStatusText == GISGMPQuittanceStatusConsts.NotQuittanced)
                 {
                     _view.ShowMessage("Отсутствует УИН или начисление не отправлено в ГИС ГМП или начисление не сквитировано.", MessageBoxButton.OK, MessageBoxImage.Exclamation);
                     return;

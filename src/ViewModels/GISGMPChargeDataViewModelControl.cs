@@ -35,7 +35,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 
 		private System.Action _refreshAction;
 
-		private const string _quittedText = "Сквитировано";
+		private const string _quittedText = GISGMPQuittanceStatusConsts.Quittanced;
 
 		private IS.DaldeNia.UI.Common.ViewModels.MyGroupCommand ColorGroupCommand;
 
@@ -132,7 +132,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 			{
 				// Cancelling reconciliation needs a bill identifier, a sent charge and a
 				// reconciliation status that is present and not the "not reconciled" text.
-				if (!string.IsNullOrWhiteSpace(this.SelectedItem.BillSupplierBillID) && this.SelectedItem.IsSended && !string.IsNullOrEmpty(this.SelectedItem.QuittanceStatusText) && this.SelectedItem.QuittanceStatusText != "Не сквитировано")
+				if (!string.IsNullOrWhiteSpace(this.SelectedItem.BillSupplierBillID) && this.SelectedItem.IsSended && !string.IsNullOrEmpty(this.SelectedItem.QuittanceStatusText) && this.SelectedItem.QuittanceStatusText != GISGMPQuittanceStatusConsts.NotQuittanced)
 				{
 					using (IS.DaldeNia.DAL.Common.UnitOfWork unitOfWork = new IS.DaldeNia.DAL.Common.UnitOfWork(false))
 					{
@@ -1157,7 +1157,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
 					// Forced reconciliation is refused when the row is already reconciled in one
 					// of these ways and is either not annulled or has a request in progress, state
 					// 1 or 2.
-					if (!string.IsNullOrWhiteSpace(this.SelectedItem.QuittanceStatusText) && (this.SelectedItem.QuittanceStatusText.Equals("Сквитировано с отсутствующим в системе платежом") || this.SelectedItem.QuittanceStatusText.Equals("Сквитировано") || this.SelectedItem.QuittanceStatusText.Equals("Предварительно сквитировано") || this.SelectedItem.QuittanceStatusText.Equals("Принудительно сквитировано по инициативе АН/ГАН с платежом")) && (this.SelectedItem.Annulment != true || this.SelectedItem.StatusProcessingQuittance == (int)IS.DaldeNia.Core.Data.StatusProcessingQuittanceEnum.InProcessing || this.SelectedItem.StatusProcessingQuittance == (int)IS.DaldeNia.Core.Data.StatusProcessingQuittanceEnum.Order))
+					if (!string.IsNullOrWhiteSpace(this.SelectedItem.QuittanceStatusText) && (this.SelectedItem.QuittanceStatusText.Equals(GISGMPQuittanceStatusConsts.QuittancedWithoutPayment) || this.SelectedItem.QuittanceStatusText.Equals(GISGMPQuittanceStatusConsts.Quittanced) || this.SelectedItem.QuittanceStatusText.Equals(GISGMPQuittanceStatusConsts.PreliminaryQuittanced) || this.SelectedItem.QuittanceStatusText.Equals(GISGMPQuittanceStatusConsts.ForcedQuittanced)) && (this.SelectedItem.Annulment != true || this.SelectedItem.StatusProcessingQuittance == (int)IS.DaldeNia.Core.Data.StatusProcessingQuittanceEnum.InProcessing || this.SelectedItem.StatusProcessingQuittance == (int)IS.DaldeNia.Core.Data.StatusProcessingQuittanceEnum.Order))
 					{
 						base._view.ShowMessage("Начисление уже сквитировано с отсутствующим платежом, либо запрос находится в обработке.", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Exclamation);
 						return;

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IS.DaldeNia.Core.Data;
+using IS.DaldeNia.Core.Data.Consts;
 using IS.DaldeNia.DAL.Common;
 using IS.Core.Data;
 using IS.DaldeNia.BLL.EPGU;
@@ -136,7 +137,7 @@ namespace IS.DaldeNia.UI.GISGMP.ViewModels
                         // charge with any other status is kept only when it is annulled.
                         if (string.Equals(x.PaymentTypePaymentIdentificationDataTypeSystemIdentifier, uniquePaymentEdentifier, StringComparison.CurrentCultureIgnoreCase))
                         {
-                            if (!string.IsNullOrWhiteSpace(x.QuittanceStatusTextNew) && x.QuittanceStatusTextNew != "Не сквитировано")
+                            if (!string.IsNullOrWhiteSpace(x.QuittanceStatusTextNew) && x.QuittanceStatusTextNew != GISGMPQuittanceStatusConsts.NotQuittanced)
                                 return x.Annulment == true;
                             return true;
                         }
