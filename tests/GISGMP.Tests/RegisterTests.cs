@@ -329,9 +329,9 @@ namespace GISGMP.Tests
             var uip = PayAndLoad("18810000000000000952");
             var id = (long)_gisGmp.Scalar("SELECT Id FROM GISGMPPayment WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @uip", new { uip });
 
-            OnRegister((register, viewModel) =>
+            Func<GISGMPChargeDataViewModel, string, List<MyCommand>> makeDocument = (viewModel, payment) =>
             {
-                SelectPayment(viewModel, uip);
+                SelectPayment(viewModel, payment);
                 WhenShown<IS.DaldeNia.UI.NSI.WinForms.SelectedPersonDataWinForm>(picker =>
                 {
                     Type(Find<TextEdit>(picker, "teNameFilter"), "Иванов");
@@ -339,6 +339,12 @@ namespace GISGMP.Tests
                 });
                 var commands = viewModel.BarsPayment.SelectMany(x => x.Commands).ToList();
                 Command(commands, "Создать платеж по платежу из ГИС ГМП").Execute(null);
+                return commands;
+            };
+
+            OnRegister((register, viewModel) =>
+            {
+                var commands = makeDocument(viewModel, uip);
                 Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM KnownPayment WHERE GISGMPPayment_Id = @id AND Person_Id = 1", new { id }));
                 _gisGmp.Answer = System.Windows.MessageBoxResult.Yes;
                 Command(commands, "Удалить платеж").Execute(null);
@@ -346,6 +352,24 @@ namespace GISGMP.Tests
             });
 
             Assert.Equal(0L, _gisGmp.Scalar("SELECT COUNT(*) FROM GISGMPPayment WHERE Id = @id", new { id }));
+            // The next payment loaded gets a new Id, so the deleted payment's document is not taken for its own.
+            var next = _gisGmp.Pay("--uin 18810000000000000957 --amount 250000");
+            long nextId = 0;
+            OnRegister((register, viewModel) =>
+            {
+                WhenShown<LoadGISGMPPaymentOnPaymentForm>(form =>
+                {
+                    Type(Find<TextEdit>(form, "tePaymentID"), next);
+                    var ok = Find<EditFormButtonsControl>(form, "editFormButtonsControl").btnOk;
+                    ok.Focus();
+                    ok.PerformClick();
+                });
+                Command(viewModel.BarsPayment.SelectMany(x => x.Commands), "Загрузить платёж по УИП").Execute(null);
+                nextId = (long)_gisGmp.Scalar("SELECT Id FROM GISGMPPayment WHERE PaymentTypePaymentIdentificationDataTypeSystemIdentifier = @next", new { next });
+                makeDocument(viewModel, next);
+            });
+            Assert.NotEqual(id, nextId);
+            Assert.Equal(1L, _gisGmp.Scalar("SELECT COUNT(*) FROM KnownPayment WHERE GISGMPPayment_Id = @nextId AND Person_Id = 1", new { nextId }));
         }
 
         [Fact]

@@ -19,7 +19,7 @@ CREATE TABLE GISGMPCharge (Id INTEGER PRIMARY KEY AUTOINCREMENT, Person_Id INTEG
     TreasureBranch TEXT, BudgetIndexStatus TEXT, BudgetIndexPurpose TEXT, BudgetIndexTaxPeriod TEXT, BudgetIndexTaxDocNumber TEXT,
     BudgetIndexTaxDocDate TEXT, BudgetIndexPaymentType TEXT, PaymentTypePaymentIdentificationDataTypeSystemIdentifier TEXT,
     MultiplierSize INTEGER, DiscountSize TEXT, DiscountDate TEXT, PackageId TEXT, ErrorText TEXT);
-CREATE TABLE GISGMPPayment (Id INTEGER PRIMARY KEY, Person_Id INTEGER, GISGMPCharge_Id INTEGER REFERENCES GISGMPCharge(Id),
+CREATE TABLE GISGMPPayment (Id INTEGER PRIMARY KEY AUTOINCREMENT, Person_Id INTEGER, GISGMPCharge_Id INTEGER REFERENCES GISGMPCharge(Id),
     ImportData_Id INTEGER, PaymentTypePaymentIdentificationDataTypeSystemIdentifier TEXT, PaymentTypeSupplierBillID TEXT,
     PaymentTypeAmount INTEGER, PaymentTypePaymentDate DATETIME, PaymentTypeNarrative TEXT, PaymentTypePayerIdentifier TEXT,
     PayerName TEXT, PayeeINN TEXT, PayeeKPP TEXT, KBK TEXT, OKATO TEXT, LoadDate DATETIME,
